@@ -285,7 +285,7 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         {
             step = 8;
         }
-        messages.sg();
+        messages.Clear();
         ShowValues();
     }
     public void ShowValues()
@@ -298,7 +298,7 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
 
     public void AppendMessage(string message)
     {
-        messages.sg(message);
+        messages.Add(message);
     }
 
     public void WriteReport()
@@ -319,13 +319,13 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740761)), MainForm4.Sessions.aix));
         MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740842)), MainForm4.Sessions.aiy));
         MainForm4.Sessions.ake.zk((StringResolver.Resolve(963758689)));
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740803)), messages.bzp()));
+        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740803)), messages.GetCount()));
         MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740908)), scaleMode));
         double total = 0;
-        for (int index = 0; index < messages.bzp(); index++)
+        for (int index = 0; index < messages.GetCount(); index++)
         {
-            MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740921)), index, messages.bzr(index)));
-            total += TextUtil.ccm(messages.bzr(index));
+            MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740921)), index, messages.GetItem(index)));
+            total += TextUtil.GetFileSize(messages.GetItem(index));
         }
         // In scale mode 1 the summed value is divided by 2048, truncated and raised by 1000. For
         // example, 4,096,000 gives 2000 + 1000 = 3000. Otherwise the sum is used as it is.

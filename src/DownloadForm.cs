@@ -130,7 +130,7 @@ public sealed class DownloadForm : Form
 	public void ShowTray()
 	{
 		this.trayIcon.Visible = true;
-		this.trayIcon.Text = ServiceLocator.Translate(1113);
+		this.trayIcon.Text = MainForm4.Translate(1113);
 		base.ShowInTaskbar = false;
 		this.Visible = false;
 	}
@@ -164,7 +164,7 @@ public sealed class DownloadForm : Form
 	public bool ConfirmExit()
 	{
 		ErrorReporter.Buttons = MessageChoice.YesNoCancel;
-		ErrorReporter.Prompt = ServiceLocator.Translate(1126);
+		ErrorReporter.Prompt = MainForm4.Translate(1126);
 		MessageChoice choice = ErrorReporter.Ask(this);
 		bool result;
 		if (choice == MessageChoice.Cancel)
@@ -215,7 +215,7 @@ public sealed class DownloadForm : Form
 		// The session is aborted only when work is still running.
 		if (this.IsBusy)
 		{
-			ServiceLocator.Sessions.Abort();
+			MainForm4.Sessions.Abort();
 		}
 		this.IsBusy = false;
 		base.Close();
@@ -253,24 +253,24 @@ public sealed class DownloadForm : Form
 	{
 		this.StatusText = string.Empty;
 		this.DetailText = string.Empty;
-		this.sourceHeaderLabel.Text = ServiceLocator.Translate(1101);
-		this.timeHeaderLabel.Text = ServiceLocator.Translate(1102);
-		this.outputHeaderLabel.Text = ServiceLocator.Translate(1103);
-		this.autoStartCheckBox.Text = ServiceLocator.Translate(1105);
-		this.pauseButton.Text = ServiceLocator.Translate(10007);
-		this.cancelButton.Text = ServiceLocator.Translate(10008);
-		this.receivedCaptionLabel.Text = ServiceLocator.Translate(1108);
-		this.speedCaptionLabel.Text = ServiceLocator.Translate(1109);
-		this.elapsedCaptionLabel.Text = ServiceLocator.Translate(1110);
-		this.remainingCaptionLabel.Text = ServiceLocator.Translate(1111);
-		this.bitrateCaptionLabel.Text = ServiceLocator.Translate(1112);
+		this.sourceHeaderLabel.Text = MainForm4.Translate(1101);
+		this.timeHeaderLabel.Text = MainForm4.Translate(1102);
+		this.outputHeaderLabel.Text = MainForm4.Translate(1103);
+		this.autoStartCheckBox.Text = MainForm4.Translate(1105);
+		this.pauseButton.Text = MainForm4.Translate(10007);
+		this.cancelButton.Text = MainForm4.Translate(10008);
+		this.receivedCaptionLabel.Text = MainForm4.Translate(1108);
+		this.speedCaptionLabel.Text = MainForm4.Translate(1109);
+		this.elapsedCaptionLabel.Text = MainForm4.Translate(1110);
+		this.remainingCaptionLabel.Text = MainForm4.Translate(1111);
+		this.bitrateCaptionLabel.Text = MainForm4.Translate(1112);
 		this.trayIcon.Icon = base.Icon;
-		this.restoreMenuItem.Text = ServiceLocator.Translate(1121);
-		this.exitMenuItem.Text = ServiceLocator.Translate(1122);
+		this.restoreMenuItem.Text = MainForm4.Translate(1121);
+		this.exitMenuItem.Text = MainForm4.Translate(1122);
 		this.trayIcon.ContextMenu = this.trayMenu;
 		// Setting Checked raises CheckedChanged when the value differs, which writes the same
 		// value back to settings.
-		this.autoStartCheckBox.Checked = ServiceLocator.Saves.GetAutoStart();
+		this.autoStartCheckBox.Checked = MainForm4.Saves.GetAutoStart();
 		// From here on the window cannot be closed until a finish or stop path clears IsBusy.
 		this.IsBusy = true;
 		this.ClearDisplay();
@@ -294,11 +294,11 @@ public sealed class DownloadForm : Form
 		this.BytesReceived = 0;
 		this.BytesPerSecond = 0.0;
 		string arguments = source + StringResolver.Resolve(963747899);
-		ServiceLocator.Sessions.Process.Clear();
-		ServiceLocator.Sessions.Process.AddArgument(ServiceLocator.Sessions.GetToolPath());
-		ServiceLocator.Sessions.Process.AddArgument(arguments);
-		ServiceLocator.Sessions.Process.AddArgument(StringResolver.Resolve(963747261));
-		ServiceLocator.Sessions.Process.Start();
+		MainForm4.Sessions.Process.Clear();
+		MainForm4.Sessions.Process.AddArgument(MainForm4.Sessions.GetToolPath());
+		MainForm4.Sessions.Process.AddArgument(arguments);
+		MainForm4.Sessions.Process.AddArgument(StringResolver.Resolve(963747261));
+		MainForm4.Sessions.Process.Start();
 		this.startTimer.Enabled = true;
 	}
 
@@ -315,9 +315,9 @@ public sealed class DownloadForm : Form
 		this.pollTimer.Enabled = false;
 		try
 		{
-			ServiceLocator.Sessions.Process.ReadOutput();
-			string line = ServiceLocator.Sessions.Process.GetOutputLine(0);
-			ServiceLocator.Log.Write(StringResolver.Resolve(963747849) + line);
+			MainForm4.Sessions.Process.ReadOutput();
+			string line = MainForm4.Sessions.Process.GetOutputLine(0);
+			MainForm4.Log.Log(StringResolver.Resolve(963747849) + line);
 			string text = TextUtil.Normalize(line);
 			if (text.LastIndexOf(StringResolver.Resolve(963747870)) != -1)
 			{
@@ -428,10 +428,10 @@ public sealed class DownloadForm : Form
 		this.autoStartCheckBox.Update();
 		base.Update();
 		Application.DoEvents();
-		ServiceLocator.Sessions.Process.Clear();
-		ServiceLocator.Sessions.Process.AddArgument(StringResolver.Resolve(963753653));
-		ServiceLocator.Sessions.Process.AddArgument(StringResolver.Resolve(963753607));
-		ServiceLocator.Sessions.Process.Run();
+		MainForm4.Sessions.Process.Clear();
+		MainForm4.Sessions.Process.AddArgument(StringResolver.Resolve(963753653));
+		MainForm4.Sessions.Process.AddArgument(StringResolver.Resolve(963753607));
+		MainForm4.Sessions.Process.Run();
 		this.pollTimer.Enabled = false;
 		this.FinishAndClose(true);
 	}
@@ -444,14 +444,14 @@ public sealed class DownloadForm : Form
 		if (this.pollTimer.Enabled)
 		{
 			this.pollTimer.Enabled = false;
-			this.pauseButton.Text = ServiceLocator.Translate(10011);
+			this.pauseButton.Text = MainForm4.Translate(10011);
 			this.pauseButton.Update();
 			Application.DoEvents();
 		}
 		else
 		{
 			this.pollTimer.Enabled = true;
-			this.pauseButton.Text = ServiceLocator.Translate(10010);
+			this.pauseButton.Text = MainForm4.Translate(10010);
 			this.pauseButton.Update();
 			Application.DoEvents();
 		}
@@ -460,7 +460,7 @@ public sealed class DownloadForm : Form
 
 	private void AutoStartCheckBox_CheckedChanged(object sender, EventArgs e)
 	{
-		ServiceLocator.Saves.SetAutoStart(this.autoStartCheckBox.Checked);
+		MainForm4.Saves.SetAutoStart(this.autoStartCheckBox.Checked);
 	}
 
 	public bool IsAutoStartEnabled()

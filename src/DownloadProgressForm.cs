@@ -61,8 +61,8 @@ public sealed class DownloadProgressForm : Form
 		Jobs = batch;
 		JobId = jobId;
 		SourcePath = sourcePath;
-		TextUtil.ccq(SourcePath);
-		TextUtil.ccq(TextUtil.cco(SourcePath, StringResolver.Resolve(963745437)));
+		TextUtil.CreateDirectory(SourcePath);
+		TextUtil.CreateDirectory(TextUtil.Combine(SourcePath, StringResolver.Resolve(963745437)));
 		EstimateFactor = estimateFactor;
 		TargetPath = targetPath;
 		primarySizeLabel.Text = string.Empty;
@@ -94,7 +94,7 @@ public sealed class DownloadProgressForm : Form
 		double primaryMegabytes = ((double)CurrentTransfer.minValue / 512.0);
 		double secondaryMegabytes = ((double)CurrentTransfer.maxValue / 512.0);
 		double bytesPerMegabyte = 1.048576E+06;
-		elapsedLabel.Text = TextUtil.aod(ElapsedSeconds);
+		elapsedLabel.Text = TextUtil.FormatDuration(ElapsedSeconds);
 		CurrentFileBytes = primaryMegabytes * 1024.0 * 1024.0;
 		double doneBytes = CompletedBytes + CurrentFileBytes;
 		double percent = 100.0 / TotalBytes * doneBytes;
@@ -129,7 +129,7 @@ public sealed class DownloadProgressForm : Form
 		if (remaining < 0.0) {
 			remaining = 0.0;
 		}
-		remainingLabel.Text = TextUtil.aod((int)remaining);
+		remainingLabel.Text = TextUtil.FormatDuration((int)remaining);
 		// Repaints each control now instead of waiting for a queued paint message.
 		elapsedLabel.Update();
 		remainingLabel.Update();
@@ -154,9 +154,9 @@ public sealed class DownloadProgressForm : Form
 		ScanRecord job;
 		TotalBytes = 0.0;
 		PendingFiles.ClearAll();
-		PendingFiles.LoadFileInto(TextUtil.cco(SourcePath, StringResolver.Resolve(963745437)), false);
+		PendingFiles.LoadFileInto(TextUtil.Combine(SourcePath, StringResolver.Resolve(963745437)), false);
 		for (row = 0; row < PendingFiles.GetRowCount(); row++) {
-			fileBytes = TextUtil.ccm(PendingFiles.GetValue(row));
+			fileBytes = TextUtil.GetFileSize(PendingFiles.GetValue(row));
 			fileTotal += fileBytes;
 		}
 		primaryTotal = 0.0;
@@ -168,8 +168,8 @@ public sealed class DownloadProgressForm : Form
 			if (!job.IsActive) {
 				primaryTotal += job.Weight;
 				for (entryIndex = 0; entryIndex < job.Count; entryIndex++) {
-					if (job.Entries[entryIndex].hh) {
-						secondaryTotal += job.Entries[entryIndex].hk;
+					if (job.Entries[entryIndex].Selected) {
+						secondaryTotal += job.Entries[entryIndex].Size;
 					}
 				}
 			}
@@ -177,7 +177,7 @@ public sealed class DownloadProgressForm : Form
 			// against the whole batch.
 			TotalBytes += job.Weight;
 			for (entryIndex = 0; entryIndex < job.Count; entryIndex++) {
-				TotalBytes += job.Entries[entryIndex].hk;
+				TotalBytes += job.Entries[entryIndex].Size;
 			}
 		}
 		// 4472 MiB is 4,689,231,872 bytes, the disc capacity before the reserved bytes and listed
@@ -250,37 +250,37 @@ public sealed class DownloadProgressForm : Form
 			primaryValues = string.Empty;
 			secondaryValues = string.Empty;
 			for (entryIndex = 0; entryIndex < job.Count; entryIndex = entryIndex + 1) {
-				if (job.Entries[entryIndex].hh) {
-					allNames = string.Concat(allNames, job.Entries[entryIndex].hl, StringResolver.Resolve(963747113));
+				if (job.Entries[entryIndex].Selected) {
+					allNames = string.Concat(allNames, job.Entries[entryIndex].Name, StringResolver.Resolve(963747113));
 					if (job.Entries[entryIndex].hn) {
-						primaryNames = string.Concat(primaryNames, job.Entries[entryIndex].hl, StringResolver.Resolve(963747113));
+						primaryNames = string.Concat(primaryNames, job.Entries[entryIndex].Name, StringResolver.Resolve(963747113));
 						primaryValues = string.Concat(primaryValues, job.Entries[entryIndex].hq, StringResolver.Resolve(963747113));
 					}
 					if (job.Entries[entryIndex].ho) {
-						secondaryNames = string.Concat(secondaryNames, job.Entries[entryIndex].hl, StringResolver.Resolve(963747113));
+						secondaryNames = string.Concat(secondaryNames, job.Entries[entryIndex].Name, StringResolver.Resolve(963747113));
 						secondaryValues = string.Concat(secondaryValues, job.Entries[entryIndex].hq, StringResolver.Resolve(963747113));
 					}
 				}
 			}
 			// Reads the first entry unconditionally, so every job needs at least one entry.
-			firstId = job.Entries[0].hr;
-			secondId = job.Entries[0].hs;
+			firstId = job.Entries[0].TitleSet;
+			secondId = job.Entries[0].TitleNumber;
 			// Every name and value is followed by a separator, so each non-empty string ends in
 			// one.
 			if (allNames.Length >= 1) {
-				allNames = TextUtil.aod(allNames, 1, allNames.Length - 1);
+				allNames = TextUtil.Mid(allNames, 1, allNames.Length - 1);
 			}
 			if (primaryNames != string.Empty) {
-				primaryNames = TextUtil.aod(primaryNames, 1, primaryNames.Length - 1);
+				primaryNames = TextUtil.Mid(primaryNames, 1, primaryNames.Length - 1);
 			}
 			if (secondaryNames != string.Empty) {
-				secondaryNames = TextUtil.aod(secondaryNames, 1, secondaryNames.Length - 1);
+				secondaryNames = TextUtil.Mid(secondaryNames, 1, secondaryNames.Length - 1);
 			}
 			if (primaryValues != string.Empty) {
-				primaryValues = TextUtil.aod(primaryValues, 1, primaryValues.Length - 1);
+				primaryValues = TextUtil.Mid(primaryValues, 1, primaryValues.Length - 1);
 			}
 			if (secondaryValues != string.Empty) {
-				secondaryValues = TextUtil.aod(secondaryValues, 1, secondaryValues.Length - 1);
+				secondaryValues = TextUtil.Mid(secondaryValues, 1, secondaryValues.Length - 1);
 			}
 			jobLabel = string.Format(StringResolver.Resolve(963745509), (index + 1).ToString(StringResolver.Resolve(963745426)));
 			CurrentTransfer = new ProcessingSession();
@@ -302,10 +302,10 @@ public sealed class DownloadProgressForm : Form
 	
 	private void OnCancelClick(object sender, EventArgs e)
 	{
-		ErrorReporter.su = MessageChoice.YesNo;
-		ErrorReporter.sv = StringResolver.Resolve(963745531);
+		ErrorReporter.Buttons = MessageChoice.YesNo;
+		ErrorReporter.Prompt = StringResolver.Resolve(963745531);
 		// Answering No leaves the batch running.
-		if (ErrorReporter.sw(this) == MessageChoice.No) {
+		if (ErrorReporter.Ask(this) == MessageChoice.No) {
 			return;
 		}
 		if (CurrentTransfer != null) {

@@ -52,7 +52,7 @@ public sealed class FileSelectionForm : Form
 
 		// A file whose name, passed through these helpers, does not match the resolved value is
 		// dropped without a message.
-		if (TextUtil.aod(TextUtil.aog(openDialog.FileName))!=StringResolver.Resolve(963762237))
+		if (TextUtil.ToLower(TextUtil.GetExtension(openDialog.FileName))!=StringResolver.Resolve(963762237))
         {
             return;    
         }
@@ -64,10 +64,10 @@ public sealed class FileSelectionForm : Form
 
     private void ClearList(Object sender,EventArgs e)
     {
-        ErrorReporter.sv=MainForm4.Translate(2002);
-        ErrorReporter.su=MessageChoice.YesNo; 
+        ErrorReporter.Prompt=MainForm4.Translate(2002);
+        ErrorReporter.Buttons=MessageChoice.YesNo; 
 
-        MessageChoice result = ErrorReporter.sw(this);
+        MessageChoice result = ErrorReporter.Ask(this);
 
         // Any answer but Yes keeps the list.
         if (result!=MessageChoice.Yes)

@@ -17,21 +17,21 @@ public sealed class Installer
     public int Install(string source)
     {
 
-        Logger.anx(StringResolver.Resolve(963760207));
-        this.sourcePath = TextUtil.aod(source);
-        this.installDirectory = TextUtil.cco(ServiceLocator.Paths.auh(), StringResolver.Resolve(963760212));
-        TextUtil.ccq(this.installDirectory);
-        Logger.anx(StringResolver.Resolve(963760297));
-        this.configPath = TextUtil.cco(this.installDirectory, StringResolver.Resolve(963760310));
+        TextUtil.Trace(StringResolver.Resolve(963760207));
+        this.sourcePath = TextUtil.ToLower(source);
+        this.installDirectory = TextUtil.Combine(MainForm4.Paths.auh(), StringResolver.Resolve(963760212));
+        TextUtil.CreateDirectory(this.installDirectory);
+        TextUtil.Trace(StringResolver.Resolve(963760297));
+        this.configPath = TextUtil.Combine(this.installDirectory, StringResolver.Resolve(963760310));
         // The path goes to the registry before the log is opened. SaveInstallPath returns its
         // argument unchanged.
         this.configPath = SaveInstallPath(this.configPath);
 
-        Logger.anx(StringResolver.Resolve(963760258));
+        TextUtil.Trace(StringResolver.Resolve(963760258));
         logWriter.zd(this.configPath);
         logWriter.cas();
 
-        Logger.anx(StringResolver.Resolve(963760363));
+        TextUtil.Trace(StringResolver.Resolve(963760363));
         // Checked only after zd and cas have run on the config path.
         if (ShouldRotateLog())
         {
@@ -60,7 +60,7 @@ public sealed class Installer
         {
             if (text == string.Empty)
                 text =StringResolver.Resolve(963760902);
-            Logger.anx(StringResolver.Resolve(963761064) + this.sourcePath+StringResolver.Resolve(963761085)+ text);
+            TextUtil.Trace(StringResolver.Resolve(963761064) + this.sourcePath+StringResolver.Resolve(963761085)+ text);
             string s;
             s = TextUtil.aoe()  + StringResolver.Resolve(963753219) + TextUtil.aof()  + StringResolver.Resolve(963761064) + this.sourcePath  + StringResolver.Resolve(963761085)  + text;
             logWriter.zf(s);
@@ -81,20 +81,20 @@ public sealed class Installer
 
     public string SaveInstallPath(string path)
     {
-        Logger.anx(StringResolver.Resolve(963761073));
+        TextUtil.Trace(StringResolver.Resolve(963761073));
         RegistryKey HKCU_Software_Key;
             
         string param1 = StringResolver.Resolve(963761042);
         string param2 = StringResolver.Resolve(963761143);
             
         //load
-        Logger.anx(StringResolver.Resolve(963761095));
+        TextUtil.Trace(StringResolver.Resolve(963761095));
         HKCU_Software_Key = Microsoft.Win32.Registry.CurrentUser;
         // CreateSubKey makes the key if missing, so the OpenSubKey below finds it.
         HKCU_Software_Key = HKCU_Software_Key.CreateSubKey(param1);
             
         //set
-        Logger.anx(StringResolver.Resolve(963760672));
+        TextUtil.Trace(StringResolver.Resolve(963760672));
         HKCU_Software_Key = Microsoft.Win32.Registry.CurrentUser;
         // Opened writable, since SetValue needs write access.
         HKCU_Software_Key = HKCU_Software_Key.OpenSubKey(param1, true);
@@ -108,29 +108,29 @@ public sealed class Installer
     {
         try
         {
-            string configFile = TextUtil.cco(ServiceLocator.Paths.auh(), StringResolver.Resolve(963760669));
-            if (!TextUtil.cck(configFile))
+            string configFile = TextUtil.Combine(MainForm4.Paths.auh(), StringResolver.Resolve(963760669));
+            if (!TextUtil.FileExists(configFile))
             {
-                TextUtil.ccn(StringResolver.Resolve(963760740));
-                TextUtil.ccq(TextUtil.aoi(configFile));
-                systemInfo.sg();
+                TextUtil.Trace(StringResolver.Resolve(963760740));
+                TextUtil.CreateDirectory(TextUtil.GetDirectory(configFile));
+                systemInfo.Clear();
                 systemInfo.si(configFile);
             }
 
-            TextUtil.ccn(StringResolver.Resolve(963753277));
-            systemInfo.sg();
+            TextUtil.Trace(StringResolver.Resolve(963753277));
+            systemInfo.Clear();
             systemInfo.sh(configFile);
-            systemInfo.sg(StringResolver.Resolve(963760902));
-            TextUtil.ccn( StringResolver.Resolve(963760760));
+            systemInfo.Add(StringResolver.Resolve(963760902));
+            TextUtil.Trace( StringResolver.Resolve(963760760));
             try
             {
                 // Kept in its own try so a failure here still lets the rest of the report be
                 // written.
-                systemInfo.sg(Application.ProductVersion);
+                systemInfo.Add(Application.ProductVersion);
             }
             catch{;}
-            string ua_File = TextUtil.cco(ServiceLocator.Paths.aui(), StringResolver.Resolve(963760310));
-            TextUtil.ccn(StringResolver.Resolve(963760752));
+            string ua_File = TextUtil.Combine(MainForm4.Paths.aui(), StringResolver.Resolve(963760310));
+            TextUtil.Trace(StringResolver.Resolve(963760752));
             systemInfo.si(ua_File);
             return ua_File;
         }

@@ -33,7 +33,7 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
         headerLabel.Text = MainForm4.Translate(2001);
         firstPassMenuItem.Text = MainForm4.Translate(2003);
         secondPassMenuItem.Text = MainForm4.Translate(2004);
-        MainForm4.Sessions.cbt();
+        MainForm4.Sessions.ResetState();
         RefreshList();
     }
     protected override void Dispose(bool disposing)
@@ -202,7 +202,7 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
         this.Visible = true;
         if (MainForm4.Saves.ceu())
         {
-            ActionNotifier.buh((ActionKind)8, true);
+            ActionNotifier.Notify(ActionKind.JobCompleted, true);
         }
         Close();
     }
@@ -306,7 +306,7 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
         this.Visible = false;
         // Runs pass 2 and the closing steps for the selected job without running pass 1 first.
         int index = itemList.SelectedIndex + 1;
-        MainForm4.Sessions.cbt();
+        MainForm4.Sessions.ResetState();
         MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 1, MainForm4.Updater.rc(index));
         MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 2, MainForm4.Updater.rb(index), MainForm4.Updater.rc(index), MainForm4.Updater.rd(index), MainForm4.Updater.bzj(index));
         MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 2, MainForm4.Updater.rc(index));

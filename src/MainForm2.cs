@@ -193,9 +193,9 @@ public sealed class MainForm2 : Form
         ActiveItemIndex = page;
         ListViewItem pageItem = PageList.Items[page];
         string info = pageItem.SubItems[2].Text;
-        string source = TextUtil.Field(3, info, StringResolver.Resolve(963747113));
+        string source = TextUtil.GetField(3, info, StringResolver.Resolve(963747113));
         MainForm4.Options.SetSource(source);
-        int number = TextUtil.ToInt(TextUtil.Field(2, info, StringResolver.Resolve(963747113)), 0);
+        int number = TextUtil.ToInt(TextUtil.GetField(2, info, StringResolver.Resolve(963747113)), 0);
         SelectedNumber = number;
         logListBox.Items.Add(string.Format(StringResolver.Resolve(963763732), number));
         positionSlider.Value(0);
@@ -340,7 +340,7 @@ public sealed class MainForm2 : Form
         FileCache.ClearAll();
         string tempFolder = TextUtil.Combine(folder, StringResolver.Resolve(963745437));
         string workFolder = TextUtil.Combine(folder, StringResolver.Resolve(963763872));
-        if (TextUtil.PathExists(tempFolder))
+        if (TextUtil.DirectoryExists(tempFolder))
         {
             FileCache.LoadFileInto(tempFolder, false);
             for (int i = 0; i < FileCache.GetRowCount(); i++)
@@ -366,7 +366,7 @@ public sealed class MainForm2 : Form
 
     private void SourceButton_Click(object sender, EventArgs e)
     {
-        SourceDialog dialog = new SourceDialog();
+        FolderSelectForm dialog = new FolderSelectForm();
         dialog.Prepare();
         dialog.ShowDialog();
         // An empty path means the dialog was cancelled.
@@ -379,7 +379,7 @@ public sealed class MainForm2 : Form
         Application.DoEvents();
         InputPath = dialog.SelectedPath;
         Application.DoEvents();
-        ProgressWindow progress = new ProgressWindow();
+        ProgressForm2 progress = new ProgressForm2();
         progress.Show();
         RebuildPageData();
         // Cleared so that selecting the longest title is not skipped by SelectPage's same-page
@@ -480,10 +480,10 @@ public sealed class MainForm2 : Form
         {
             ListViewItem pageItem = PageList.Items[page];
             string info = pageItem.SubItems[2].Text;
-            string source = TextUtil.Field(3, info, StringResolver.Resolve(963747113));
-            int titleSet = TextUtil.ToInt(TextUtil.Field(1, info, StringResolver.Resolve(963747113)), 0);
-            int titleNumber = TextUtil.ToInt(TextUtil.Field(2, info, StringResolver.Resolve(963747113)), 0);
-            int sourceNumber = TextUtil.ToInt(TextUtil.Field(3, info, StringResolver.Resolve(963747113)), 0);
+            string source = TextUtil.GetField(3, info, StringResolver.Resolve(963747113));
+            int titleSet = TextUtil.ToInt(TextUtil.GetField(1, info, StringResolver.Resolve(963747113)), 0);
+            int titleNumber = TextUtil.ToInt(TextUtil.GetField(2, info, StringResolver.Resolve(963747113)), 0);
+            int sourceNumber = TextUtil.ToInt(TextUtil.GetField(3, info, StringResolver.Resolve(963747113)), 0);
             MainForm4.Log.Log(string.Format(StringResolver.Resolve(963763914), page, info, titleSet, titleNumber, sourceNumber));
             MainForm4.Options.SetSource(source);
             runner.LoadRecords(MainForm4.Options.GetSource());
@@ -593,9 +593,9 @@ public sealed class MainForm2 : Form
         int targetSize = TextUtil.ToInt(targetSizeTextBox.Text, -1);
         if (targetSize < 0 || targetSize > 9999)
         {
-            ErrorReporter.Choice = MessageChoice.Warning;
-            ErrorReporter.Message = StringResolver.Resolve(963762444);
-            ErrorReporter.Show(this);
+            ErrorReporter.Buttons = MessageChoice.Warning;
+            ErrorReporter.Prompt = StringResolver.Resolve(963762444);
+            ErrorReporter.Ask(this);
             return;
         }
         if (folderBrowserDialog.ShowDialog() != DialogResult.OK)

@@ -13,7 +13,7 @@ using System.Diagnostics;
 public sealed class TransferForm : System.Windows.Forms.Form
 {
 	public MainForm Library;
-	public ProgressWindow Progress;
+	public ProgressForm2 Progress;
 
 	///<summary>
 	///Required designer variable.
@@ -142,8 +142,8 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		for( int index = 0; index < Entries.GetCount(); index++ ) {
 			MainForm4.Log.Log( string.Format( StringResolver.Resolve( 963744489 ), index, Entries.GetCount(), Entries.GetItem( index ) ) );
 			string entry = Entries.GetItem( index );
-			string key = TextUtil.Field( 1, entry, StringResolver.Resolve( 963747113 ) );
-			string title = TextUtil.Field( 2, entry, StringResolver.Resolve( 963747113 ) );
+			string key = TextUtil.GetField( 1, entry, StringResolver.Resolve( 963747113 ) );
+			string title = TextUtil.GetField( 2, entry, StringResolver.Resolve( 963747113 ) );
 			titlesComboBox.Items.Add( title );
 			if( TextUtil.ToLower( key ) == TextUtil.ToLower( defaultKey ) )
 				MainForm4.Saves.HasCustomProfile();
@@ -159,7 +159,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		if( folderBrowserDialog.ShowDialog() != DialogResult.OK )
 			return;
 		destinationTextBox.Text = folderBrowserDialog.SelectedPath;
-		MainForm4.Startup.SaveDestination( destinationTextBox.Text );
+		MainForm4.Saves.SaveDestination( destinationTextBox.Text );
 	} //end refreshButton_Click
 
 	public bool IsInputValid() {
@@ -233,11 +233,11 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		MainForm4.Log.LogSection( StringResolver.Resolve( 963743145 ) );
 		if( Selector.HasSelection() ) {
 			this.Visible = false;
-			string workFolder = TextUtil.CombinePath( destinationTextBox.Text, StringResolver.Resolve( 963743162 ) );
+			string workFolder = TextUtil.Combine( destinationTextBox.Text, StringResolver.Resolve( 963743162 ) );
 			TextUtil.CreateDirectory( workFolder );
 			MainForm4.Options.SetWorkFolder( workFolder );
-			string sourceFile = TextUtil.CombinePath( TextUtil.GetDirectory( MainForm4.Options.GetFile() ), StringResolver.Resolve( 963746096 ) );
-			string targetFile = TextUtil.CombinePath( workFolder, StringResolver.Resolve( 963746096 ) );
+			string sourceFile = TextUtil.Combine( TextUtil.GetDirectory( MainForm4.Options.GetFile() ), StringResolver.Resolve( 963746096 ) );
+			string targetFile = TextUtil.Combine( workFolder, StringResolver.Resolve( 963746096 ) );
 			File.Copy( sourceFile, targetFile, true );
 			Files.LoadFileInto( workFolder, true );
 			string selected = string.Empty;
@@ -313,8 +313,8 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		string profileKey = string.Empty;
 		for( int index = 0; index < Entries.GetCount(); index++ ) {
 			string entry = Entries.GetItem( index );
-			string key = TextUtil.Field( 1, entry, StringResolver.Resolve( 963747113 ) );
-			string title = TextUtil.Field( 2, entry, StringResolver.Resolve( 963747113 ) );
+			string key = TextUtil.GetField( 1, entry, StringResolver.Resolve( 963747113 ) );
+			string title = TextUtil.GetField( 2, entry, StringResolver.Resolve( 963747113 ) );
 			if( titlesComboBox.Items[titlesComboBox.SelectedIndex].ToString() == title )
 				profileKey = TextUtil.ToLower( key );
 		}
@@ -336,7 +336,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 	private void optionsComboBox_SelectedIndexChanged( object sender, EventArgs e ) {
 		MainForm4.Log.LogSection( StringResolver.Resolve( 963742805 ) );
 		Library.SelectMatchingSource( titlesComboBox.Items[titlesComboBox.SelectedIndex].ToString() );
-		MainForm4.Startup.SaveProfileIndex( titlesComboBox.SelectedIndex );
+		MainForm4.Saves.SaveProfileIndex( titlesComboBox.SelectedIndex );
 	} //end optionsComboBox_SelectedIndexChanged
 
 	public string NextAvailableFileName() {
@@ -345,7 +345,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		string candidate = string.Empty;
 		int number = 1;
 		while( true ) {
-			candidate = TextUtil.CombinePath( outputFolder, string.Format( StringResolver.Resolve( 963742865 ), number.ToString( StringResolver.Resolve( 963745426 ) ) ) );
+			candidate = TextUtil.Combine( outputFolder, string.Format( StringResolver.Resolve( 963742865 ), number.ToString( StringResolver.Resolve( 963745426 ) ) ) );
 			if( !TextUtil.DirectoryExists( candidate ) )
 				break;
 			Candidates.ClearAll();
@@ -365,7 +365,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 			this.Visible = false;
 			wasVisible = true;
 		}
-		Progress = new ProgressWindow();
+		Progress = new ProgressForm2();
 		Progress.Show();
 		Progress.Invalidate();
 		Application.DoEvents();
@@ -373,7 +373,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		LoadDrives();
 		MainForm4.Log.Log( StringResolver.Resolve( 963742940 ) );
 		LoadCategories();
-		destinationTextBox.Text = MainForm4.Startup.GetDestination();
+		destinationTextBox.Text = MainForm4.Saves.GetDestination();
 		try {
 			Progress.Hide();
 			Progress.Dispose();
@@ -389,7 +389,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 			return;
 		if( this.Visible )
 			this.Visible = false;
-		Progress = new ProgressWindow();
+		Progress = new ProgressForm2();
 		Progress.Show();
 		Progress.Invalidate();
 		Application.DoEvents();
@@ -450,7 +450,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 			ColumnGrid listing = new ColumnGrid();
 			listing.ReplaceFirstColumn( imageTextBox.Text );
 			for( int index = 0; index < listing.GetRowCount(); index++ ) {
-				if( TextUtil.FileExists( listing.GetValue( index ) ) && TextUtil.FileSize( listing.GetValue( index ) ) > 0L )
+				if( TextUtil.FileExists( listing.GetValue( index ) ) && TextUtil.GetFileSize( listing.GetValue( index ) ) > 0L )
 					MainForm4.Options.SourceFiles.Add( listing.GetValue( index ) );
 			}
 			string joined = string.Empty;

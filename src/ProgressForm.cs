@@ -496,7 +496,7 @@ public sealed class ProgressForm : Form {
         this.trayIcon.Visible = true;
         // The tray icon is shown only while the window is hidden, and ShowFromTray hides it again,
         // so exactly one of the two is visible.
-        this.trayIcon.Text = ServiceLocator.Translate(1113);
+        this.trayIcon.Text = MainForm4.Translate(1113);
         this.ShowInTaskbar = false;
         this.Visible = false;
     }
@@ -527,10 +527,10 @@ public sealed class ProgressForm : Form {
     public bool ConfirmExit() {
         // No returns false and leaves the job running. Abort also sets isFinished, and any other
         // answer returns true.
-        ErrorReporter.into = MessageChoice.YesNoAbort;
-        ErrorReporter.message = ServiceLocator.Translate(1126);
+        ErrorReporter.Buttons = MessageChoice.YesNoAbort;
+        ErrorReporter.Prompt = MainForm4.Translate(1126);
 
-        MessageChoice answer = ErrorReporter.Decide(this);
+        MessageChoice answer = ErrorReporter.Ask(this);
 
         if (answer == MessageChoice.No) {
             {
@@ -596,7 +596,7 @@ public sealed class ProgressForm : Form {
         // This has to run before isBusy is cleared below; once isBusy is false the session would
         // never be aborted.
         if (this.isBusy) {
-            ServiceLocator.Sessions.Abort();
+            MainForm4.Sessions.Abort();
         }
 
         // so we can close finally.
@@ -639,26 +639,26 @@ public sealed class ProgressForm : Form {
         this.statusTextLine2 = string.Empty;
 
         // Text State
-        this.ml5.Text = ServiceLocator.Translate(1101);
-        this.m14.Text = ServiceLocator.Translate(1102);
-        this.m19.Text = ServiceLocator.Translate(1103);
-        this.cb1.Text = ServiceLocator.Translate(1105);
-        this.m48.Text = ServiceLocator.Translate(10009);
-        this.m49.Text = ServiceLocator.Translate(10007);
-        this.m50.Text = ServiceLocator.Translate(10008);
-        this.c55.Text = ServiceLocator.Translate(10034);
-        this.ml7.Text = ServiceLocator.Translate(1108);
-        this.ml9.Text = ServiceLocator.Translate(1109);
-        this.m15.Text = ServiceLocator.Translate(1110);
-        this.m17.Text = ServiceLocator.Translate(1111);
-        this.m20.Text = ServiceLocator.Translate(1112);
+        this.ml5.Text = MainForm4.Translate(1101);
+        this.m14.Text = MainForm4.Translate(1102);
+        this.m19.Text = MainForm4.Translate(1103);
+        this.cb1.Text = MainForm4.Translate(1105);
+        this.m48.Text = MainForm4.Translate(10009);
+        this.m49.Text = MainForm4.Translate(10007);
+        this.m50.Text = MainForm4.Translate(10008);
+        this.c55.Text = MainForm4.Translate(10034);
+        this.ml7.Text = MainForm4.Translate(1108);
+        this.ml9.Text = MainForm4.Translate(1109);
+        this.m15.Text = MainForm4.Translate(1110);
+        this.m17.Text = MainForm4.Translate(1111);
+        this.m20.Text = MainForm4.Translate(1112);
         this.trayIcon.Icon = this.Icon;
-        this.menuItemRestore.Text = ServiceLocator.Translate(1121);
-        this.menuItemStop.Text = ServiceLocator.Translate(1122);
+        this.menuItemRestore.Text = MainForm4.Translate(1121);
+        this.menuItemStop.Text = MainForm4.Translate(1122);
         this.trayIcon.ContextMenu = this.contextMenu1;
         // Assigning Checked raises AutoShutdown_CheckedChanged when the value changes, which
         // writes the same setting back.
-        this.cb1.Checked = ServiceLocator.Saves.GetAutoShutdown();
+        this.cb1.Checked = MainForm4.Saves.GetAutoShutdown();
         // From here on the form refuses to close until one of the exit methods clears this flag.
         this.isBusy = true;
         this.ReInitLabels();
@@ -683,34 +683,34 @@ public sealed class ProgressForm : Form {
         this.itemPath = jobfile;
         // Directory slots 2 to 5 are the same ones ReleasePopup removes, so the two index lists
         // must stay in step.
-        string outjobname = ServiceLocator.Accounts.AssureInstancedDirectory(2);
-        string outdir = ServiceLocator.Accounts.AssureInstancedDirectory(3);
-        string outcache = ServiceLocator.Accounts.AssureInstancedDirectory(4);
-        string outdiscs = ServiceLocator.Accounts.AssureInstancedDirectory(5);
+        string outjobname = MainForm4.Accounts.AssureInstancedDirectory(2);
+        string outdir = MainForm4.Accounts.AssureInstancedDirectory(3);
+        string outcache = MainForm4.Accounts.AssureInstancedDirectory(4);
+        string outdiscs = MainForm4.Accounts.AssureInstancedDirectory(5);
 
         // Cache everything in our children structure for later use if we have a Queue File.
         // The information is later built into child process command lines with our own methods.
-        ServiceLocator.Sessions.Encoder.CacheClear();
-        ServiceLocator.Sessions.Encoder.CacheUpdate(outjobname);
-        ServiceLocator.Sessions.Encoder.CacheUpdate(outdir);
-        ServiceLocator.Sessions.Encoder.CacheUpdate(outcache);
-        ServiceLocator.Sessions.Encoder.CacheUpdate(outdiscs);
-        ServiceLocator.Sessions.Encoder.CacheUpdate(Convert.ToString(sourcesize));
+        MainForm4.Sessions.Encoder.CacheClear();
+        MainForm4.Sessions.Encoder.CacheUpdate(outjobname);
+        MainForm4.Sessions.Encoder.CacheUpdate(outdir);
+        MainForm4.Sessions.Encoder.CacheUpdate(outcache);
+        MainForm4.Sessions.Encoder.CacheUpdate(outdiscs);
+        MainForm4.Sessions.Encoder.CacheUpdate(Convert.ToString(sourcesize));
 
         if (guiYes) {
-            ServiceLocator.Sessions.Encoder.CacheUpdate(flagYes);
+            MainForm4.Sessions.Encoder.CacheUpdate(flagYes);
         } else {
-            ServiceLocator.Sessions.Encoder.CacheUpdate(flagNo);
+            MainForm4.Sessions.Encoder.CacheUpdate(flagNo);
         }
 
-        ServiceLocator.Sessions.Encoder.CacheUpdate(codecname);
-        ServiceLocator.Sessions.Encoder.CacheUpdate(codecoptions);
-        ServiceLocator.Sessions.Encoder.CacheUpdate(tofile);
+        MainForm4.Sessions.Encoder.CacheUpdate(codecname);
+        MainForm4.Sessions.Encoder.CacheUpdate(codecoptions);
+        MainForm4.Sessions.Encoder.CacheUpdate(tofile);
 
         if (overwrite) {
-            ServiceLocator.Sessions.Encoder.CacheUpdate(flagYes);
+            MainForm4.Sessions.Encoder.CacheUpdate(flagYes);
         } else {
-            ServiceLocator.Sessions.Encoder.CacheUpdate(flagNo);
+            MainForm4.Sessions.Encoder.CacheUpdate(flagNo);
         }
 
         // Initialize last bits.
@@ -719,10 +719,10 @@ public sealed class ProgressForm : Form {
         this.timer2.Enabled = true;
     }
     public void ReleasePopup() {
-        ServiceLocator.Accounts.RemoveInstancedDirectory(2);
-        ServiceLocator.Accounts.RemoveInstancedDirectory(3);
-        ServiceLocator.Accounts.RemoveInstancedDirectory(4);
-        ServiceLocator.Accounts.RemoveInstancedDirectory(5);
+        MainForm4.Accounts.RemoveInstancedDirectory(2);
+        MainForm4.Accounts.RemoveInstancedDirectory(3);
+        MainForm4.Accounts.RemoveInstancedDirectory(4);
+        MainForm4.Accounts.RemoveInstancedDirectory(5);
         this.preview.ApplyVisibility(false, 0, 0);
 
         // The preview is hidden before it is disposed. After this call, the preview must not be
@@ -739,52 +739,52 @@ public sealed class ProgressForm : Form {
         this.timer1.Enabled = false;
 
         try {
-            ServiceLocator.Sessions.Encoder.Refresh();
+            MainForm4.Sessions.Encoder.Refresh();
 
             // keep track of the pass we're on.
-            this.percent = Convert.ToInt32(ServiceLocator.Sessions.Encoder.CacheRead(0));
+            this.percent = Convert.ToInt32(MainForm4.Sessions.Encoder.CacheRead(0));
             this.m22.Text = string.Format("PASS {0}", this.percent);
             // This uses the same number as the PASS text. A value outside 0..100 throws, and the
             // empty catch then skips the remaining fields for this tick.
             this.pbLongTask.Value = this.percent;
 
             // Video Compression
-            this.firstRatio = Convert.ToDouble(ServiceLocator.Sessions.Encoder.CacheRead(1)) / 100;
+            this.firstRatio = Convert.ToDouble(MainForm4.Sessions.Encoder.CacheRead(1)) / 100;
             this.m21.Text = string.Format("{0}%", this.firstRatio.ToString("f2"));
 
             // Current Encoding Instructions
-            this.m10.Text = ServiceLocator.Sessions.Encoder.CacheRead(2);
+            this.m10.Text = MainForm4.Sessions.Encoder.CacheRead(2);
 
             // Overall Progress
-            this.secondRatio = Convert.ToDouble(ServiceLocator.Sessions.Encoder.CacheRead(3)) / 100;
+            this.secondRatio = Convert.ToDouble(MainForm4.Sessions.Encoder.CacheRead(3)) / 100;
             this.m12.Text = string.Format("{0}%", this.secondRatio.ToString("f2"));
             // A count that isn't a number, or is larger than int.MaxValue, throws here, and the
             // byte labels plus the popup size keep their earlier values.
-            this.receivedBytes = Convert.ToInt32(ServiceLocator.Sessions.Encoder.CacheRead(4));
+            this.receivedBytes = Convert.ToInt32(MainForm4.Sessions.Encoder.CacheRead(4));
             this.m16.Text = TextUtil.FormatBytes(this.receivedBytes);
-            this.totalBytes = Convert.ToInt32(ServiceLocator.Sessions.Encoder.CacheRead(5));
+            this.totalBytes = Convert.ToInt32(MainForm4.Sessions.Encoder.CacheRead(5));
             this.m18.Text = TextUtil.FormatBytes(this.totalBytes);
 
             if (this.statusTextLine1 == string.Empty) {
-                string tmpname = ServiceLocator.Sessions.Encoder.CacheRead(9);
+                string tmpname = MainForm4.Sessions.Encoder.CacheRead(9);
 
-                string tmpcache = ServiceLocator.Sessions.Encoder.CacheRead(10);
+                string tmpcache = MainForm4.Sessions.Encoder.CacheRead(10);
 
                 // Text State
                 if (TextUtil.Mid(tmpname, 1, 1) == "X") {
-                    this.statusTextLine1 = ServiceLocator.Translate(1106);
+                    this.statusTextLine1 = MainForm4.Translate(1106);
                 }
                 if (TextUtil.Mid(tmpname, 1, 1) == "W") {
-                    this.statusTextLine1 = ServiceLocator.Translate(1107);
+                    this.statusTextLine1 = MainForm4.Translate(1107);
                 }
                 if (TextUtil.Mid(tmpname, 1, 1) == "H") {
-                    this.statusTextLine1 = TextUtil.Mid(tmpname, 2) + " " + ServiceLocator.Translate(1123) + " ";
+                    this.statusTextLine1 = TextUtil.Mid(tmpname, 2) + " " + MainForm4.Translate(1123) + " ";
                 }
                 if (TextUtil.Mid(tmpname, 1, 1) == "J") {
-                    this.statusTextLine1 = TextUtil.Mid(tmpname, 2) + " " + ServiceLocator.Translate(1124) + " ";
+                    this.statusTextLine1 = TextUtil.Mid(tmpname, 2) + " " + MainForm4.Translate(1124) + " ";
                 }
                 if (TextUtil.Mid(tmpname, 1, 1) == "D") {
-                    this.statusTextLine1 = TextUtil.Mid(tmpname, 2) + " " + ServiceLocator.Translate(1125) + " ";
+                    this.statusTextLine1 = TextUtil.Mid(tmpname, 2) + " " + MainForm4.Translate(1125) + " ";
                 }
                 this.statusTextLine2 = tmpcache;
                 this.ml1.Text = this.statusTextLine1;
@@ -796,8 +796,8 @@ public sealed class ProgressForm : Form {
 
             // Width and height are read last in the try block. A zero width keeps
             // PreviewButton_Click from opening the preview.
-            this.popupWidth = Convert.ToInt32(ServiceLocator.Sessions.Encoder.CacheRead(7));
-            this.popupHeight = Convert.ToInt32(ServiceLocator.Sessions.Encoder.CacheRead(8));
+            this.popupWidth = Convert.ToInt32(MainForm4.Sessions.Encoder.CacheRead(7));
+            this.popupHeight = Convert.ToInt32(MainForm4.Sessions.Encoder.CacheRead(8));
         } catch {
         }
 
@@ -821,7 +821,7 @@ public sealed class ProgressForm : Form {
         Application.DoEvents();
 
         // Finish encode job
-        ServiceLocator.Sessions.Encoder.Finish();
+        MainForm4.Sessions.Encoder.Finish();
 
         // Disable our main timer
         this.timer1.Enabled = false;
@@ -839,17 +839,17 @@ public sealed class ProgressForm : Form {
         if (this.timer1.Enabled) {
             {
                 this.timer1.Enabled = false;
-                this.m49.Text = ServiceLocator.Translate(10011);
+                this.m49.Text = MainForm4.Translate(10011);
                 this.m49.Update();
                 Application.DoEvents();
-                ServiceLocator.Sessions.Encoder.TogglePause();
+                MainForm4.Sessions.Encoder.TogglePause();
             }
         } else {
             this.timer1.Enabled = true;
-            this.m49.Text = ServiceLocator.Translate(10010);
+            this.m49.Text = MainForm4.Translate(10010);
             this.m49.Update();
             Application.DoEvents();
-            ServiceLocator.Sessions.Encoder.TogglePause();
+            MainForm4.Sessions.Encoder.TogglePause();
         }
         Application.DoEvents();
     }
@@ -870,7 +870,7 @@ public sealed class ProgressForm : Form {
     /// This handles the auto-shutdown option... when it changes, the setting is stored.
     /// </summary>
     private void AutoShutdown_CheckedChanged(object sender, EventArgs e) {
-        ServiceLocator.Saves.SetAutoShutdown(this.cb1.Checked);
+        MainForm4.Saves.SetAutoShutdown(this.cb1.Checked);
     }
 
     /// <summary>

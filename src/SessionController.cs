@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Windows.Forms;
 
-public sealed class SessionController
+public sealed partial class SessionController
 {
 	public string CurrentKey;
 	public int PageIndex;
@@ -43,11 +43,11 @@ public sealed class SessionController
 	{
 		// The account key is needed by Open, so Open must run before Connect points the runner at
 		// the database and language.
-		CurrentKey = ServiceLocator.Accounts.Get(1);
+		CurrentKey = MainForm4.Accounts.Get(1);
 		Query = new QueryRunner();
 		Query.Open(1, CurrentKey);
-		string language = ServiceLocator.Strings.Language;
-		string databasePath = ServiceLocator.Paths.GetDatabasePath();
+		string language = MainForm4.Strings.Language;
+		string databasePath = MainForm4.Paths.GetDatabasePath();
 		Query.Connect(databasePath, language);
 	}
 
@@ -57,7 +57,7 @@ public sealed class SessionController
 	/// </summary>
 	public bool ResetState()
 	{
-		ServiceLocator.Log.Write(StringResolver.Resolve(963745058));
+		MainForm4.Log.Log(StringResolver.Resolve(963745058));
 		IsSuppressed = false;
 		IsSelecting = false;
 		IsReady = true;
@@ -75,7 +75,7 @@ public sealed class SessionController
 
 	public int ExecuteCount()
 	{
-		ServiceLocator.Log.Write(string.Format(StringResolver.Resolve(963745033), GetCurrentKey()));
+		MainForm4.Log.Log(string.Format(StringResolver.Resolve(963745033), GetCurrentKey()));
 		Query.ClearParameters();
 		Query.AddParameter(GetCurrentKey());
 		return Query.RunCount();
@@ -104,15 +104,15 @@ public sealed class SessionController
 
 	public bool QueueItem(string item)
 	{
-		ServiceLocator.Log.Write(StringResolver.Resolve(963745125));
-		ServiceLocator.Log.Write(string.Format(StringResolver.Resolve(963745137), item));
-		ServiceLocator.Log.Write(StringResolver.Resolve(963745118));
+		MainForm4.Log.Log(StringResolver.Resolve(963745125));
+		MainForm4.Log.Log(string.Format(StringResolver.Resolve(963745137), item));
+		MainForm4.Log.Log(StringResolver.Resolve(963745118));
 		Query.ClearParameters();
-		ServiceLocator.Log.Write(StringResolver.Resolve(963745106));
+		MainForm4.Log.Log(StringResolver.Resolve(963745106));
 		Query.AddParameter(item);
-		ServiceLocator.Log.Write(StringResolver.Resolve(963745190));
+		MainForm4.Log.Log(StringResolver.Resolve(963745190));
 		Query.Enqueue();
-		ServiceLocator.Log.Write(StringResolver.Resolve(963745210));
+		MainForm4.Log.Log(StringResolver.Resolve(963745210));
 		return true;
 	}
 
@@ -222,7 +222,7 @@ public sealed class SessionController
 			}
 			if (!skipShort)
 			{
-				string caption = string.Format(StringResolver.Resolve(963745255), ServiceLocator.Translate(25001), view.Items.Count + 1);
+				string caption = string.Format(StringResolver.Resolve(963745255), MainForm4.Translate(25001), view.Items.Count + 1);
 				ListViewItem item = view.Items.Add(caption);
 				item.SubItems.Add(duration);
 				item.SubItems.Add(string.Format(StringResolver.Resolve(963745269), group, section, text, i));
@@ -235,9 +235,9 @@ public sealed class SessionController
 				int seconds = TextUtil.ToInt(TextUtil.Mid(duration, 1, 2), 0) * 3600
 					+ TextUtil.ToInt(TextUtil.Mid(duration, 4, 2), 0) * 60
 					+ TextUtil.ToInt(TextUtil.Mid(duration, 7, 2), 0);
-				if (seconds >= ServiceLocator.Saves.GetMinimumLength())
+				if (seconds >= MainForm4.Saves.GetMinimumLength())
 				{
-					string caption = string.Format(StringResolver.Resolve(963745255), ServiceLocator.Strings.Get(25001), view.Items.Count + 1);
+					string caption = string.Format(StringResolver.Resolve(963745255), MainForm4.Strings.Get(25001), view.Items.Count + 1);
 					ListViewItem item = view.Items.Add(caption);
 					item.SubItems.Add(duration);
 					item.SubItems.Add(string.Format(StringResolver.Resolve(963745269), group, section, text, i));
@@ -273,24 +273,24 @@ public sealed class SessionController
 	public void LoadCheckLists(CheckedListBox primary, CheckedListBox secondary, string key)
 	{
 		string separator = StringResolver.Resolve(963747113);
-		ServiceLocator.Log.Write(StringResolver.Resolve(963744813));
+		MainForm4.Log.Log(StringResolver.Resolve(963744813));
 		primary.Items.Clear();
 		IsSuppressed = true;
 		Query.ClearParameters();
 		Query.AddParameter(key);
 		Query.SelectTitles();
-		ServiceLocator.Log.Write(StringResolver.Resolve(963744777));
+		MainForm4.Log.Log(StringResolver.Resolve(963744777));
 		for (int i = 0; i < Query.RowCount(); i++)
 		{
 			// A missing or unreadable state defaults to -1, so the title shows as checked. Only an
 			// explicit 0 leaves it unchecked.
 			int state = TextUtil.ToInt(TextUtil.GetField(3, Query.GetRow(i), separator), -1);
-			primary.Items.Add(string.Format(StringResolver.Resolve(963745255), ServiceLocator.Strings.Get(41), i + 1));
+			primary.Items.Add(string.Format(StringResolver.Resolve(963745255), MainForm4.Strings.Get(41), i + 1));
 			primary.SetItemChecked(primary.Items.Count - 1, state != 0);
 		}
 		if (primary.Items.Count > 0)
 		{
-			ServiceLocator.Log.Write(StringResolver.Resolve(963744864));
+			MainForm4.Log.Log(StringResolver.Resolve(963744864));
 			primary.SelectedIndex = 0;
 		}
 		else
@@ -298,7 +298,7 @@ public sealed class SessionController
 			secondary.Items.Clear();
 		}
 		IsSuppressed = false;
-		ServiceLocator.Log.Write(StringResolver.Resolve(963744856));
+		MainForm4.Log.Log(StringResolver.Resolve(963744856));
 		// If the priority value does not parse, it falls back to 1.
 		Query.LoadPriority();
 		string line = Query.GetItem(0);
@@ -331,7 +331,7 @@ public sealed class SessionController
 		{
 			// As with titles, an unreadable state defaults to -1 and shows as checked.
 			int state = TextUtil.ToInt(TextUtil.GetField(3, Query.GetRow(i), separator), -1);
-			secondary.Items.Add(string.Format(StringResolver.Resolve(963745255), ServiceLocator.Strings.Get(39), i + 1));
+			secondary.Items.Add(string.Format(StringResolver.Resolve(963745255), MainForm4.Strings.Get(39), i + 1));
 			secondary.SetItemChecked(secondary.Items.Count - 1, state != 0);
 		}
 		if (secondary.Items.Count > 0)
@@ -369,7 +369,7 @@ public sealed class SessionController
 			string name = TextUtil.GetField(1, Query.GetRow(i), separator);
 			// Names are joined to the folder of the current key, so SetCurrentKey must run before
 			// this.
-			list.Add(TextUtil.CombinePath(TextUtil.GetFolder(GetCurrentKey()), name));
+			list.Add(TextUtil.Combine(TextUtil.GetDirectory(GetCurrentKey()), name));
 		}
 	}
 
@@ -499,7 +499,7 @@ public sealed class SessionController
 		Selected.Clear();
 		for (int i = 0; i < Query.RowCount(); i++)
 		{
-			ServiceLocator.Log.Write(Query.GetItem(i));
+			MainForm4.Log.Log(Query.GetItem(i));
 			Selected.Add(Query.GetItem(i));
 		}
 		view.Items.Clear();
@@ -520,7 +520,7 @@ public sealed class SessionController
 		Selected.Clear();
 		for (int i = 0; i < Query.RowCount(); i++)
 		{
-			ServiceLocator.Log.Write(Query.GetItem(i));
+			MainForm4.Log.Log(Query.GetItem(i));
 			Selected.Add(Query.GetItem(i));
 		}
 		list.Clear();
@@ -599,9 +599,9 @@ public sealed class SessionController
 
 	public void CollectExistingFiles()
 	{
-		ServiceLocator.Log.Write(StringResolver.Resolve(963745605));
+		MainForm4.Log.Log(StringResolver.Resolve(963745605));
 		Query.LoadOutputFiles();
-		ServiceLocator.Log.Write(StringResolver.Resolve(963745616));
+		MainForm4.Log.Log(StringResolver.Resolve(963745616));
 		Paths.Clear();
 		for (int i = 0; i < Query.RowCount(); i++)
 		{
@@ -613,7 +613,7 @@ public sealed class SessionController
 				Paths.Add(file);
 			}
 		}
-		ServiceLocator.Log.Write(StringResolver.Resolve(963745727));
+		MainForm4.Log.Log(StringResolver.Resolve(963745727));
 	}
 
 	public string GetBasePath()

@@ -175,6 +175,21 @@ public sealed class ScanRecord
 		Weight = 0d;
 		IsActive = false;
 	}
+
+	public void Reset()
+	{
+		Count = 0;
+		Weight = 0d;
+		Ratio = 0d;
+		IsActive = false;
+		Label = string.Empty;
+		Entries = new Slot[100];
+	}
+
+	public void AddEntry(string name, bool selected, string language, int trackId, string format, double size, int kind, string codec, int titleSet, int titleNumber)
+	{
+		Entries[Count++] = new Slot { Name = name, Selected = selected, Language = language, TrackId = trackId, Format = format, Size = size, Kind = kind, Codec = codec, TitleSet = titleSet, TitleNumber = titleNumber };
+	}
 }
 
 public sealed partial class ProgressForm2 : System.Windows.Forms.Form
@@ -283,5 +298,15 @@ public sealed class ScanBatch
 	public ScanBatch()
 	{
 		Count = 0;
+	}
+
+	public void Clear()
+	{
+		Count = 0;
+	}
+
+	public void Add(ScanRecord record)
+	{
+		Items[Count++] = record;
 	}
 }

@@ -1,0 +1,349 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+/// <summary>
+/// The program's folders: the program's own (with its data files) and the user's data folder.
+/// </summary>
+public sealed class AppPaths
+{
+    /// <summary>
+    /// The user's data folder: settings, queue, database, log and work folders.
+    /// </summary>
+    public string DataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Converter");
+
+    public string GetBaseFolder()
+    {
+        return AppDomain.CurrentDomain.BaseDirectory;
+    }
+
+    /// <summary>
+    /// The user's data folder, created on first use.
+    /// </summary>
+    public string auh()
+    {
+        Directory.CreateDirectory(DataFolder);
+        return DataFolder;
+    }
+
+    /// <summary>
+    /// The folder of the program's shipped data files.
+    /// </summary>
+    public string aui()
+    {
+        return Path.Combine(GetBaseFolder(), "data");
+    }
+
+    public string GetDatabasePath()
+    {
+        return Path.Combine(auh(), "converter.db");
+    }
+
+    /// <summary>
+    /// The first line of the first of the files that exists and has one, else the program's
+    /// language.
+    /// </summary>
+    public string GetPreferredLanguage(CellList files)
+    {
+        for (int i = 0; i < files.GetCount(); i++)
+        {
+            CellList lines = new CellList();
+            lines.sh(files.GetItem(i));
+            for (int line = 0; line < lines.GetCount(); line++)
+            {
+                if (lines.GetItem(line).Trim() != string.Empty)
+                {
+                    return lines.GetItem(line).Trim();
+                }
+            }
+        }
+        return MainForm4.Strings.Language;
+    }
+}
+
+/// <summary>
+/// The user's settings: key=value lines in the data folder over the shipped defaults.
+/// </summary>
+public sealed class SettingsStore
+{
+    private Dictionary<string, string> values;
+
+    private string FilePath
+    {
+        get { return Path.Combine(MainForm4.Paths.auh(), "settings.ini"); }
+    }
+
+    private static Dictionary<string, string> Read(string path)
+    {
+        Dictionary<string, string> result = new Dictionary<string, string>();
+        if (File.Exists(path))
+        {
+            foreach (string line in File.ReadAllLines(path))
+            {
+                int equals = line.IndexOf('=');
+                if (equals > 0)
+                {
+                    result[line.Substring(0, equals).Trim()] = line.Substring(equals + 1).Trim();
+                }
+            }
+        }
+        return result;
+    }
+
+    /// <summary>
+    /// Forgets what was read, so the next call reads the files again.
+    /// </summary>
+    public void Reload()
+    {
+        values = null;
+    }
+
+    private string Get(string key)
+    {
+        if (values == null)
+        {
+            values = Read(Path.Combine(MainForm4.Paths.aui(), "defaults.ini"));
+            foreach (KeyValuePair<string, string> pair in Read(FilePath))
+            {
+                values[pair.Key] = pair.Value;
+            }
+        }
+        string value;
+        return values.TryGetValue(key, out value) ? value : string.Empty;
+    }
+
+    private void Set(string key, string value)
+    {
+        Get(key);
+        Dictionary<string, string> user = Read(FilePath);
+        user[key] = value;
+        values[key] = value;
+        List<string> lines = new List<string>();
+        foreach (KeyValuePair<string, string> pair in user)
+        {
+            lines.Add(pair.Key + "=" + pair.Value);
+        }
+        File.WriteAllLines(FilePath, lines.ToArray());
+    }
+
+    private bool GetFlag(string key)
+    {
+        return Get(key) == "1";
+    }
+
+    private void SetFlag(string key, bool value)
+    {
+        Set(key, value ? "1" : "0");
+    }
+
+    /// <summary>
+    /// Titles shorter than this many seconds are left out of the title list.
+    /// </summary>
+    public int GetMinimumLength()
+    {
+        return TextUtil.ToInt(Get("MinimumLength"), 0);
+    }
+
+    public bool HasCustomProfile()
+    {
+        return GetFlag("CustomProfile");
+    }
+
+    /// <summary>
+    /// Whether a finished conversion is announced.
+    /// </summary>
+    public bool NotifyWhenDone()
+    {
+        return GetFlag("NotifyWhenDone");
+    }
+
+    /// <summary>
+    /// Whether a finished queue run is announced.
+    /// </summary>
+    public bool ceu()
+    {
+        return GetFlag("NotifyQueueDone");
+    }
+
+    /// <summary>
+    /// The destination folder of conversions, empty until one is chosen.
+    /// </summary>
+    public string GetOutputFolder()
+    {
+        return Get("Destination");
+    }
+
+    public string GetDestination()
+    {
+        return GetOutputFolder();
+    }
+
+    public void SaveDestination(string folder)
+    {
+        Set("Destination", folder);
+    }
+
+    public void SaveProfileIndex(int index)
+    {
+        Set("ProfileIndex", index.ToString());
+    }
+
+    public bool GetAutoShutdown()
+    {
+        return GetFlag("AutoShutdown");
+    }
+
+    public void SetAutoShutdown(bool value)
+    {
+        SetFlag("AutoShutdown", value);
+    }
+
+    public bool GetAutoStart()
+    {
+        return GetFlag("AutoStart");
+    }
+
+    public void SetAutoStart(bool value)
+    {
+        SetFlag("AutoStart", value);
+    }
+}
+
+/// <summary>
+/// Numbered work folders under the user's data folder.
+/// </summary>
+public sealed class WorkFolders
+{
+    public string Get(int number)
+    {
+        return Path.Combine(MainForm4.Paths.auh(), "work", number.ToString());
+    }
+
+    public string AssureInstancedDirectory(int number)
+    {
+        string folder = Get(number);
+        Directory.CreateDirectory(folder);
+        return folder;
+    }
+
+    public void RemoveInstancedDirectory(int number)
+    {
+        string folder = Get(number);
+        if (Directory.Exists(folder))
+        {
+            Directory.Delete(folder, true);
+        }
+    }
+}
+
+/// <summary>
+/// The language file shipped beside the program: id=text lines.
+/// </summary>
+public sealed class LanguageFile
+{
+    public string Language = "eng";
+    private Dictionary<int, string> texts;
+
+    public string Get(int id)
+    {
+        if (texts == null)
+        {
+            texts = new Dictionary<int, string>();
+            CellList lines = new CellList();
+            lines.sh(Path.Combine(MainForm4.Paths.aui(), Language + ".lng"));
+            for (int i = 0; i < lines.GetCount(); i++)
+            {
+                string line = lines.GetItem(i);
+                int equals = line.IndexOf('=');
+                if (equals > 0)
+                {
+                    texts[TextUtil.ToInt(line.Substring(0, equals), -1)] = line.Substring(equals + 1);
+                }
+            }
+        }
+        string text;
+        return texts.TryGetValue(id, out text) ? text : string.Empty;
+    }
+}
+
+/// <summary>
+/// The log file that Installer writes.
+/// </summary>
+public sealed class LogWriter
+{
+    private string path;
+    private StreamWriter writer;
+
+    /// <summary>
+    /// Points the writer at the log file.
+    /// </summary>
+    public void zd(string file)
+    {
+        ze();
+        path = file;
+    }
+
+    /// <summary>
+    /// Creates the log file when it is missing.
+    /// </summary>
+    public void cas()
+    {
+        if (!File.Exists(path))
+        {
+            File.WriteAllText(path, string.Empty);
+        }
+    }
+
+    public FileInfo car()
+    {
+        return new FileInfo(path);
+    }
+
+    /// <summary>
+    /// Opens the log for appending.
+    /// </summary>
+    public void zi()
+    {
+        if (writer == null)
+        {
+            writer = new StreamWriter(path, true);
+        }
+    }
+
+    /// <summary>
+    /// Starts a new log file; a non-empty old one is kept beside it with .old added.
+    /// </summary>
+    public void zf()
+    {
+        ze();
+        if (File.Exists(path) && new FileInfo(path).Length > 0)
+        {
+            File.Delete(path + ".old");
+            File.Move(path, path + ".old");
+        }
+        writer = new StreamWriter(path, false);
+    }
+
+    public void zf(string line)
+    {
+        zi();
+        writer.WriteLine(line);
+    }
+
+    public void zg()
+    {
+        if (writer != null)
+        {
+            writer.Flush();
+        }
+    }
+
+    public void ze()
+    {
+        if (writer != null)
+        {
+            writer.Close();
+            writer = null;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+using System;
+
+internal sealed partial class FilterForm
+{
+    private void InitializeComponent() { throw new NotImplementedException(); }
+}
