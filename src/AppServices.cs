@@ -198,6 +198,30 @@ public sealed class SettingsStore
         SetFlag("AutoShutdown", value);
     }
 
+    /// <summary>
+    /// The ffmpeg options a conversion encodes with, its number of passes and its output's
+    /// extension.
+    /// </summary>
+    public string GetEncodeOptions()
+    {
+        return Get("EncodeOptions");
+    }
+
+    public int GetEncodePasses()
+    {
+        return TextUtil.ToInt(Get("EncodePasses"), 1);
+    }
+
+    public void SetEncodePasses(int passes)
+    {
+        Set("EncodePasses", passes.ToString());
+    }
+
+    public string GetEncodeExtension()
+    {
+        return Get("EncodeExtension");
+    }
+
     public bool GetAutoStart()
     {
         return GetFlag("AutoStart");

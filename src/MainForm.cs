@@ -1,14 +1,166 @@
 using System;
+using System.Drawing;
+using System.IO;
 using System.Windows.Forms;
 
+/// <summary>
+/// The job options dialog of the conversion window: it keeps the source, profile and crop of the
+/// job it builds, puts the job into the queue and runs its passes.
+/// </summary>
 public sealed partial class MainForm : Form
 {
-    public void RefreshAll() { throw new NotImplementedException(); }
-    public void LoadFileState(string drive) { throw new NotImplementedException(); }
-    public void LoadFromPath(string path) { throw new NotImplementedException(); }
-    public void LoadTrackList() { throw new NotImplementedException(); }
-    public void SetInitialValues(string sourceName, string profileKey) { throw new NotImplementedException(); }
-    public void SelectMatchingSource(string title) { throw new NotImplementedException(); }
-    public void BuildJob(ref int job, string destination, int mode) { throw new NotImplementedException(); }
-    public void FinishJob(int job) { throw new NotImplementedException(); }
+    private Button cropButton;
+    private Button tracksButton;
+    private CellList files = new CellList();
+    private string title = string.Empty;
+    private int topMargin;
+    private int bottomMargin;
+    private int leftMargin;
+    private int rightMargin;
+
+    public MainForm()
+    {
+        cropButton = new Button();
+        cropButton.Text = MainForm4.Translate(3001);
+        cropButton.Location = new Point(16, 12);
+        cropButton.Size = new Size(200, 28);
+        cropButton.Click += CropButton_Click;
+        tracksButton = new Button();
+        tracksButton.Text = MainForm4.Translate(3002);
+        tracksButton.Location = new Point(16, 48);
+        tracksButton.Size = new Size(200, 28);
+        tracksButton.Click += TracksButton_Click;
+        Controls.Add(cropButton);
+        Controls.Add(tracksButton);
+        ClientSize = new Size(232, 88);
+        FormBorderStyle = FormBorderStyle.FixedDialog;
+        MaximizeBox = false;
+        MinimizeBox = false;
+        StartPosition = FormStartPosition.CenterScreen;
+        FormPainter.ApplyTheme(this);
+    }
+
+    /// <summary>
+    /// Forgets the source, profile and crop of an earlier job.
+    /// </summary>
+    public void RefreshAll()
+    {
+        files.Clear();
+        title = string.Empty;
+        topMargin = bottomMargin = leftMargin = rightMargin = 0;
+    }
+
+    public void LoadFileState(string drive)
+    {
+        LoadTrackList();
+    }
+
+    public void LoadFromPath(string path)
+    {
+        files.Clear();
+        files.Add(path);
+    }
+
+    /// <summary>
+    /// Takes the source files the source options found.
+    /// </summary>
+    public void LoadTrackList()
+    {
+        files.Clear();
+        for (int index = 0; index < MainForm4.Options.SourceFiles.GetCount(); index++)
+        {
+            files.Add(MainForm4.Options.SourceFiles.GetItem(index));
+        }
+    }
+
+    public void SetInitialValues(string sourceName, string profileKey)
+    {
+        Text = sourceName;
+    }
+
+    public void SelectMatchingSource(string profileTitle)
+    {
+        title = profileTitle;
+    }
+
+    /// <summary>
+    /// Puts the job into the queue: its source, the encode options with the crop, and the output
+    /// in the destination folder named after the source. With no source, job stays as it was.
+    /// </summary>
+    public void BuildJob(ref int job, string destination, int mode)
+    {
+        if (files.GetCount() == 0)
+        {
+            return;
+        }
+        string source = files.GetItem(0);
+        for (int index = 1; index < files.GetCount(); index++)
+        {
+            source = (index == 1 ? "concat:" + source : source) + "|" + files.GetItem(index);
+        }
+        string options = MainForm4.Saves.GetEncodeOptions();
+        if (topMargin + bottomMargin + leftMargin + rightMargin > 0)
+        {
+            // Margins are in the crop dialog's 720x576 panel; the size is kept even for the codec.
+            options = options + string.Format(" -vf crop=trunc(iw*{0}/1440)*2:trunc(ih*{1}/1152)*2:iw*{2}/720:ih*{3}/576", 720 - leftMargin - rightMargin, 576 - topMargin - bottomMargin, leftMargin, topMargin);
+        }
+        string output = TextUtil.Combine(destination, Path.GetFileNameWithoutExtension(files.GetItem(0)) + "." + MainForm4.Saves.GetEncodeExtension());
+        job = MainForm4.Updater.Add(source, options, output, title, MainForm4.Saves.GetEncodePasses());
+    }
+
+    /// <summary>
+    /// Runs the job's passes as the queue window does; a job that ran through leaves the queue.
+    /// </summary>
+    public void FinishJob(int job)
+    {
+        JobQueue queue = MainForm4.Updater;
+        if (!queue.bzi(job))
+        {
+            return;
+        }
+        MainForm4.Sessions.akl(queue.ra(job), 1, queue.rc(job));
+        for (int pass = 1; pass <= (queue.bzj(job) ? 2 : 1); pass++)
+        {
+            MainForm4.FlushSessions();
+            if (!MainForm4.Sessions.akl(queue.ra(job), pass, queue.rb(job), queue.rc(job), queue.rd(job), queue.bzj(job)) || MainForm4.Sessions.akj)
+            {
+                return;
+            }
+        }
+        MainForm4.Sessions.akl(queue.ra(job), 2, queue.rc(job));
+        MainForm4.Sessions.akl(queue.ra(job), 3, queue.rc(job));
+        MainForm4.Sessions.akm(queue.ra(job), queue.rc(job));
+        MainForm4.Sessions.akn(queue.ra(job), queue.rc(job));
+        queue.qx(job);
+        queue.qz();
+    }
+
+    private void CropButton_Click(object sender, EventArgs e)
+    {
+        using (AdjustmentForm form = new AdjustmentForm())
+        {
+            form.LoadParameters(1, topMargin, bottomMargin, leftMargin, rightMargin, files.GetItem(0), 0, MainForm4.Sessions.ajy, 0, 0);
+            for (int index = 0; index < files.GetCount(); index++)
+            {
+                form.AppendMessage(files.GetItem(index));
+            }
+            form.WriteReport();
+            form.ShowDialog(this);
+            if (form.confirmed)
+            {
+                topMargin = form.topMargin;
+                bottomMargin = form.bottomMargin;
+                leftMargin = form.leftMargin;
+                rightMargin = form.rightMargin;
+            }
+        }
+    }
+
+    private void TracksButton_Click(object sender, EventArgs e)
+    {
+        using (FilterForm form = new FilterForm())
+        {
+            form.ShowDialog(this);
+        }
+    }
 }

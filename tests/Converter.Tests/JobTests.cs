@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+public class JobTests : TestSupport
+{
+    private string Video(string name)
+    {
+        string path = Path.Combine(Folder, name);
+        EncoderSession.Run("ffmpeg", "-v error -f lavfi -i testsrc=duration=3:size=320x240:rate=25 -y \"" + path + "\"");
+        return path;
+    }
+
+    private static string Probe(string file)
+    {
+        return EncoderSession.Run("ffprobe", "-v error -show_entries stream=codec_type,width,height -of default=nw=1 \"" + file + "\"");
+    }
+
+    /// <summary>
+    /// Calls the action every few milliseconds while the test pumps messages.
+    /// </summary>
+    private static Timer Every(Action action)
+    {
+        Timer timer = new Timer();
+        timer.Interval = 20;
+        timer.Tick += delegate { action(); };
+        timer.Start();
+        return timer;
+    }
+
+    private static T Open<T>() where T : Form
+    {
+        return Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+    }
+
+    private static void Click(object form, string handler)
+    {
+        form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+    }
+
+    [Fact]
+    public void APassEncodesInTheProgressWindowAndItsProgressIsReadIntoTheCache()
+    {
+        string source = Video("x.mkv");
+        string output = Path.Combine(Folder, "out", "x.avi");
+        List<string> shown = new List<string>();
+        Timer timer = Every(delegate
+        {
+            ProgressForm form = Open<ProgressForm>();
+            if (form != null)
+            {
+                shown.Add(Field<Label>(form, "m12").Text);
+            }
+        });
+        MainForm4.Sessions.akl(source, 1, output);
+        bool completed = MainForm4.Sessions.akl(source, 1, "-c:v mpeg4 -vf realtime", output, "mpeg4", false);
+        timer.Stop();
+
+        Assert.True(completed);
+        Assert.Contains("codec_type=video", Probe(output));
+        Assert.Contains(shown, text => text.EndsWith("%") && text != "0.00%");
+        EncoderSession encoder = MainForm4.Sessions.Encoder;
+        long size = new FileInfo(output).Length;
+        Assert.Equal(new[] { "1", (size * 10000 / new FileInfo(source).Length).ToString(), "00:00:03", "10000", size.ToString() },
+            Enumerable.Range(0, 5).Select(encoder.CacheRead));
+        Assert.Equal(new[] { "320", "240", "Dmpeg4", "x.avi" }, Enumerable.Range(7, 4).Select(encoder.CacheRead));
+    }
+
+    [Fact]
+    public void StopInTheProgressWindowEndsThePassAndTellsTheCallerTheUserStopped()
+    {
+        string source = Video("x.mkv");
+        string output = Path.Combine(Folder, "x.avi");
+        Timer answer = Every(delegate
+        {
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !(f is ProgressForm));
+            if (box != null)
+            {
+                box.DialogResult = DialogResult.Yes;
+            }
+        });
+        Timer stop = null;
+        stop = Every(delegate
+        {
+            ProgressForm form = Open<ProgressForm>();
+            if (form != null && MainForm4.Sessions.Encoder.Seconds > 0.5)
+            {
+                stop.Stop();
+                Click(form, "StopButton_Click");
+            }
+        });
+        MainForm4.Sessions.akl(source, 1, output);
+        bool completed = MainForm4.Sessions.akl(source, 1, "-c:v mpeg4 -vf realtime", output, "mpeg4", false);
+        stop.Stop();
+        answer.Stop();
+
+        Assert.True(completed);
+        Assert.True(MainForm4.Sessions.akj);
+        Assert.NotEqual(0, MainForm4.Sessions.Encoder.ExitCode);
+        Assert.NotEqual("10000", MainForm4.Sessions.Encoder.CacheRead(3));
+    }
+
+    /// <summary>
+    /// Runs the job through the options dialog and gives the passes that the progress window
+    /// showed, in order.
+    /// </summary>
+    private static List<int> Passes(MainForm library, int job)
+    {
+        List<int> passes = new List<int>();
+        Timer timer = Every(delegate
+        {
+            int pass = MainForm4.Sessions.Encoder.Pass;
+            if (Open<ProgressForm>() != null && (passes.Count == 0 || passes.Last() != pass))
+            {
+                passes.Add(pass);
+            }
+        });
+        library.FinishJob(job);
+        timer.Stop();
+        return passes;
+    }
+
+    [Fact]
+    public void TheCropDialogMovesTheMarginsAndATwoPassJobWritesTheCroppedOutputAfterItsFirstPass()
+    {
+        string source = Video("x.mkv");
+        MainForm library = new MainForm();
+        library.RefreshAll();
+        library.LoadFromPath(source);
+        bool framed = false;
+        Timer timer = null;
+        timer = Every(delegate
+        {
+            AdjustmentForm crop = Open<AdjustmentForm>();
+            if (crop != null)
+            {
+                timer.Stop();
+                framed = Field<System.Drawing.Image>(MainForm4.Sessions.ake, "frame") != null;
+                Field<Button>(crop, "topIncreaseButton").PerformClick();
+                Field<Button>(crop, "topIncreaseButton").PerformClick();
+                Field<Button>(crop, "leftIncreaseButton").PerformClick();
+                Field<Button>(crop, "leftDecreaseButton").PerformClick();
+                Field<Button>(crop, "leftDecreaseButton").PerformClick();
+                Field<Button>(crop, "rightIncreaseButton").PerformClick();
+                Assert.Equal(new[] { 4, 0, 0, 2 }, new[] { crop.topMargin, crop.bottomMargin, crop.leftMargin, crop.rightMargin });
+                Field<Button>(crop, "confirmButton").PerformClick();
+            }
+        });
+        Click(library, "CropButton_Click");
+        Assert.True(framed);
+
+        int job = 0;
+        library.BuildJob(ref job, Folder, 0);
+        Assert.Equal(1, job);
+        string output = MainForm4.Updater.rc(job);
+        Assert.Equal(new List<int> { 1, 2 }, Passes(library, job));
+        Assert.Contains("width=318\nheight=238", Probe(output));
+        Assert.False(File.Exists(output + "-0.log"));
+        Assert.Equal(0, MainForm4.Updater.bzf());
+    }
+
+    [Fact]
+    public void ASinglePassJobRunsOnePassAndAJobWhosePassFailsStaysQueued()
+    {
+        MainForm4.Saves.SetEncodePasses(1);
+        MainForm library = new MainForm();
+        library.LoadFromPath(Video("x.mkv"));
+        int job = 0;
+        library.BuildJob(ref job, Path.Combine(Folder, "out"), 0);
+        Assert.Equal(new List<int> { 1 }, Passes(library, job));
+        Assert.Contains("codec_type=video", Probe(Path.Combine(Folder, "out", "x.avi")));
+
+        job = MainForm4.Updater.Add(Video("y.mkv"), "-c:v none", Path.Combine(Folder, "y.avi"), "p", 2);
+        Assert.Equal(new List<int> { 1 }, Passes(library, job));
+        Assert.Equal(1, MainForm4.Updater.bzf());
+    }
+}
