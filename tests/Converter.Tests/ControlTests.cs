@@ -57,8 +57,8 @@ public class ControlTests : TestSupport
             }
         }
         // Canonical codes as RFC 1951 3.2.2 gives them.
-        int[] next = new int[17];
-        for (int bits = 1, code = 0; bits <= 16; bits++)
+        int[] next = new int[16];
+        for (int bits = 1, code = 0; bits <= 15; bits++)
         {
             code = (code + lengths.Count(l => l == bits - 1 && l > 0)) << 1;
             next[bits] = code;
