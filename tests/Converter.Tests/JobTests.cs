@@ -178,4 +178,30 @@ public class JobTests : TestSupport
         Assert.Equal(new List<int> { 1 }, Passes(library, job));
         Assert.Equal(1, MainForm4.Updater.bzf());
     }
+
+    [Fact]
+    public void TheQueueKeepsItsJobsBetweenRunsAndRemovesOnlyTheMarkedOnes()
+    {
+        string source = Video("x.mkv");
+        JobQueue queue = new JobQueue();
+        Assert.Equal(1, queue.Add(source, "-c:v mpeg4", Path.Combine(Folder, "x.avi"), "p1", 1));
+        Assert.Equal(2, queue.Add(Path.Combine(Folder, "gone.mkv"), "-c:v mpeg4", Path.Combine(Folder, "g.avi"), "p2", 2));
+        Assert.Equal(3, queue.Add("concat:" + source + "|" + source, "-c:v mpeg4", Path.Combine(Folder, "c.avi"), "p3", 2));
+
+        JobQueue later = new JobQueue();
+        Assert.Equal(3, later.bzf());
+        Assert.Equal(new[] { "x.mkv", "p1", "x.avi", source, "-c:v mpeg4", Path.Combine(Folder, "x.avi"), "p1" },
+            new[] { later.qy(1), later.bzg(1), later.qz(1), later.ra(1), later.rb(1), later.rc(1), later.rd(1) });
+        Assert.Equal(new[] { true, false, true, false }, new[] { later.bzi(1), later.bzi(2), later.bzi(3), later.bzi(4) });
+        Assert.Equal(new[] { false, true }, new[] { later.bzj(1), later.bzj(2) });
+        Assert.Equal(0, later.bzh(0));
+        Assert.Equal(string.Empty, later.ra(0));
+
+        later.qx(1);
+        later.qx(3);
+        Assert.Equal(3, later.bzf());
+        later.qz();
+        Assert.Equal(1, later.bzf());
+        Assert.Equal("p2", queue.bzg(1));
+    }
 }
