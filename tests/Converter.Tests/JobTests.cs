@@ -11,7 +11,7 @@ public class JobTests : TestSupport
     private string Video(string name)
     {
         string path = Path.Combine(Folder, name);
-        EncoderSession.Run("ffmpeg", "-v error -f lavfi -i testsrc=duration=3:size=320x240:rate=25 -y \"" + path + "\"");
+        EncoderSession.Run("ffmpeg", "-v error -f lavfi -i testsrc=duration=3:size=320x240:rate=25 -f matroska -y \"" + path + "\"");
         return path;
     }
 
@@ -30,6 +30,18 @@ public class JobTests : TestSupport
         timer.Tick += delegate { action(); };
         timer.Start();
         return timer;
+    }
+
+    private static Timer AnswerYes()
+    {
+        return Every(delegate
+        {
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+            if (box != null)
+            {
+                box.DialogResult = DialogResult.Yes;
+            }
+        });
     }
 
     private static T Open<T>() where T : Form
@@ -75,14 +87,7 @@ public class JobTests : TestSupport
     {
         string source = Video("x.mkv");
         string output = Path.Combine(Folder, "x.avi");
-        Timer answer = Every(delegate
-        {
-            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && !(f is ProgressForm));
-            if (box != null)
-            {
-                box.DialogResult = DialogResult.Yes;
-            }
-        });
+        Timer answer = AnswerYes();
         Timer stop = null;
         stop = Every(delegate
         {
@@ -203,5 +208,45 @@ public class JobTests : TestSupport
         later.qz();
         Assert.Equal(1, later.bzf());
         Assert.Equal("p2", queue.bzg(1));
+    }
+
+    [Fact]
+    public void StartInTheConversionWindowEncodesTheImageSourceIntoTheDestination()
+    {
+        string image = Video("x." + StringResolver.Resolve(963745798));
+        TransferForm form = new TransferForm();
+        form.Show();
+        Field<RadioButton>(form, "imageRadioButton").Checked = true;
+        Field<TextBox>(form, "imageTextBox").Text = image;
+        form.ProcessSourceFile();
+        Field<TextBox>(form, "destinationTextBox").Text = Folder;
+        Field<Button>(form, "browseDestinationButton").PerformClick();
+
+        Assert.Contains("codec_type=video", Probe(Path.Combine(Folder, "x.avi")));
+        Assert.Equal(0, MainForm4.Updater.bzf());
+    }
+
+    [Fact]
+    public void AJobLeftInTheQueueIsListedRunsFromStartAndDeleteRemovesIt()
+    {
+        MainForm library = new MainForm();
+        library.LoadFromPath(Video("x.mkv"));
+        int job = 0;
+        library.BuildJob(ref job, Folder, 0);
+        ItemSelectionForm queue = new ItemSelectionForm();
+        queue.Show();
+        CheckedListBox list = Field<CheckedListBox>(queue, "itemList");
+        Assert.Equal(new object[] { string.Format(StringResolver.Resolve(963758746), "x.mkv", string.Empty, "x.avi") }, list.Items.Cast<object>());
+        Click(queue, "StartButton_Click");
+        Assert.Contains("codec_type=video", Probe(Path.Combine(Folder, "x.avi")));
+
+        queue = new ItemSelectionForm();
+        queue.Show();
+        Timer answer = AnswerYes();
+        Click(queue, "DeleteButton_Click");
+        answer.Stop();
+        Assert.Empty(Field<CheckedListBox>(queue, "itemList").Items);
+        queue.Close();
+        Assert.Equal(0, MainForm4.Updater.bzf());
     }
 }
