@@ -36,7 +36,15 @@ public sealed partial class MainForm4 : Form
 
     public MainForm4()
     {
-        transferButton = AddButton(5002, 0, delegate { new TransferForm().ShowDialog(this); });
+        transferButton = AddButton(5002, 0, delegate
+        {
+            // A window that closed itself in its constructor is disposed already.
+            TransferForm form = new TransferForm();
+            if (!form.IsDisposed)
+            {
+                form.ShowDialog(this);
+            }
+        });
         backupButton = AddButton(5003, 1, delegate { new MainForm2().ShowDialog(this); });
         queueButton = AddButton(5004, 2, delegate { new ItemSelectionForm().ShowDialog(this); });
         mergeButton = AddButton(5005, 3, delegate

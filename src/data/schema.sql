@@ -1,0 +1,20 @@
+-- Applied once, when the database is created. @default and the other @names are bound by
+-- QueryRunner to the program's own strings.
+
+-- The loaded source: one row a source (kind group), folder (kind section, list titles) and file
+-- (kind item, list tracks), and the source's files that SaveSource stores (list files, no kind).
+-- ref is the row's key in its list; state is the tick written back, empty until one is made.
+CREATE TABLE entries (kind TEXT, list TEXT, name TEXT, section INTEGER, size TEXT, ref TEXT, state TEXT);
+
+CREATE TABLE profiles (key TEXT, title TEXT);
+
+CREATE TABLE options (section TEXT, name TEXT, value TEXT, PRIMARY KEY (section, name));
+
+CREATE TABLE queue (item TEXT);
+
+CREATE TABLE records (handle TEXT, fields TEXT);
+
+INSERT INTO profiles (key, title) VALUES (@default, 'MPEG-4, 700 MB');
+INSERT INTO profiles (key, title) VALUES ('mpeg4-1400', 'MPEG-4, 1400 MB');
+INSERT INTO profiles (key, title) VALUES ('h264-700', 'H.264, 700 MB');
+INSERT INTO profiles (key, title) VALUES ('h264-4700', 'H.264, 4700 MB');
