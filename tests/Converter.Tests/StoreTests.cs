@@ -8,9 +8,9 @@ public class StoreTests : TestSupport
     private readonly SessionController sessions = MainForm4.Sessions;
 
     /// <summary>
-    /// Closes the first open window of the given type name once it shows.
+    /// Runs act on the first visible window of the given type name once it shows.
     /// </summary>
-    private static Timer CloseWhenOpen(string typeName, System.Action<Form> close)
+    private static void WhenOpen(string typeName, System.Action<Form> act)
     {
         Timer timer = new Timer { Interval = 100 };
         timer.Tick += delegate
@@ -19,11 +19,15 @@ public class StoreTests : TestSupport
             if (form != null)
             {
                 timer.Stop();
-                close(form);
+                act(form);
             }
         };
         timer.Start();
-        return timer;
+    }
+
+    private static void Click(Form form, string name)
+    {
+        form.Controls.OfType<Button>().First(b => b.Text == name).PerformClick();
     }
 
     private string MakeImage(string name)
@@ -33,13 +37,30 @@ public class StoreTests : TestSupport
         return path;
     }
 
+    /// <summary>
+    /// The conversion window with the image source chosen through its file dialog.
+    /// </summary>
+    private TransferForm ChooseImage(string path)
+    {
+        TransferForm form = new TransferForm();
+        form.Show();
+        Field<RadioButton>(form, "imageRadioButton").Checked = true;
+        WhenOpen("DialogForm", dialog =>
+        {
+            dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
+            Click(dialog, "Open");
+        });
+        Field<Button>(form, "convertButton").PerformClick();
+        return form;
+    }
+
     [Fact]
     public void ConversionWindowShowsAMessageAndClosesWhenTheDatabaseIsUnreachable()
     {
         File.WriteAllText(Path.Combine(Folder, "file"), string.Empty);
         MainForm4.Paths.DataFolder = Path.Combine(Folder, "file", "data");
         bool shown = false;
-        CloseWhenOpen("MessageBoxForm", f => { shown = true; f.Close(); });
+        WhenOpen("MessageBoxForm", f => { shown = true; f.Close(); });
         using (MainForm4 main = new MainForm4())
         {
             main.Show();
@@ -50,43 +71,66 @@ public class StoreTests : TestSupport
     }
 
     [Fact]
-    public void ProfilesComeFromTheDatabaseWithTheDefaultProfileUnderItsKey()
+    public void ProfileListHoldsTheDatabaseProfilesWithTheDefaultProfileUnderItsKey()
     {
-        Assert.True(sessions.IsConfigured());
-        CellList entries = new CellList();
-        sessions.FillEntries(entries);
-        Assert.True(entries.GetCount() > 1);
-        Assert.Equal(StringResolver.Resolve(963744404), TextUtil.GetField(1, entries.GetItem(0)));
-        Assert.NotEqual(string.Empty, TextUtil.GetField(2, entries.GetItem(0)));
+        using (TransferForm form = new TransferForm())
+        {
+            CellList entries = new CellList();
+            sessions.FillEntries(entries);
+            Assert.True(StringResolver.Resolve(963744404) == TextUtil.GetField(1, entries.GetItem(0)));
+            ComboBox profiles = Field<ComboBox>(form, "titlesComboBox");
+            Assert.True(entries.GetCount() > 1);
+            Assert.Equal(entries.GetCount(), profiles.Items.Count);
+            Assert.Equal(TextUtil.GetField(2, entries.GetItem(0)), profiles.Text);
+        }
     }
 
     [Fact]
-    public void DirectoriesListShowsTheImageAndKeepsTicksWhenOpenedAgain()
+    public void ImageFileWithTheProgramsImageExtensionIsAcceptedAndAnotherIsRefused()
     {
-        Assert.True(sessions.IsConfigured());
-        string image = MakeImage("movie");
-        using (SettingsForm selector = new SettingsForm())
+        string other = Path.Combine(Folder, "movie.other");
+        File.WriteAllText(other, "data");
+        using (TransferForm form = ChooseImage(other))
         {
-            Assert.False(selector.IsLoaded());
-            Assert.True(selector.OpenImage(image));
-            Assert.True(selector.IsLoaded() && selector.HasSelection());
-            TreeView tree = Field<TreeView>(selector, "treeviewHelp");
-            Assert.Equal(image, tree.Nodes[0].Text);
-            Assert.Equal(Folder, tree.Nodes[0].Nodes[0].Text);
-            Assert.Equal("movie." + StringResolver.Resolve(963745798), tree.SelectedNode.Text);
-            CheckedListBox folders = Field<CheckedListBox>(selector, "checkedListInputFormats");
-            CheckedListBox files = Field<CheckedListBox>(selector, "checkedListOutputFormats");
-            Assert.True(folders.GetItemChecked(0) && files.GetItemChecked(0));
-            folders.SetItemChecked(0, false);
-            files.SetItemChecked(0, false);
-            Assert.False(selector.HasSelection());
+            Assert.Equal(string.Empty, Field<TextBox>(form, "imageTextBox").Text);
+            Assert.False(form.Selector.IsLoaded());
         }
-        Assert.True(sessions.IsConfigured());
-        using (SettingsForm selector = new SettingsForm())
+        string image = MakeImage("movie");
+        using (TransferForm form = ChooseImage(image))
         {
-            Assert.True(selector.OpenImage(image));
-            Assert.False(Field<CheckedListBox>(selector, "checkedListInputFormats").GetItemChecked(0));
-            Assert.False(Field<CheckedListBox>(selector, "checkedListOutputFormats").GetItemChecked(0));
+            Assert.True(image == Field<TextBox>(form, "imageTextBox").Text);
+            Assert.True(form.Selector.IsLoaded());
+            Assert.True(image == MainForm4.Options.GetFile());
+            ListView files = new ListView();
+            sessions.FillListItems(files);
+            Assert.True(TextUtil.GetFileName(image) == files.Items[0].Text);
+        }
+    }
+
+    [Fact]
+    public void DirectoriesListShowsTheImagesFolderAndFileAndKeepsATickWhenOpenedAgain()
+    {
+        string image = MakeImage("movie");
+        using (TransferForm form = ChooseImage(image))
+        {
+            string[] shown = null;
+            WhenOpen("SettingsForm", selector =>
+            {
+                TreeView tree = Field<TreeView>(selector, "treeviewHelp");
+                shown = new[] { tree.Nodes[0].Text, tree.Nodes[0].Nodes[0].Text, tree.SelectedNode.Text };
+                Field<CheckedListBox>(selector, "checkedListOutputFormats").SetItemChecked(0, false);
+                Field<Button>(selector, "btnCancel").PerformClick();
+            });
+            Field<Button>(form, "drivesListBox").PerformClick();
+            Assert.True(new[] { image, Folder, TextUtil.GetFileName(image) }.SequenceEqual(shown));
+            bool[] ticks = null;
+            WhenOpen("SettingsForm", selector =>
+            {
+                ticks = new[] { Field<CheckedListBox>(selector, "checkedListInputFormats").GetItemChecked(0), Field<CheckedListBox>(selector, "checkedListOutputFormats").GetItemChecked(0) };
+                Field<Button>(selector, "btnCancel").PerformClick();
+            });
+            Field<Button>(form, "drivesListBox").PerformClick();
+            Assert.Equal(new[] { true, false }, ticks);
         }
     }
 
@@ -99,6 +143,7 @@ public class StoreTests : TestSupport
         {
             selector.OpenImage(first);
             Field<CheckedListBox>(selector, "checkedListInputFormats").SetItemChecked(0, false);
+            Assert.False(selector.HasSelection());
             Assert.True(selector.OpenImage(MakeImage("second")));
             Assert.True(selector.OpenImage(first));
             Assert.True(selector.HasSelection());
@@ -117,27 +162,42 @@ public class StoreTests : TestSupport
     }
 
     [Fact]
-    public void SavedSourceFilesAreListedBesideTheCurrentKeyTicked()
+    public void ChosenDestinationIsShownAgainAfterARestart()
+    {
+        using (TransferForm form = new TransferForm())
+        {
+            form.Show();
+            Field<FolderBrowserDialog>(form, "folderBrowserDialog").SelectedPath = Folder;
+            WhenOpen("DialogForm", dialog => Click(dialog, "OK"));
+            Field<Button>(form, "refreshButton").PerformClick();
+        }
+        MainForm4.Saves.Reload();
+        using (TransferForm form = new TransferForm())
+        {
+            Assert.Equal(Folder, Field<TextBox>(form, "destinationTextBox").Text);
+        }
+    }
+
+    [Fact]
+    public void SavedSourceFilesAreListedBesideTheCurrentKeyAndKeepTheirTicks()
     {
         Assert.True(sessions.IsConfigured());
         string image = MakeImage("movie");
         sessions.SetCurrentKey(image);
-        string separator = StringResolver.Resolve(963747113);
-        sessions.SaveSource(image, image + separator + MakeImage("extra"), 0);
+        sessions.SaveSource(image, image + StringResolver.Resolve(963747113) + MakeImage("extra"), 0);
         CellList paths = new CellList();
         sessions.FillStringValues(paths);
-        Assert.Equal(new[] { image, Path.Combine(Folder, "extra." + StringResolver.Resolve(963745798)) }, new[] { paths.GetItem(0), paths.GetItem(1) });
+        Assert.True(paths.GetItem(0) == image && paths.GetItem(1) == Path.Combine(Folder, "extra." + StringResolver.Resolve(963745798)));
         sessions.WriteFlag(StringResolver.Resolve(963745551), 1, false);
         ListView view = new ListView();
         sessions.FillListItems(view);
-        Assert.True(view.Items[0].Checked);
-        Assert.False(view.Items[1].Checked);
+        Assert.Equal(new[] { true, false }, new[] { view.Items[0].Checked, view.Items[1].Checked });
     }
 
     [Fact]
     public void ShowProgressReturnsWhenTheAbortButtonEndsTheWork()
     {
-        CloseWhenOpen("ProgressForm2", f => Field<Button>(f, "btnAbort").PerformClick());
+        WhenOpen("ProgressForm2", f => Field<Button>(f, "btnAbort").PerformClick());
         Assert.True(sessions.ShowProgress("text"));
         Assert.Empty(Application.OpenForms.OfType<ProgressForm2>());
     }
