@@ -54,11 +54,11 @@ public class StoreTests : TestSupport
         return form;
     }
 
-    [Fact]
-    public void ConversionWindowShowsAMessageAndClosesWhenTheDatabaseIsUnreachable()
+    /// <summary>
+    /// Whether the conversion window, opened from the main window, shows a message and closes.
+    /// </summary>
+    private static bool ClosesWithAMessage()
     {
-        File.WriteAllText(Path.Combine(Folder, "file"), string.Empty);
-        MainForm4.Paths.DataFolder = Path.Combine(Folder, "file", "data");
         bool shown = false;
         WhenOpen("MessageBoxForm", f => { shown = true; f.Close(); });
         using (MainForm4 main = new MainForm4())
@@ -66,8 +66,25 @@ public class StoreTests : TestSupport
             main.Show();
             Field<Button>(main, "transferButton").PerformClick();
         }
-        Assert.True(shown);
-        Assert.Empty(Application.OpenForms.OfType<TransferForm>());
+        return shown && !Application.OpenForms.OfType<TransferForm>().Any();
+    }
+
+    [Fact]
+    public void ConversionWindowShowsAMessageAndClosesWhenFfmpegOrTheDatabaseIsMissing()
+    {
+        string path = System.Environment.GetEnvironmentVariable("PATH");
+        System.Environment.SetEnvironmentVariable("PATH", Folder);
+        try
+        {
+            Assert.True(ClosesWithAMessage());
+        }
+        finally
+        {
+            System.Environment.SetEnvironmentVariable("PATH", path);
+        }
+        File.WriteAllText(Path.Combine(Folder, "file"), string.Empty);
+        MainForm4.Paths.DataFolder = Path.Combine(Folder, "file", "data");
+        Assert.True(ClosesWithAMessage());
     }
 
     [Fact]
