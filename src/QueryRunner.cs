@@ -18,7 +18,7 @@ public sealed class QueryRunner
     private string folder = string.Empty;
 
     /// <summary>
-    /// Starts a new session: a connection left open by an earlier one is closed.
+    /// Starts the runner's session afresh: its connection, if any, is closed for Connect to open.
     /// </summary>
     public void Open(int number, string key)
     {
