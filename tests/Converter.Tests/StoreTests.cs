@@ -12,7 +12,7 @@ public class StoreTests : TestSupport
     /// </summary>
     private static void WhenOpen(string typeName, System.Action<Form> act)
     {
-        Timer timer = new Timer { Interval = 100 };
+        Timer timer = new Timer { Interval = 500 };
         timer.Tick += delegate
         {
             Form form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName && f.Visible);
@@ -45,6 +45,7 @@ public class StoreTests : TestSupport
         TransferForm form = new TransferForm();
         form.Show();
         Field<RadioButton>(form, "imageRadioButton").Checked = true;
+        Field<OpenFileDialog>(form, "openFileDialog").InitialDirectory = Folder;
         WhenOpen("DialogForm", dialog =>
         {
             dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
