@@ -55,7 +55,7 @@ public sealed partial class FolderSelectForm
         MaximizeBox = false;
         MinimizeBox = false;
         ShowInTaskbar = false;
-        StartPosition = FormStartPosition.CenterParent;
+        StartPosition = FormStartPosition.CenterScreen;
         ResumeLayout(false);
         PerformLayout();
     }
