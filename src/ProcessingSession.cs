@@ -84,7 +84,7 @@ public sealed class ProcessingSession
     /// Writes title titleNumber of the source folder with its first video stream and the audio
     /// and subtitle streams listed in the ids into folder's title folder, under the title's name.
     /// When the factor is above 1 the video is encoded again at its bitrate divided by the factor.
-    /// Window messages are handled while ffmpeg runs.
+    /// The tool is ffmpeg's path; window messages are handled while it runs.
     /// </summary>
     public void WriteLogEntry(int titleSet, int titleNumber, string names, string folder, double factor, string source, string label, string extra, string audioNames, string audioIds, string subtitleNames, string subtitleIds, string title, string tool)
     {
@@ -119,7 +119,7 @@ public sealed class ProcessingSession
             arguments += " -c copy";
         }
         videoShare = video + tracks > 0.0 ? video / (video + tracks) : 1.0;
-        writer = SourceOptions.StartTool(false, arguments + " " + SourceOptions.Quote(output));
+        writer = SourceOptions.StartTool(tool, arguments + " " + SourceOptions.Quote(output));
         writer.OutputDataReceived += delegate(object sender, DataReceivedEventArgs e)
         {
             if (e.Data != null && e.Data.StartsWith("total_size="))

@@ -157,7 +157,7 @@ public sealed class SourceOptions
     {
         string image = TextUtil.Combine(workFolder, "preview.bmp");
         string at = (previewLength * frame / 1000.0).ToString(CultureInfo.InvariantCulture);
-        Process ffmpeg = StartTool(false, "-y -v error -ss " + at + " -i " + Quote(source) + " -frames:v 1 -s " + previewWidth + "x" + previewHeight + " " + Quote(image));
+        Process ffmpeg = StartTool(Tool(false), "-y -v error -ss " + at + " -i " + Quote(source) + " -frames:v 1 -s " + previewWidth + "x" + previewHeight + " " + Quote(image));
         ffmpeg.WaitForExit();
         if (!TextUtil.FileExists(image))
         {
@@ -264,16 +264,23 @@ public sealed class SourceOptions
     }
 
     /// <summary>
-    /// Starts ffprobe (probe) or ffmpeg with the arguments, its output redirected.
+    /// The path of ffprobe (probe) or ffmpeg, ffprobe taken from ffmpeg's folder.
     /// </summary>
-    internal static Process StartTool(bool probe, string arguments)
+    internal static string Tool(bool probe)
     {
         if (MainForm4.Options.byf() == string.Empty)
         {
             MainForm4.Options.bxv();
         }
         string ffmpeg = MainForm4.Options.byf();
-        string program = probe ? TextUtil.Combine(TextUtil.GetDirectory(ffmpeg), Path.GetFileName(ffmpeg).Replace("ffmpeg", "ffprobe")) : ffmpeg;
+        return probe ? TextUtil.Combine(TextUtil.GetDirectory(ffmpeg), Path.GetFileName(ffmpeg).Replace("ffmpeg", "ffprobe")) : ffmpeg;
+    }
+
+    /// <summary>
+    /// Starts the program with the arguments, its output redirected.
+    /// </summary>
+    internal static Process StartTool(string program, string arguments)
+    {
         ProcessStartInfo start = new ProcessStartInfo(program, arguments);
         start.UseShellExecute = false;
         start.CreateNoWindow = true;
@@ -288,7 +295,7 @@ public sealed class SourceOptions
     internal static List<Dictionary<string, string>> Probe(string path, string entries)
     {
         List<Dictionary<string, string>> rows = new List<Dictionary<string, string>>();
-        Process ffprobe = StartTool(true, "-v quiet -show_entries " + entries + " -of compact=p=0 " + Quote(path));
+        Process ffprobe = StartTool(Tool(true), "-v quiet -show_entries " + entries + " -of compact=p=0 " + Quote(path));
         string line;
         while ((line = ffprobe.StandardOutput.ReadLine()) != null)
         {
