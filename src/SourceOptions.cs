@@ -23,6 +23,7 @@ public sealed class SourceOptions
     private List<string> titles = new List<string>();
     private List<double> durations = new List<double>();
     private IntPtr previewHandle;
+    private Image shownFrame;
     private int previewWidth;
     private int previewHeight;
     private double previewLength;
@@ -138,6 +139,19 @@ public sealed class SourceOptions
 
     public void OpenPreview(IntPtr handle, int title, string source, int width, int height)
     {
+        Control panel = Control.FromHandle(handle);
+        if (handle != previewHandle && panel != null)
+        {
+            // The frame is drawn again whenever the panel repaints, so a window passing over it
+            // does not wipe it.
+            panel.Paint += delegate(object sender, PaintEventArgs e)
+            {
+                if (shownFrame != null)
+                {
+                    e.Graphics.DrawImage(shownFrame, 0, 0, previewWidth, previewHeight);
+                }
+            };
+        }
         previewHandle = handle;
         previewWidth = width;
         previewHeight = height;
@@ -163,10 +177,14 @@ public sealed class SourceOptions
         {
             return;
         }
-        using (Image picture = Image.FromStream(new MemoryStream(File.ReadAllBytes(image))))
+        if (shownFrame != null)
+        {
+            shownFrame.Dispose();
+        }
+        shownFrame = Image.FromStream(new MemoryStream(File.ReadAllBytes(image)));
         using (Graphics graphics = Graphics.FromHwnd(previewHandle))
         {
-            graphics.DrawImage(picture, 0, 0, previewWidth, previewHeight);
+            graphics.DrawImage(shownFrame, 0, 0, previewWidth, previewHeight);
         }
         TextUtil.DeleteFile(image);
     }
