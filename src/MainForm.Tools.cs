@@ -2,5 +2,16 @@ using System;
 
 public sealed partial class MainForm
 {
-    public void ExecuteJob(int job) { throw new NotImplementedException(); }
+    /// <summary>
+    /// Runs the job's tool step in the tool window, which stays until it closes itself.
+    /// </summary>
+    public void ExecuteJob(int job)
+    {
+        using (DownloadForm form = new DownloadForm())
+        {
+            form.ApplyLocalizedText();
+            form.StartDownload(MainForm4.Updater.ra(job), MainForm4.Updater.bzh(job), MainForm4.Updater.rc(job));
+            form.ShowDialog();
+        }
+    }
 }

@@ -4,5 +4,11 @@ public sealed partial class SessionController
 {
     public ProcessRunner Process = new ProcessRunner();
 
-    public string GetToolPath() { throw new NotImplementedException(); }
+    /// <summary>
+    /// The tool the tool window runs: ffmpeg, found on the path.
+    /// </summary>
+    public string GetToolPath()
+    {
+        return "ffmpeg";
+    }
 }
