@@ -1,0 +1,206 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+public class ToolTests : TestSupport
+{
+    private static string R(int id)
+    {
+        return StringResolver.Resolve(id);
+    }
+
+    /// <summary>
+    /// A line the tool writes, as the poll reads it: the size, the time and the bitrate keywords.
+    /// </summary>
+    private static string ProgressLine(int size)
+    {
+        string sizeSkip = new string(' ', Math.Max(0, R(963747949).Length - R(963747870).Length));
+        return R(963747870) + sizeSkip + " " + size + " " + R(963747936) + " " + R(963748029) + " 7168 " + R(963748017) + " "
+            + R(963747928) + " 45" + R(963745355) + "00 " + R(963748012);
+    }
+
+    private static void Poll(DownloadForm form)
+    {
+        typeof(DownloadForm).GetMethod("PollTimer_Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+    }
+
+    private static List<string> ToolOutput()
+    {
+        return Field<List<string>>(MainForm4.Sessions.Process, "received");
+    }
+
+    /// <summary>
+    /// Answers what opens on top while the test waits: the next step on a FileSelectionForm, then OK on a
+    /// file dialog or the given answer on a message box. Each runs after the tick, so a dialog it
+    /// opens does not hold the timer.
+    /// </summary>
+    private static Timer Drive(DialogResult answer, params Action<Form>[] steps)
+    {
+        int next = 0;
+        Timer timer = new Timer();
+        timer.Interval = 150;
+        timer.Tick += delegate
+        {
+            Form top = Application.OpenForms[Application.OpenForms.Count - 1];
+            if (top.GetType().Name == "DialogForm")
+            {
+                top.BeginInvoke((Action)top.AcceptButton.PerformClick);
+            }
+            else if (top.GetType().Name == "MessageBoxForm")
+            {
+                top.DialogResult = answer;
+            }
+            else if (top is FileSelectionForm && next < steps.Length)
+            {
+                Action<Form> step = steps[next++];
+                top.BeginInvoke((Action)(() => step(top)));
+            }
+        };
+        timer.Start();
+        return timer;
+    }
+
+    private static Action<Form> Click(string button, string dialog, string file)
+    {
+        return delegate (Form form)
+        {
+            if (dialog != null)
+            {
+                Field<FileDialog>(form, dialog).FileName = file;
+            }
+            Field<Button>(form, button).PerformClick();
+        };
+    }
+
+    [Fact]
+    public void PollShowsSizePercentAndBitrateAndPauseHoldsTheLabels()
+    {
+        using (DownloadForm form = new DownloadForm())
+        {
+            form.ApplyLocalizedText();
+            form.Show();
+            form.StartTick = -1;
+            ToolOutput().Clear();
+            ToolOutput().Add(R(963747963) + " 00:01:30.00" + R(963747914));
+            Poll(form);
+            ToolOutput().Add(ProgressLine(5000));
+            Poll(form);
+            Assert.Equal("5000", Field<Label>(form, "receivedValueLabel").Text);
+            Assert.EndsWith("50", Field<Label>(form, "percentLabel").Text);
+            Assert.Equal(50, Field<ProgressBar>(form, "progressBar").Value);
+            Assert.EndsWith("7", Field<Label>(form, "bitrateValueLabel").Text);
+            Assert.Equal("00:00:00", Field<Label>(form, "elapsedValueLabel").Text);
+
+            Timer poll = Field<Timer>(form, "pollTimer");
+            poll.Interval = 20;
+            Field<Button>(form, "pauseButton").PerformClick();
+            ToolOutput().Add(ProgressLine(6000));
+            Assert.False(WaitFor(() => Field<Label>(form, "receivedValueLabel").Text == "6000", 300));
+            Field<Button>(form, "pauseButton").PerformClick();
+            Assert.True(WaitFor(() => Field<Label>(form, "receivedValueLabel").Text == "6000", 2000));
+            form.IsBusy = false;
+        }
+    }
+
+    [Fact]
+    public void ToolWindowStartsTheToolAndClosesItselfWhenItsCommandEnds()
+    {
+        using (DownloadForm form = new DownloadForm())
+        {
+            form.ApplyLocalizedText();
+            form.StartDownload(Path.Combine(Folder, "source"), 1, Path.Combine(Folder, "target"));
+            form.ShowDialog();
+            Assert.False(form.IsBusy);
+            Assert.True(WaitFor(() => { MainForm4.Sessions.Process.ReadOutput(); return MainForm4.Sessions.Process.GetOutputLine(0) != string.Empty; }, 5000));
+        }
+    }
+
+    [Fact]
+    public void RunKeepsThePollTickingUntilItsProgramEnds()
+    {
+        using (DownloadForm form = new DownloadForm())
+        {
+            form.ApplyLocalizedText();
+            form.Show();
+            ToolOutput().Clear();
+            ToolOutput().Add(ProgressLine(5000));
+            Field<Timer>(form, "pollTimer").Interval = 20;
+            Field<Timer>(form, "pollTimer").Enabled = true;
+            MainForm4.Sessions.Process.Clear();
+            MainForm4.Sessions.Process.AddArgument("sleep");
+            MainForm4.Sessions.Process.AddArgument("0.5");
+            MainForm4.Sessions.Process.Run();
+            Assert.Equal("5000", Field<Label>(form, "receivedValueLabel").Text);
+            form.IsBusy = false;
+        }
+    }
+
+    [Fact]
+    public void CancelAsksAndOnlyCancelKeepsTheToolWindow()
+    {
+        using (DownloadForm form = new DownloadForm())
+        {
+            form.ApplyLocalizedText();
+            form.Show();
+            using (Drive(DialogResult.Cancel))
+            {
+                Field<Button>(form, "cancelButton").PerformClick();
+            }
+            Assert.True(form.Visible && form.IsBusy && !form.IsCompleted);
+            using (Drive(DialogResult.Yes))
+            {
+                Field<Button>(form, "cancelButton").PerformClick();
+            }
+            Assert.True(form.IsCompleted);
+            Assert.False(form.Visible);
+        }
+    }
+
+    [Fact]
+    public void MergeFromTheMainWindowWritesTheTickedFilesInOrder()
+    {
+        string ext = "." + R(963762237);
+        string first = Path.Combine(Folder, "a" + ext), second = Path.Combine(Folder, "b" + ext), other = Path.Combine(Folder, "c.txt");
+        File.WriteAllBytes(first, new byte[] { 1, 2, 3 });
+        File.WriteAllBytes(second, new byte[] { 4, 5 });
+        File.WriteAllBytes(other, new byte[] { 9 });
+        string output = Path.Combine(Folder, "out" + ext);
+        using (MainForm4 main = new MainForm4())
+        {
+            main.Show();
+            using (Drive(DialogResult.OK, Click("addButton", "openDialog", first), Click("addButton", "openDialog", second),
+                Click("addButton", "openDialog", other), Click("mergeButton", "saveDialog", output)))
+            {
+                Field<Button>(main, "mergeButton").PerformClick();
+            }
+        }
+        output = TextUtil.cct(output, R(963745891));
+        Assert.True(File.Exists(output));
+        Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, File.ReadAllBytes(output));
+    }
+
+    [Fact]
+    public void ClearAsksBeforeItEmptiesTheList()
+    {
+        string file = Path.Combine(Folder, "a." + R(963762237));
+        File.WriteAllBytes(file, new byte[] { 1 });
+        using (FileSelectionForm form = new FileSelectionForm())
+        {
+            form.Show();
+            CheckedListBox list = Field<CheckedListBox>(form, "fileList");
+            using (Drive(DialogResult.No, Click("addButton", "openDialog", file), Click("clearButton", null, null)))
+            {
+                Assert.True(WaitFor(() => list.Items.Count == 1 && Application.OpenForms.Count == 1, 5000));
+            }
+            Assert.Equal(1, list.Items.Count);
+            using (Drive(DialogResult.Yes))
+            {
+                Field<Button>(form, "clearButton").PerformClick();
+            }
+            Assert.Equal(0, list.Items.Count);
+        }
+    }
+}
