@@ -3,7 +3,8 @@ using System;
 public sealed partial class MainForm
 {
     /// <summary>
-    /// Runs the job's tool step in the tool window, which stays until it closes itself.
+    /// Runs the job's tool step in the tool window, which stays until it closes itself. The job's
+    /// only number, its passes, goes in as the connections, which the window only keeps.
     /// </summary>
     public void ExecuteJob(int job)
     {

@@ -33,46 +33,40 @@ public class ToolTests : TestSupport
     }
 
     /// <summary>
-    /// Answers what opens on top while the test waits: the next step on a FileSelectionForm, then OK on a
-    /// file dialog or the given answer on a message box. Each runs after the tick, so a dialog it
-    /// opens does not hold the timer.
+    /// Answers what opens on top while the test waits. On a FileSelectionForm it clicks the next
+    /// button of the steps (pairs of button and file), after the tick so the dialog it opens does
+    /// not hold the timer; a file dialog, once it has settled for a tick, gets OK on that step's
+    /// file; a message box gets the answer.
     /// </summary>
-    private static Timer Drive(DialogResult answer, params Action<Form>[] steps)
+    private static Timer Drive(DialogResult answer, params string[] steps)
     {
         int next = 0;
+        Form seen = null;
         Timer timer = new Timer();
         timer.Interval = 150;
         timer.Tick += delegate
         {
             Form top = Application.OpenForms[Application.OpenForms.Count - 1];
-            if (top.GetType().Name == "DialogForm")
+            if (top.GetType().Name == "DialogForm" && top == seen)
             {
-                top.BeginInvoke((Action)top.AcceptButton.PerformClick);
+                top.AcceptButton.PerformClick();
             }
             else if (top.GetType().Name == "MessageBoxForm")
             {
                 top.DialogResult = answer;
             }
-            else if (top is FileSelectionForm && next < steps.Length)
+            else if (top is FileSelectionForm && top.Visible && next < steps.Length)
             {
-                Action<Form> step = steps[next++];
-                top.BeginInvoke((Action)(() => step(top)));
+                Field<FileDialog>(top, "openDialog").FileName = steps[next + 1];
+                Field<FileDialog>(top, "saveDialog").FileName = steps[next + 1];
+                Button button = Field<Button>(top, steps[next]);
+                next += 2;
+                top.BeginInvoke((Action)button.PerformClick);
             }
+            seen = top;
         };
         timer.Start();
         return timer;
-    }
-
-    private static Action<Form> Click(string button, string dialog, string file)
-    {
-        return delegate (Form form)
-        {
-            if (dialog != null)
-            {
-                Field<FileDialog>(form, dialog).FileName = file;
-            }
-            Field<Button>(form, button).PerformClick();
-        };
     }
 
     [Fact]
@@ -171,8 +165,7 @@ public class ToolTests : TestSupport
         using (MainForm4 main = new MainForm4())
         {
             main.Show();
-            using (Drive(DialogResult.OK, Click("addButton", "openDialog", first), Click("addButton", "openDialog", second),
-                Click("addButton", "openDialog", other), Click("mergeButton", "saveDialog", output)))
+            using (Drive(DialogResult.OK, "addButton", first, "addButton", second, "addButton", other, "mergeButton", output))
             {
                 Field<Button>(main, "mergeButton").PerformClick();
             }
@@ -191,7 +184,7 @@ public class ToolTests : TestSupport
         {
             form.Show();
             CheckedListBox list = Field<CheckedListBox>(form, "fileList");
-            using (Drive(DialogResult.No, Click("addButton", "openDialog", file), Click("clearButton", null, null)))
+            using (Drive(DialogResult.No, "addButton", file, "clearButton", null))
             {
                 Assert.True(WaitFor(() => list.Items.Count == 1 && Application.OpenForms.Count == 1, 5000));
             }
