@@ -5,10 +5,10 @@ public sealed partial class SessionController
     public ProcessRunner Process = new ProcessRunner();
 
     /// <summary>
-    /// The tool the tool window runs: ffmpeg, found on the path.
+    /// The tool the tool window runs: ffmpeg, as the source options find it.
     /// </summary>
     public string GetToolPath()
     {
-        return "ffmpeg";
+        return SourceOptions.Tool(false);
     }
 }
