@@ -4,5 +4,11 @@ public sealed partial class SessionController
 {
     public ProcessRunner Process = new ProcessRunner();
 
-    public string GetToolPath() { throw new NotImplementedException(); }
+    /// <summary>
+    /// The tool the tool window runs: ffmpeg, as the source options find it.
+    /// </summary>
+    public string GetToolPath()
+    {
+        return SourceOptions.Tool(false);
+    }
 }
