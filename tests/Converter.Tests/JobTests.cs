@@ -224,6 +224,7 @@ public class JobTests : TestSupport
 
         Assert.Contains("codec_type=video", Probe(Path.Combine(Folder, "x.avi")));
         Assert.Equal(0, MainForm4.Updater.bzf());
+        form.Dispose();
     }
 
     [Fact]
