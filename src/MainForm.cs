@@ -13,6 +13,7 @@ public sealed partial class MainForm : Form
     private Button tracksButton;
     private CellList files = new CellList();
     private string title = string.Empty;
+    private string profileOptions = string.Empty;
     private int topMargin;
     private int bottomMargin;
     private int leftMargin;
@@ -47,6 +48,7 @@ public sealed partial class MainForm : Form
     {
         files.Clear();
         title = string.Empty;
+        profileOptions = string.Empty;
         topMargin = bottomMargin = leftMargin = rightMargin = 0;
     }
 
@@ -78,14 +80,27 @@ public sealed partial class MainForm : Form
         Text = sourceName;
     }
 
+    /// <summary>
+    /// Takes the encode options of the profile with this title.
+    /// </summary>
     public void SelectMatchingSource(string profileTitle)
     {
         title = profileTitle;
+        CellList entries = new CellList();
+        MainForm4.Sessions.FillEntries(entries);
+        for (int index = 0; index < entries.GetCount(); index++)
+        {
+            if (TextUtil.GetField(2, entries.GetItem(index)) == profileTitle)
+            {
+                profileOptions = TextUtil.GetField(3, entries.GetItem(index));
+            }
+        }
     }
 
     /// <summary>
     /// Puts the job into the queue: its source, the encode options with the crop, and the output
-    /// in the destination folder named after the source. With no source, job stays as it was.
+    /// in the destination folder named after the source. The options are the chosen profile's, or
+    /// the default ones when none is chosen. With no source, job stays as it was.
     /// </summary>
     public void BuildJob(ref int job, string destination, int mode)
     {
@@ -98,7 +113,7 @@ public sealed partial class MainForm : Form
         {
             source = (index == 1 ? "concat:" + source : source) + "|" + files.GetItem(index);
         }
-        string options = MainForm4.Saves.GetEncodeOptions();
+        string options = profileOptions != string.Empty ? profileOptions : MainForm4.Saves.GetEncodeOptions();
         if (topMargin + bottomMargin + leftMargin + rightMargin > 0)
         {
             // Margins are in the crop dialog's 720x576 panel; the size is kept even for the codec.

@@ -280,11 +280,11 @@ public sealed class QueryRunner
     }
 
     /// <summary>
-    /// The profiles: key, title.
+    /// The profiles: key, title, encode options.
     /// </summary>
     public void LoadProfiles()
     {
-        Select("SELECT key, title FROM profiles ORDER BY rowid");
+        Select("SELECT key, title, options FROM profiles ORDER BY rowid");
     }
 
     public void SaveOption()

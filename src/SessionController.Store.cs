@@ -26,7 +26,7 @@ public sealed partial class SessionController
     }
 
     /// <summary>
-    /// The profiles, one key and title joined with the separator each.
+    /// The profiles, one key, title and encode options joined with the separator each.
     /// </summary>
     public void FillEntries(CellList entries)
     {

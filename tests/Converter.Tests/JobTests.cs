@@ -17,7 +17,7 @@ public class JobTests : TestSupport
 
     private static string Probe(string file)
     {
-        return EncoderSession.Run("ffprobe", "-v error -show_entries stream=codec_type,width,height -of default=nw=1 \"" + file + "\"");
+        return EncoderSession.Run("ffprobe", "-v error -show_entries stream=codec_type,codec_name,width,height -of default=nw=1 \"" + file + "\"");
     }
 
     /// <summary>
@@ -220,9 +220,11 @@ public class JobTests : TestSupport
         Field<TextBox>(form, "imageTextBox").Text = image;
         form.ProcessSourceFile();
         Field<TextBox>(form, "destinationTextBox").Text = Folder;
+        Field<ComboBox>(form, "titlesComboBox").SelectedIndex = 2;
         Field<Button>(form, "browseDestinationButton").PerformClick();
 
-        Assert.Contains("codec_type=video", Probe(Path.Combine(Folder, "x.avi")));
+        // The third shipped profile encodes H.264.
+        Assert.Contains("codec_name=h264", Probe(Path.Combine(Folder, "x.avi")));
         Assert.Equal(0, MainForm4.Updater.bzf());
         form.Dispose();
     }
