@@ -87,10 +87,9 @@ public sealed class EncoderSession
         {
             return;
         }
-        ProcessStartInfo info = Prepare("ffmpeg", "-nostdin -nostats -v error -progress pipe:1 " + (job[9] == StringResolver.Resolve(963745688) ? "-y " : "-n ") + job[7] + " \"" + job[8] + "\"");
         try
         {
-            process = Process.Start(info);
+            process = SourceOptions.StartTool("ffmpeg", "-nostdin -nostats -v error -progress pipe:1 " + (job[9] == StringResolver.Resolve(963745688) ? "-y " : "-n ") + job[7] + " \"" + job[8] + "\"");
         }
         catch (Exception e)
         {
@@ -129,16 +128,6 @@ public sealed class EncoderSession
         }
     }
 
-    private static ProcessStartInfo Prepare(string program, string arguments)
-    {
-        ProcessStartInfo info = new ProcessStartInfo(program, arguments);
-        info.UseShellExecute = false;
-        info.CreateNoWindow = true;
-        info.RedirectStandardInput = true;
-        info.RedirectStandardOutput = true;
-        return info;
-    }
-
     /// <summary>
     /// Runs a program to its end and gives what it wrote; a program that cannot start gives "".
     /// </summary>
@@ -146,7 +135,7 @@ public sealed class EncoderSession
     {
         try
         {
-            using (Process child = Process.Start(Prepare(program, arguments)))
+            using (Process child = SourceOptions.StartTool(program, arguments))
             {
                 string text = child.StandardOutput.ReadToEnd();
                 child.WaitForExit();
