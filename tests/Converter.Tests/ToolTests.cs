@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
@@ -100,14 +101,19 @@ public class ToolTests : TestSupport
     }
 
     [Fact]
-    public void ToolWindowStartsTheToolAndClosesItselfWhenItsCommandEnds()
+    public void SecondStartOfTheConversionWindowRunsTheToolWindowUntilItClosesItself()
     {
-        using (DownloadForm form = new DownloadForm())
+        string image = Path.Combine(Folder, "x." + StringResolver.Resolve(963745798));
+        File.WriteAllBytes(image, new byte[] { 1 });
+        using (TransferForm form = new TransferForm())
         {
-            form.ApplyLocalizedText();
-            form.StartDownload(Path.Combine(Folder, "source"), 1, Path.Combine(Folder, "target"));
-            form.ShowDialog();
-            Assert.False(form.IsBusy);
+            form.Show();
+            Field<RadioButton>(form, "imageRadioButton").Checked = true;
+            Field<TextBox>(form, "imageTextBox").Text = image;
+            form.ProcessSourceFile();
+            Field<TextBox>(form, "destinationTextBox").Text = Folder;
+            Field<Button>(form, "lowSpaceButton").PerformClick();
+            Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is DownloadForm);
             Assert.True(WaitFor(() => { MainForm4.Sessions.Process.ReadOutput(); return MainForm4.Sessions.Process.GetOutputLine(0) != string.Empty; }, 5000));
         }
     }
