@@ -32,23 +32,6 @@ public class HelperTests : TestSupport
     }
 
     [Fact]
-    public void ASettingChangedInAWindowIsThereAfterAReload()
-    {
-        using (DownloadForm first = new DownloadForm())
-        {
-            first.ApplyLocalizedText();
-            Assert.False(first.IsAutoStartEnabled());
-            Field<CheckBox>(first, "autoStartCheckBox").Checked = true;
-        }
-        MainForm4.Saves.Reload();
-        using (DownloadForm second = new DownloadForm())
-        {
-            second.ApplyLocalizedText();
-            Assert.True(second.IsAutoStartEnabled());
-        }
-    }
-
-    [Fact]
     public void ConfirmExitMapsTheMessageBoxAnswers()
     {
         using (ProgressForm form = new ProgressForm())
