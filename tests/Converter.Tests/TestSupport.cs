@@ -16,6 +16,8 @@ public abstract class TestSupport : IDisposable
     protected TestSupport()
     {
         Directory.CreateDirectory(Folder);
+        // Mono's file dialog stops on a message box when the desktop folder is missing.
+        Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
         MainForm4.Paths.DataFolder = Path.Combine(Folder, "data");
         MainForm4.Saves.Reload();
     }
