@@ -169,11 +169,8 @@ public sealed class SourceOptions
     /// </summary>
     public void SeekFrame(int frame)
     {
-        string image = TextUtil.Combine(workFolder, "preview.bmp");
-        string at = (previewLength * frame / 1000.0).ToString(CultureInfo.InvariantCulture);
-        Process ffmpeg = StartTool(Tool(false), "-y -v error -ss " + at + " -i " + Quote(source) + " -frames:v 1 -s " + previewWidth + "x" + previewHeight + " " + Quote(image));
-        ffmpeg.WaitForExit();
-        if (!TextUtil.FileExists(image))
+        Image picture = PreviewPlayer.Frame(source, previewLength * frame / 1000.0);
+        if (picture == null)
         {
             return;
         }
@@ -181,12 +178,11 @@ public sealed class SourceOptions
         {
             shownFrame.Dispose();
         }
-        shownFrame = Image.FromStream(new MemoryStream(File.ReadAllBytes(image)));
+        shownFrame = picture;
         using (Graphics graphics = Graphics.FromHwnd(previewHandle))
         {
             graphics.DrawImage(shownFrame, 0, 0, previewWidth, previewHeight);
         }
-        TextUtil.DeleteFile(image);
     }
 
     /// <summary>
