@@ -188,6 +188,14 @@ public sealed class SettingsStore
         Set("ProfileIndex", index.ToString());
     }
 
+    /// <summary>
+    /// The profile chosen last in the conversion window.
+    /// </summary>
+    public int GetProfileIndex()
+    {
+        return TextUtil.ToInt(Get("ProfileIndex"), 0);
+    }
+
     public bool GetAutoShutdown()
     {
         return GetFlag("AutoShutdown");

@@ -149,7 +149,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 				MainForm4.Saves.HasCustomProfile();
 		}
 		if( titlesComboBox.Items.Count > 0 )
-			titlesComboBox.SelectedIndex = 0;
+			titlesComboBox.SelectedIndex = MainForm4.Saves.GetProfileIndex() < titlesComboBox.Items.Count ? MainForm4.Saves.GetProfileIndex() : 0;
 	} //end LoadCategories
 
 	private void refreshButton_Click( object sender, EventArgs e ) {

@@ -89,7 +89,7 @@ public class StoreTests : TestSupport
     }
 
     [Fact]
-    public void ProfileListHoldsTheDatabaseProfilesWithTheDefaultProfileUnderItsKey()
+    public void ProfileListHoldsTheDatabaseProfilesAndRemembersTheChosenOne()
     {
         using (TransferForm form = new TransferForm())
         {
@@ -100,6 +100,12 @@ public class StoreTests : TestSupport
             Assert.True(entries.GetCount() > 1);
             Assert.Equal(entries.GetCount(), profiles.Items.Count);
             Assert.Equal(TextUtil.GetField(2, entries.GetItem(0)), profiles.Text);
+            profiles.SelectedIndex = 2;
+        }
+        MainForm4.Saves.Reload();
+        using (TransferForm form = new TransferForm())
+        {
+            Assert.Equal(2, Field<ComboBox>(form, "titlesComboBox").SelectedIndex);
         }
     }
 
