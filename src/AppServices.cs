@@ -220,11 +220,6 @@ public sealed class SettingsStore
         return TextUtil.ToInt(Get("EncodePasses"), 1);
     }
 
-    public void SetEncodePasses(int passes)
-    {
-        Set("EncodePasses", passes.ToString());
-    }
-
     public string GetEncodeExtension()
     {
         return Get("EncodeExtension");

@@ -171,7 +171,8 @@ public class JobTests : TestSupport
     [Fact]
     public void ASinglePassJobRunsOnePassAndAJobWhosePassFailsStaysQueued()
     {
-        MainForm4.Saves.SetEncodePasses(1);
+        File.WriteAllText(Path.Combine(MainForm4.Paths.auh(), "settings.ini"), "EncodePasses=1");
+        MainForm4.Saves.Reload();
         MainForm library = new MainForm();
         library.LoadFromPath(Video("x.mkv"));
         int job = 0;
