@@ -90,14 +90,6 @@ public sealed class SettingsStore
         return result;
     }
 
-    /// <summary>
-    /// Forgets what was read, so the next call reads the files again.
-    /// </summary>
-    public void Reload()
-    {
-        values = null;
-    }
-
     private string Get(string key)
     {
         if (values == null)

@@ -172,7 +172,7 @@ public class JobTests : TestSupport
     public void ASinglePassJobRunsOnePassAndAJobWhosePassFailsStaysQueued()
     {
         File.WriteAllText(Path.Combine(MainForm4.Paths.auh(), "settings.ini"), "EncodePasses=1");
-        MainForm4.Saves.Reload();
+        MainForm4.Saves = new SettingsStore();
         MainForm library = new MainForm();
         library.LoadFromPath(Video("x.mkv"));
         int job = 0;

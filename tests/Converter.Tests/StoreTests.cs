@@ -102,7 +102,7 @@ public class StoreTests : TestSupport
             Assert.Equal(TextUtil.GetField(2, entries.GetItem(0)), profiles.Text);
             profiles.SelectedIndex = 2;
         }
-        MainForm4.Saves.Reload();
+        MainForm4.Saves = new SettingsStore();
         using (TransferForm form = new TransferForm())
         {
             Assert.Equal(2, Field<ComboBox>(form, "titlesComboBox").SelectedIndex);
@@ -195,7 +195,7 @@ public class StoreTests : TestSupport
             WhenOpen("DialogForm", dialog => Click(dialog, "OK"));
             Field<Button>(form, "refreshButton").PerformClick();
         }
-        MainForm4.Saves.Reload();
+        MainForm4.Saves = new SettingsStore();
         using (TransferForm form = new TransferForm())
         {
             Assert.Equal(Folder, Field<TextBox>(form, "destinationTextBox").Text);

@@ -19,7 +19,7 @@ public abstract class TestSupport : IDisposable
         // Mono's file dialog stops on a message box when the desktop folder is missing.
         Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
         MainForm4.Paths.DataFolder = Path.Combine(Folder, "data");
-        MainForm4.Saves.Reload();
+        MainForm4.Saves = new SettingsStore();
     }
 
     public virtual void Dispose()
