@@ -188,7 +188,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		this.Visible = false;
 		drivesListBox.Enabled = false;
 		if( driveRadioButton.Checked ) {
-			if( !Selector.OpenDrive( drivesComboBox.Items[drivesComboBox.SelectedIndex].ToString() ) ) {
+			if( drivesComboBox.SelectedIndex < 0 || !Selector.OpenDrive( drivesComboBox.Items[drivesComboBox.SelectedIndex].ToString() ) ) {
 				MainForm4.Log.Log( StringResolver.Resolve( 963742984 ) );
 				drivesListBox.Enabled = true;
 				this.Visible = true;
@@ -259,6 +259,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 			Library.FinishJob( job );
 			if( MainForm4.Saves.NotifyWhenDone() )
 				ActionNotifier.Notify( ActionKind.JobCompleted, true );
+			this.Enabled = true;
 			Close();
 			this.Visible = true;
 			return;
@@ -270,6 +271,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		if( MainForm4.Saves.NotifyWhenDone() )
 			ActionNotifier.Notify( ActionKind.JobCompleted, true );
 		this.Visible = true;
+		this.Enabled = true;
 		Close();
 	} //end ImportFiles
 
@@ -282,6 +284,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		if( MainForm4.Saves.NotifyWhenDone() )
 			ActionNotifier.Notify( ActionKind.JobCompleted, true );
 		this.Visible = true;
+		this.Enabled = true;
 		Close();
 	} //end ApplyDirect
 
@@ -429,8 +432,8 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		int job = 0;
 		Library.BuildJob( ref job, destinationTextBox.Text, 0 );
 		Library.ExecuteJob( job );
-		Close();
 		this.Enabled = true;
+		Close();
 		Application.DoEvents();
 	} //end compileButton_Click
 

@@ -175,13 +175,19 @@ public class StoreTests : TestSupport
     }
 
     [Fact]
-    public void AnUnknownDriveIsNotLoaded()
+    public void AnUnknownDriveIsNotLoadedAndDirectoriesListWithNoDriveKeepsTheWindow()
     {
         Assert.True(sessions.IsConfigured());
         using (SettingsForm selector = new SettingsForm())
         {
             Assert.False(selector.OpenDrive("none"));
             Assert.False(selector.IsLoaded());
+        }
+        using (TransferForm form = new TransferForm())
+        {
+            form.Show();
+            Field<Button>(form, "drivesListBox").PerformClick();
+            Assert.True(form.Visible && Field<Button>(form, "drivesListBox").Enabled);
         }
     }
 
