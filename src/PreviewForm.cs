@@ -15,6 +15,19 @@ public sealed class PreviewForm : Form
         FormPainter.ApplyTheme(this);
     }
 
+    /// <summary>
+    /// The progress window owns the popup for the whole job, so a user's close only hides it.
+    /// </summary>
+    protected override void OnFormClosing(FormClosingEventArgs e)
+    {
+        if (e.CloseReason == CloseReason.UserClosing)
+        {
+            e.Cancel = true;
+            Hide();
+        }
+        base.OnFormClosing(e);
+    }
+
     public void RefreshTitle()
     {
         Text = MainForm4.Translate(10009);

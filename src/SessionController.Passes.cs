@@ -58,11 +58,12 @@ public sealed partial class SessionController
     }
 
     /// <summary>
-    /// Removes the pass log that two passes leave beside the output.
+    /// Removes the pass logs that two passes leave beside the output.
     /// </summary>
     public void akm(string job, string output)
     {
         TextUtil.DeleteFile(output + "-0.log");
+        TextUtil.DeleteFile(output + "-0.log.mbtree");
     }
 
     /// <summary>

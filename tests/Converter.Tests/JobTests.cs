@@ -109,6 +109,38 @@ public class JobTests : TestSupport
         Assert.NotEqual("10000", MainForm4.Sessions.Encoder.CacheRead(3));
     }
 
+    [Fact]
+    public void ClosingThePreviewOnlyHidesItSoPreviewShowsItAgain()
+    {
+        string source = Video("x.mkv");
+        string output = Path.Combine(Folder, "x.avi");
+        bool shownAgain = false;
+        Timer timer = null;
+        timer = Every(delegate
+        {
+            ProgressForm form = Open<ProgressForm>();
+            if (form != null && Field<int>(form, "popupWidth") > 0)
+            {
+                timer.Stop();
+                PreviewForm preview = Field<PreviewForm>(form, "preview");
+                Click(form, "PreviewButton_Click");
+                preview.Close();
+                try
+                {
+                    Click(form, "PreviewButton_Click");
+                    shownAgain = preview.Visible;
+                }
+                catch (TargetInvocationException)
+                {
+                }
+            }
+        });
+        MainForm4.Sessions.akl(source, 1, output);
+        MainForm4.Sessions.akl(source, 1, "-c:v mpeg4 -vf realtime", output, "mpeg4", false);
+        timer.Stop();
+        Assert.True(shownAgain);
+    }
+
     /// <summary>
     /// Runs the job through the options dialog and gives the passes that the progress window
     /// showed, in order.
@@ -130,7 +162,7 @@ public class JobTests : TestSupport
     }
 
     [Fact]
-    public void TheCropDialogMovesTheMarginsAndATwoPassJobWritesTheCroppedOutputAfterItsFirstPass()
+    public void TheCropDialogMovesTheMarginsAndATwoPassH264JobWritesTheCroppedOutputAndRemovesItsPassLogs()
     {
         string source = Video("x.mkv");
         MainForm library = new MainForm();
@@ -158,13 +190,14 @@ public class JobTests : TestSupport
         Click(library, "CropButton_Click");
         Assert.True(framed);
 
+        library.SelectMatchingSource("H.264, 700 MB");
         int job = 0;
         library.BuildJob(ref job, Folder, 0);
         Assert.Equal(1, job);
         string output = MainForm4.Updater.rc(job);
         Assert.Equal(new List<int> { 1, 2 }, Passes(library, job));
         Assert.Contains("width=318\nheight=238", Probe(output));
-        Assert.False(File.Exists(output + "-0.log"));
+        Assert.False(File.Exists(output + "-0.log") || File.Exists(output + "-0.log.mbtree"));
         Assert.Equal(0, MainForm4.Updater.bzf());
     }
 
