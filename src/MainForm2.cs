@@ -200,9 +200,8 @@ public sealed class MainForm2 : Form
         logListBox.Items.Add(string.Format(StringResolver.Resolve(963763732), number));
         positionSlider.Value(0);
         MainForm4.Options.IsPreviewOpen = false;
-        // Not forced, so this only records frame 0. Closing the preview above makes the next
-        // forced frame reopen it for the new source.
-        ShowFrame(0, false);
+        // Closing the preview above makes this forced frame reopen it for the new source.
+        ShowFrame(0, true);
         RecalculateSummary();
     }
 

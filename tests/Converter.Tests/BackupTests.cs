@@ -226,9 +226,10 @@ public class BackupTests : TestSupport
     }
 
     [Fact]
-    public void MovingTheSliderShowsAnotherFrame()
+    public void MovingTheSliderOrSelectingAnotherTitleShowsAnotherFrame()
     {
         MakeMedia(4);
+        Ffmpeg("-f lavfi -i color=red:d=2:s=160x120:r=10 " + Path.Combine(source, "a.mkv"));
         using (MainForm2 form = OpenSource())
         {
             Panel panel = Field<Panel>(form, "previewPanel");
@@ -258,6 +259,12 @@ public class BackupTests : TestSupport
             }
             Assert.NotEqual(Color.Black.ToArgb(), first.GetPixel(panel.Width / 2, panel.Height / 4).ToArgb());
             Assert.True(differing > 20);
+
+            slider.Value(0);
+            form.PageList.Items[0].Selected = true;
+            WaitFor(() => false, 300);
+            Color middle = capture().GetPixel(panel.Width / 2, panel.Height / 2);
+            Assert.True(middle.R > 200 && middle.G < 60, middle.ToString());
         }
     }
 }
