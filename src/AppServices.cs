@@ -73,7 +73,10 @@ public sealed class SettingsStore
         get { return Path.Combine(MainForm4.Paths.auh(), "settings.ini"); }
     }
 
-    private static Dictionary<string, string> Read(string path)
+    /// <summary>
+    /// The key=value lines of the file, keys and values trimmed; a missing file gives none.
+    /// </summary>
+    internal static Dictionary<string, string> Read(string path)
     {
         Dictionary<string, string> result = new Dictionary<string, string>();
         if (File.Exists(path))
@@ -261,27 +264,16 @@ public sealed class WorkFolders
 public sealed class LanguageFile
 {
     public string Language = "eng";
-    private Dictionary<int, string> texts;
+    private Dictionary<string, string> texts;
 
     public string Get(int id)
     {
         if (texts == null)
         {
-            texts = new Dictionary<int, string>();
-            CellList lines = new CellList();
-            lines.sh(Path.Combine(MainForm4.Paths.aui(), Language + ".lng"));
-            for (int i = 0; i < lines.GetCount(); i++)
-            {
-                string line = lines.GetItem(i);
-                int equals = line.IndexOf('=');
-                if (equals > 0)
-                {
-                    texts[TextUtil.ToInt(line.Substring(0, equals), -1)] = line.Substring(equals + 1);
-                }
-            }
+            texts = SettingsStore.Read(Path.Combine(MainForm4.Paths.aui(), Language + ".lng"));
         }
         string text;
-        return texts.TryGetValue(id, out text) ? text : string.Empty;
+        return texts.TryGetValue(id.ToString(), out text) ? text : string.Empty;
     }
 }
 
