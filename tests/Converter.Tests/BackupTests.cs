@@ -3,7 +3,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -34,7 +33,7 @@ public class BackupTests : TestSupport
 
     private static void Ffmpeg(string arguments)
     {
-        Process.Start(new ProcessStartInfo("ffmpeg", "-v error -y " + arguments) { UseShellExecute = false }).WaitForExit();
+        EncoderSession.Run("ffmpeg", "-v error -y " + arguments);
     }
 
     /// <summary>
@@ -52,11 +51,6 @@ public class BackupTests : TestSupport
             }
         };
         timer.Start();
-    }
-
-    private static void Click(object form, string handler)
-    {
-        form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
     }
 
     /// <summary>

@@ -49,11 +49,6 @@ public class JobTests : TestSupport
         return Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
     }
 
-    private static void Click(object form, string handler)
-    {
-        form.GetType().GetMethod(handler, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
-    }
-
     [Fact]
     public void APassEncodesInTheProgressWindowAndItsProgressIsReadIntoTheCache()
     {

@@ -45,6 +45,14 @@ public abstract class TestSupport : IDisposable
         return true;
     }
 
+    /// <summary>
+    /// Calls the form's event handler of that name as a click or tick would.
+    /// </summary>
+    protected static void Click(object form, string handler)
+    {
+        form.GetType().GetMethod(handler, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+    }
+
     protected static T Field<T>(object owner, string name)
     {
         return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).GetValue(owner);

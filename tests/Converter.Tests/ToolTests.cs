@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -25,7 +24,7 @@ public class ToolTests : TestSupport
 
     private static void Poll(DownloadForm form)
     {
-        typeof(DownloadForm).GetMethod("PollTimer_Tick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(form, new object[] { null, EventArgs.Empty });
+        Click(form, "PollTimer_Tick");
     }
 
     private static List<string> ToolOutput()
