@@ -185,6 +185,8 @@ public class JobTests : TestSupport
         Click(library, "CropButton_Click");
         Assert.True(framed);
 
+        // The conversion window connects the profiles before its title list picks one.
+        Assert.True(MainForm4.Sessions.IsConfigured());
         library.SelectMatchingSource("H.264, 700 MB");
         int job = 0;
         library.BuildJob(ref job, Folder, 0);
