@@ -14,7 +14,7 @@ public sealed class FormFader
     /// Used as the interval of stopTimer. It must be at least 1 when a completed handler is
     /// attached, since a Windows Forms timer rejects an interval below 1.
     /// </summary>
-    private int closeDelay;
+    private int closeDelay = 100;
     private double opacityStep;
     private System.Windows.Forms.Form targetForm;
     private System.Windows.Forms.Timer fadeTimer;
@@ -116,6 +116,7 @@ public sealed class FormFader
     {
         // Opacity is set before Show so the form never appears at full opacity first.
         targetForm.Opacity = this.startOpacity;
+        isAnimating = true;
         
         targetForm.Show();
         fadeTimer = new System.Windows.Forms.Timer();

@@ -76,6 +76,7 @@ public sealed partial class RoundedGroupBox : GroupBox
     public void DashPattern(float[] value)
     {
         dashPattern = value;
+        Invalidate();
     }
 
     public DashStyle BorderDashStyle()
@@ -86,6 +87,7 @@ public sealed partial class RoundedGroupBox : GroupBox
     public void BorderDashStyle(DashStyle value)
     {
         borderDashStyle = value;
+        Invalidate();
     }
 
     public Int32 BorderWidth()
@@ -96,6 +98,7 @@ public sealed partial class RoundedGroupBox : GroupBox
     public void BorderWidth(Int32 value)
     {
         borderWidth = value;
+        Invalidate();
     }
 
     public Color BorderColor()
@@ -106,6 +109,7 @@ public sealed partial class RoundedGroupBox : GroupBox
     public void BorderColor(Color value)
     {
         borderColor = value;
+        Invalidate();
     }
 
     public Color FillColor()
@@ -116,6 +120,7 @@ public sealed partial class RoundedGroupBox : GroupBox
     public void FillColor(Color value)
     {
         fillColor = value;
+        Invalidate();
     }
 
     public GradientType2 GradientType()
@@ -126,6 +131,7 @@ public sealed partial class RoundedGroupBox : GroupBox
     public void GradientType(GradientType2 value)
     {
         gradientType=value;
+        Invalidate();
     }
 
     public float GradientAngle()
@@ -136,6 +142,7 @@ public sealed partial class RoundedGroupBox : GroupBox
     public void GradientAngle(float value)
     {
         gradientAngle=value;
+        Invalidate();
     }
 
     public Color GradientEndColor()
@@ -146,6 +153,7 @@ public sealed partial class RoundedGroupBox : GroupBox
     public void GradientEndColor(Color value)
     {
         gradientEndColor=value;
+        Invalidate();
     }
 
     public Color GradientStartColor()
@@ -156,6 +164,7 @@ public sealed partial class RoundedGroupBox : GroupBox
     public void GradientStartColor(Color value)
     {
         gradientStartColor=value;
+        Invalidate();
     }
 
     public float CornerRadius()
@@ -166,6 +175,7 @@ public sealed partial class RoundedGroupBox : GroupBox
     public void CornerRadius(float value)
     {
         cornerRadius=value;
+        Invalidate();
     }
 
     protected override void OnPaint(PaintEventArgs e)
@@ -174,6 +184,10 @@ public sealed partial class RoundedGroupBox : GroupBox
         DoubleBuffered=true;
         labelSize = e.Graphics.MeasureString(Text,Font);
 
+        if (borderPath != null)
+        {
+            borderPath.Dispose();
+        }
         borderPath = new GraphicsPath ();
 
         // Left edge of the label notch is max(textStart, 2 × cornerRadius). With the defaults, 25
@@ -214,24 +228,28 @@ public sealed partial class RoundedGroupBox : GroupBox
 
         // The border is stroked before the fill, so the fill covers the inner half of the pen.
         e.Graphics.DrawPath(borderPen, borderPath);
+        borderPen.Dispose();
         
 
         // Any value other than Solid takes the gradient branch.
         switch (GradientType() )
         {
             case GradientType2.Solid:
-                e.Graphics.FillPath(new SolidBrush (FillColor()),borderPath);
+                using (SolidBrush fill = new SolidBrush (FillColor()))
+                    e.Graphics.FillPath(fill,borderPath);
                 break;
             default:
                 // The gradient spans the whole control rather than the path. A zero Width or
                 // Height makes LinearGradientBrush throw ArgumentException.
                 LinearGradientBrush b = new LinearGradientBrush(new Rectangle (0,0,Width,Height),GradientStartColor() ,GradientEndColor() ,GradientAngle() );
                 e.Graphics.FillPath(b,borderPath);
+                b.Dispose();
                 break;
         }
 
         // The label x is notch start + cornerRadius, which is 35 with the defaults.
-        e.Graphics.DrawString(Text,Font,new SolidBrush( this.ForeColor),new PointF (textStart > cornerRadius * 2 ? (textStart + cornerRadius) : cornerRadius * 2 + cornerRadius ,  Margin.Top  + cornerRadius / 2));
+        using (SolidBrush textBrush = new SolidBrush( this.ForeColor))
+            e.Graphics.DrawString(Text,Font,textBrush,new PointF (textStart > cornerRadius * 2 ? (textStart + cornerRadius) : cornerRadius * 2 + cornerRadius ,  Margin.Top  + cornerRadius / 2));
         // Recomputed on every paint: textStart + label width + 3 × radius, e.g. 25+60+30 = 115.
         MinimumSize =new Size (Convert.ToInt32(textStart + labelSize.Width + (cornerRadius *3)),0);
     }
@@ -251,6 +269,10 @@ public sealed partial class RoundedGroupBox : GroupBox
             if(components != null)
             {
                 components.Dispose();
+            }
+            if (borderPath != null)
+            {
+                borderPath.Dispose();
             }
         }
         base.Dispose( disposing );

@@ -217,7 +217,7 @@ public sealed class Slider : Control
 	/// <value>Integer representing maximum value</value>
 	public void Maximum(Int32 m)
 	{
-		if(m <= this.min && m != 0) // Max can be assigned 0
+		if(m <= this.min)
 		{
             throw new System.ArgumentException(string.Concat(StringResolver.Resolve(963760806), m, StringResolver.Resolve(963760843)));
         }
@@ -296,13 +296,12 @@ public sealed class Slider : Control
 	/// </value>
 	public void Orientation(Orientation o)
 	{
-		// Both branches swap width and height, so every call swaps the size, including one that
-		// passes the current orientation.
-		if(this.orientation == global::Orientation.Horizontal) // Swap Height/Width between Horizontal/Vertical
+		// Width and height are swapped only when the orientation changes.
+		if(this.orientation == global::Orientation.Horizontal && o == global::Orientation.Vertical) // Swap Height/Width between Horizontal/Vertical
 		{
 			Size = new Size(Size.Height, Size.Width);
 		}
-		else
+		else if(this.orientation == global::Orientation.Vertical && o == global::Orientation.Horizontal)
 		{
 			Size = new Size(Size.Height, Size.Width);
 		}
@@ -850,11 +849,11 @@ public sealed class Slider : Control
 	{
 		if(this.fillcolor != System.Drawing.Color.Empty)
 		{
-			new SolidBrush(this.fillcolor);
+			new SolidBrush(this.fillcolor).Dispose();
 		}
 		else
 		{
-			new SolidBrush(System.Drawing.Color.FromName(StringResolver.Resolve(963759209)));
+			new SolidBrush(System.Drawing.Color.FromName(StringResolver.Resolve(963759209))).Dispose();
 		}
 		this.PaintTrack(e.Graphics);
 		base.OnPaint(e);
@@ -929,7 +928,7 @@ public sealed class Slider : Control
 						{
 							y ++;
 						}
-						if(y + this.ClientRectangle.Width == this.ClientRectangle.Height)
+						if(y + this.thumbSize == this.ClientRectangle.Height)
 						{
 							y --;
 						}
@@ -959,12 +958,16 @@ public sealed class Slider : Control
 					Region slider = new Region(this.thumbrect);
 					
 					this.DrawBorderedRectangle(this.thumbrect, this.thumbcolor, this.origcolor, g);
+					reg.Dispose();
+					slider.Dispose();
 					break;
 					
 				case ProgressMarker.Ellipse: // Draw circle
 					path = this.DrawThumbPath(this.ClientRectangle, this.backcolor, g);
 					reg = new Region(path);
 					this.FillRegionGradient(path, this.fillcolor, g);
+					reg.Dispose();
+					path.Dispose();
 					
 					// Force circle thumb for track
 					if(this.thumbrect.Width != this.thumbrect.Height)
@@ -984,6 +987,8 @@ public sealed class Slider : Control
 					GraphicsPath epath = this.DrawThumbPath(this.thumbrect, this.origcolor, g);
 					reg = new Region(epath);
 					this.FillRegionGradient(epath, this.thumbcolor, g);
+					reg.Dispose();
+					epath.Dispose();
 					break;
 			}
 		}
@@ -1138,7 +1143,7 @@ public sealed class Slider : Control
 		SolidBrush brush = new SolidBrush(
 			System.Windows.Forms.ControlPaint.Dark(c)
 		);
-		g.FillRegion(brush, new Region(path));
+		g.FillRegion(brush, pathr1);
 		brush.Dispose();
 		
 		// Draw gradient border sections for fill and buffer space
@@ -1238,6 +1243,8 @@ public sealed class Slider : Control
 				brush2.Dispose();
 				break;
 		}
+		pathr1.Dispose();
+		pathr2.Dispose();
 	}
 
 	/// <summary>
@@ -1308,6 +1315,7 @@ public sealed class Slider : Control
 					g.DrawPath(pen, path);
 					break;
 			}
+			pen.Dispose();
 		}
 		catch(System.Exception ex)
 		{

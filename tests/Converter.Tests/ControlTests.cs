@@ -107,6 +107,12 @@ public class ControlTests : TestSupport
             Send(slider, 0x200, 100, 10);
             Assert.Equal(48, slider.Value());
             Assert.Equal(1, changes);
+
+            // The range cannot be emptied, and setting the orientation it has keeps the size.
+            Assert.Throws<ArgumentException>(() => slider.Maximum(0));
+            Size size = slider.Size;
+            slider.Orientation(Orientation.Horizontal);
+            Assert.Equal(size, slider.Size);
         }
     }
 
@@ -140,7 +146,6 @@ public class ControlTests : TestSupport
         using (Form form = new Form())
         {
             FormFader fader = new FormFader(form, 300);
-            fader.CloseDelay(10);
             int calls = 0;
             fader.AddCompleted((s, e) => calls++);
             fader.Start();
