@@ -62,6 +62,11 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         {
             components.Dispose();
         }
+        if (disposing)
+        {
+            whiteBrush.Dispose();
+            redPen.Dispose();
+        }
         base.Dispose(disposing);
     }
 
@@ -343,8 +348,9 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         this.baseValue = MainForm4.Sessions.ake.cax();
         MainForm4.Sessions.ake.zk((double)this.baseValue);
         positionScrollBar.Minimum = 0;
-        // The scroll range is fixed at 0..10000 and is scaled to totalLength on scroll. With
-        // HScrollBar's default LargeChange of 10, the user can reach only 9991.
+        // The scroll range is fixed at 0..10000 and is scaled to totalLength on scroll. A
+        // LargeChange of 1 lets the user reach 10000 itself.
+        positionScrollBar.LargeChange = 1;
         positionScrollBar.Maximum = 10000;
         positionScrollBar.Value = 0;
         positionLabel.Text = (StringResolver.Resolve(963740872));

@@ -184,7 +184,7 @@ public sealed class SettingsStore
     }
 
     /// <summary>
-    /// The profile chosen last in the conversion window.
+    /// The profile chosen last in the conversion window, -1 before one is chosen.
     /// </summary>
     public int GetProfileIndex()
     {

@@ -396,16 +396,16 @@ public sealed class DownloadForm : Form
 			if (this.PercentComplete != 0)
 			{
 				// Scales elapsed time by progress, for example 30000 ms at 25 percent gives 120000
-				// ms, shown as 120 seconds.
+				// ms in all, so 90 seconds are shown as left.
 				estimatedTotal = 100 * this.ElapsedMilliseconds / this.PercentComplete;
 			}
 			if (this.ElapsedMilliseconds != 0)
 			{
 				// The division is done in integers before storing as double, so 5000 bytes over
 				// 2000 ms gives exactly 2500.
-				this.BytesPerSecond = 1000 * this.BytesReceived / this.ElapsedMilliseconds;
+				this.BytesPerSecond = 1000L * this.BytesReceived / this.ElapsedMilliseconds;
 			}
-			this.remainingValueLabel.Text = TextUtil.FormatDuration(estimatedTotal / 1000);
+			this.remainingValueLabel.Text = TextUtil.FormatDuration(Math.Max(0, estimatedTotal - this.ElapsedMilliseconds) / 1000);
 			this.speedValueLabel.Text = string.Format(StringResolver.Resolve(963745011), this.BytesPerSecond.ToString(StringResolver.Resolve(963745070)));
 		}
 		catch
@@ -476,6 +476,7 @@ public sealed class DownloadForm : Form
 			{
 				this.components.Dispose();
 			}
+			this.trayIcon.Dispose();
 		}
 		base.Dispose(disposing);
 	}

@@ -174,10 +174,12 @@ public sealed class DownloadProgressForm : Form
 				}
 			}
 			// TotalBytes counts every job, finished or not, because the percentage is measured
-			// against the whole batch.
+			// against the whole batch, and of each job the ticked entries that are written.
 			TotalBytes += job.Weight;
 			for (entryIndex = 0; entryIndex < job.Count; entryIndex++) {
-				TotalBytes += job.Entries[entryIndex].Size;
+				if (job.Entries[entryIndex].Selected) {
+					TotalBytes += job.Entries[entryIndex].Size;
+				}
 			}
 		}
 		// 4472 MiB is 4,689,231,872 bytes, the disc capacity before the reserved bytes and listed

@@ -92,6 +92,7 @@ public sealed class Installer
         HKCU_Software_Key = Microsoft.Win32.Registry.CurrentUser;
         // CreateSubKey makes the key if missing, so the OpenSubKey below finds it.
         HKCU_Software_Key = HKCU_Software_Key.CreateSubKey(param1);
+        HKCU_Software_Key.Close();
             
         //set
         TextUtil.Trace(StringResolver.Resolve(963760672));

@@ -368,6 +368,7 @@ public sealed class MainForm2 : Form
         FolderSelectForm dialog = new FolderSelectForm();
         dialog.Prepare();
         dialog.ShowDialog();
+        dialog.Dispose();
         // An empty path means the dialog was cancelled.
         if (dialog.SelectedPath == string.Empty)
         {

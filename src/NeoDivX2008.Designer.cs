@@ -139,6 +139,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 			titlesComboBox.Items.Add( MainForm4.Translate( 1013 ) );
 		MainForm4.Sessions.FillEntries( Entries );
 		string defaultKey = StringResolver.Resolve( 963744404 );
+		int defaultIndex = 0;
 		for( int index = 0; index < Entries.GetCount(); index++ ) {
 			MainForm4.Log.Log( string.Format( StringResolver.Resolve( 963744489 ), index, Entries.GetCount(), Entries.GetItem( index ) ) );
 			string entry = Entries.GetItem( index );
@@ -146,10 +147,10 @@ public sealed class TransferForm : System.Windows.Forms.Form
 			string title = TextUtil.GetField( 2, entry, StringResolver.Resolve( 963747113 ) );
 			titlesComboBox.Items.Add( title );
 			if( TextUtil.ToLower( key ) == TextUtil.ToLower( defaultKey ) )
-				MainForm4.Saves.HasCustomProfile();
+				defaultIndex = titlesComboBox.Items.Count - 1;
 		}
 		if( titlesComboBox.Items.Count > 0 )
-			titlesComboBox.SelectedIndex = MainForm4.Saves.GetProfileIndex() < titlesComboBox.Items.Count ? MainForm4.Saves.GetProfileIndex() : 0;
+			titlesComboBox.SelectedIndex = MainForm4.Saves.GetProfileIndex() >= 0 && MainForm4.Saves.GetProfileIndex() < titlesComboBox.Items.Count ? MainForm4.Saves.GetProfileIndex() : defaultIndex;
 	} //end LoadCategories
 
 	private void refreshButton_Click( object sender, EventArgs e ) {
@@ -247,8 +248,10 @@ public sealed class TransferForm : System.Windows.Forms.Form
 				if( TextUtil.ToLower( extension ) == StringResolver.Resolve( 963745798 ) )
 					selected = path;
 			}
-			if( selected == string.Empty )
+			if( selected == string.Empty ) {
+				this.Visible = true;
 				return;
+			}
 			MainForm4.Options.SetSourceFile( selected );
 			MainForm4.Options.Prepare();
 			MainForm4.Options.ScanFiles();

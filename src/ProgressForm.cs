@@ -58,7 +58,7 @@ public sealed class ProgressForm : Form {
     public bool isBusy;
     public string itemName;
     public string itemPath;
-    public int itemCode;
+    public long itemCode;
 
     private PreviewForm preview = new PreviewForm();
     public int popupWidth;
@@ -66,8 +66,8 @@ public sealed class ProgressForm : Form {
     public double secondRatio;
     public double firstRatio;
     public int percent;
-    public int receivedBytes;
-    public int totalBytes;
+    public long receivedBytes;
+    public long totalBytes;
     public string statusTextLine1;
     public string statusTextLine2;
     public bool isFinished;
@@ -91,6 +91,8 @@ public sealed class ProgressForm : Form {
             if (this.components != null) {
                 this.components.Dispose();
             }
+            this.trayIcon.Dispose();
+            this.preview.Dispose();
         }
         base.Dispose(disposing);
     }
@@ -674,7 +676,7 @@ public sealed class ProgressForm : Form {
     /// <param name="tofile">Output Filename</param>
     /// <param name="overwrite">Overwrite OK</param>
     /// <param name="guiYes">Try to display a GUI if true.</param>
-    public void BeginJob(string codecname, int sourcesize, string jobfile, string codecoptions, string tofile, bool overwrite, bool guiYes) {
+    public void BeginJob(string codecname, long sourcesize, string jobfile, string codecoptions, string tofile, bool overwrite, bool guiYes) {
         this.ReInitLabels();
         this.isBusy = true;
 
@@ -758,11 +760,11 @@ public sealed class ProgressForm : Form {
             // Overall Progress
             this.secondRatio = Convert.ToDouble(MainForm4.Sessions.Encoder.CacheRead(3)) / 100;
             this.m12.Text = string.Format("{0}%", this.secondRatio.ToString("f2"));
-            // A count that isn't a number, or is larger than int.MaxValue, throws here, and the
-            // byte labels plus the popup size keep their earlier values.
-            this.receivedBytes = Convert.ToInt32(MainForm4.Sessions.Encoder.CacheRead(4));
+            // A count that isn't a number throws here, and the byte labels plus the popup size keep
+            // their earlier values.
+            this.receivedBytes = Convert.ToInt64(MainForm4.Sessions.Encoder.CacheRead(4));
             this.m16.Text = TextUtil.FormatBytes(this.receivedBytes);
-            this.totalBytes = Convert.ToInt32(MainForm4.Sessions.Encoder.CacheRead(5));
+            this.totalBytes = Convert.ToInt64(MainForm4.Sessions.Encoder.CacheRead(5));
             this.m18.Text = TextUtil.FormatBytes(this.totalBytes);
 
             if (this.statusTextLine1 == string.Empty) {

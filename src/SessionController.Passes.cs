@@ -50,7 +50,7 @@ public sealed partial class SessionController
         using (ProgressForm form = new ProgressForm())
         {
             form.LocalizeText();
-            form.BeginJob(codec, (int)TextUtil.GetFileSize(job), job, "-i \"" + job + "\" " + options, target, true, true);
+            form.BeginJob(codec, TextUtil.GetFileSize(job), job, "-i \"" + job + "\" " + options, target, true, true);
             form.ShowDialog();
             form.ReleasePopup();
         }

@@ -44,6 +44,10 @@ public sealed partial class SessionController
 		// The account key is needed by Open, so Open must run before Connect points the runner at
 		// the database and language.
 		CurrentKey = MainForm4.Accounts.Get(1);
+		if (Query != null)
+		{
+			Query.Close();
+		}
 		Query = new QueryRunner();
 		Query.Open(1, CurrentKey);
 		string language = MainForm4.Strings.Language;
@@ -152,7 +156,8 @@ public sealed partial class SessionController
 	/// <summary>
 	/// Rows must list each group before its sections and each section before its items, because the
 	/// group and section fields index nodes that already exist. If no item matches LastItem, the
-	/// selection falls back to the first item of the first section of the first group.
+	/// selection falls back to the first item of the first section of the first group, and with no
+	/// item at all nothing is selected.
 	/// </summary>
 	public void FillTree(TreeView tree)
 	{
@@ -187,6 +192,10 @@ public sealed partial class SessionController
 					selectedItem = tree.Nodes[group].Nodes[section].Nodes.Count - 1;
 				}
 			}
+		}
+		if (tree.Nodes.Count == 0 || tree.Nodes[selectedGroup].Nodes.Count == 0 || tree.Nodes[selectedGroup].Nodes[selectedSection].Nodes.Count == 0)
+		{
+			return;
 		}
 		tree.Nodes[selectedGroup].Expand();
 		tree.Nodes[selectedGroup].Nodes[selectedSection].Expand();
@@ -444,6 +453,7 @@ public sealed partial class SessionController
 			Application.DoEvents();
 			if (ResultCode != 0)
 			{
+				ResultCode = 0;
 				MessageBox.Show(StringResolver.Resolve(963745657));
 			}
 		}

@@ -75,6 +75,17 @@ public class JobTests : TestSupport
         Assert.Equal(new[] { "1", (size * 10000 / new FileInfo(source).Length).ToString(), "00:00:03", "10000", size.ToString() },
             Enumerable.Range(0, 5).Select(encoder.CacheRead));
         Assert.Equal(new[] { "320", "240", "Dmpeg4", "x.avi" }, Enumerable.Range(7, 4).Select(encoder.CacheRead));
+
+        // A source past int's range still has its size shown.
+        string[] cache = Enumerable.Range(0, 11).Select(encoder.CacheRead).ToArray();
+        cache[5] = "3000000000";
+        encoder.CacheClear();
+        Array.ForEach(cache, encoder.CacheUpdate);
+        using (ProgressForm form = new ProgressForm())
+        {
+            Click(form, "MainTimer_Tick");
+            Assert.Equal(TextUtil.FormatBytes(3000000000), Field<Label>(form, "m18").Text);
+        }
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -91,6 +92,8 @@ public class StoreTests : TestSupport
     [Fact]
     public void ProfileListHoldsTheDatabaseProfilesAndRemembersTheChosenOne()
     {
+        // With the custom profile listed first, the default profile is still the one chosen.
+        typeof(SettingsStore).GetMethod("SetFlag", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(MainForm4.Saves, new object[] { "CustomProfile", true });
         using (TransferForm form = new TransferForm())
         {
             CellList entries = new CellList();
@@ -98,7 +101,8 @@ public class StoreTests : TestSupport
             Assert.True(StringResolver.Resolve(963744404) == TextUtil.GetField(1, entries.GetItem(0)));
             ComboBox profiles = Field<ComboBox>(form, "titlesComboBox");
             Assert.True(entries.GetCount() > 1);
-            Assert.Equal(entries.GetCount(), profiles.Items.Count);
+            Assert.Equal(entries.GetCount() + 1, profiles.Items.Count);
+            Assert.Equal(MainForm4.Translate(1013), profiles.Items[0]);
             Assert.Equal(TextUtil.GetField(2, entries.GetItem(0)), profiles.Text);
             profiles.SelectedIndex = 2;
         }
@@ -183,11 +187,28 @@ public class StoreTests : TestSupport
             Assert.False(selector.OpenDrive("none"));
             Assert.False(selector.IsLoaded());
         }
+        TreeView tree = new TreeView();
+        sessions.FillTree(tree);
+        Assert.Empty(tree.Nodes);
         using (TransferForm form = new TransferForm())
         {
             form.Show();
             Field<Button>(form, "drivesListBox").PerformClick();
             Assert.True(form.Visible && Field<Button>(form, "drivesListBox").Enabled);
+        }
+    }
+
+    [Fact]
+    public void AnImportWhoseWorkFolderHoldsNoImageShowsTheWindowAgain()
+    {
+        using (TransferForm form = ChooseImage(MakeImage("movie")))
+        {
+            string index = Path.Combine(Folder, StringResolver.Resolve(963746096));
+            File.WriteAllText(index, "index");
+            MainForm4.Options.SetSourceFile(index);
+            Field<TextBox>(form, "destinationTextBox").Text = Folder;
+            form.ImportFiles();
+            Assert.True(form.Visible);
         }
     }
 
@@ -230,5 +251,27 @@ public class StoreTests : TestSupport
         WhenOpen("ProgressForm2", f => Field<Button>(f, "btnAbort").PerformClick());
         Assert.True(sessions.ShowProgress("text"));
         Assert.Empty(Application.OpenForms.OfType<ProgressForm2>());
+
+        // A result code set while the work runs brings up one message, not one a pass.
+        int boxes = 0;
+        WhenOpen("ProgressForm2", f => sessions.SetResultCode(1));
+        Timer answer = new Timer { Interval = 100 };
+        answer.Tick += delegate
+        {
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+            if (box != null)
+            {
+                boxes++;
+                box.DialogResult = DialogResult.OK;
+            }
+            if (boxes > 0 && box == null || boxes > 2)
+            {
+                answer.Stop();
+                Field<Button>(Application.OpenForms.OfType<ProgressForm2>().First(), "btnAbort").PerformClick();
+            }
+        };
+        answer.Start();
+        Assert.True(sessions.ShowProgress("text"));
+        Assert.Equal(1, boxes);
     }
 }

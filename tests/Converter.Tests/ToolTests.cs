@@ -87,6 +87,12 @@ public class ToolTests : TestSupport
             Assert.Equal(50, Field<ProgressBar>(form, "progressBar").Value);
             Assert.EndsWith("7", Field<Label>(form, "bitrateValueLabel").Text);
             Assert.Equal("00:00:00", Field<Label>(form, "elapsedValueLabel").Text);
+            // Ten seconds in at 50 percent: ten seconds are left, and 30 MB give a speed past int's range.
+            form.StartTick = Environment.TickCount - 10000;
+            ToolOutput().Add(ProgressLine(30000000));
+            Poll(form);
+            Assert.Equal(1000L * 30000000 / form.ElapsedMilliseconds, form.BytesPerSecond);
+            Assert.Equal("00:00:10", Field<Label>(form, "remainingValueLabel").Text);
 
             Timer poll = Field<Timer>(form, "pollTimer");
             poll.Interval = 20;
