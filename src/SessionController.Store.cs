@@ -11,10 +11,6 @@ public sealed partial class SessionController
     {
         try
         {
-            if (Query != null)
-            {
-                CloseSession();
-            }
             Connect();
             return true;
         }
