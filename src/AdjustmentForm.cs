@@ -281,8 +281,8 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         kind = kindValue;
         offset = offsetValue;
         scaleMode = scale;
-        // Margins move in steps of 2 when kind matches Sessions.ajy, otherwise in steps of 8.
-        if (kind == MainForm4.Sessions.ajy)
+        // Margins move in steps of 2 when kind matches Sessions.FineStepKind, otherwise in steps of 8.
+        if (kind == MainForm4.Sessions.FineStepKind)
         {
             step = 2;
         }
@@ -309,27 +309,27 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
     public void WriteReport()
     {
         MainForm4.FlushSessions();
-        MainForm4.Sessions.ake.zz();
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963741076)), recordIndex));
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963741162)), topMargin));
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963741172)), bottomMargin));
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963741123)), leftMargin));
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740716)), rightMargin));
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740728)), sourceName));
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740678)), pitch));
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740781)), offset));
+        MainForm4.Sessions.Preview.Clear();
+        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963741076)), recordIndex));
+        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963741162)), topMargin));
+        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963741172)), bottomMargin));
+        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963741123)), leftMargin));
+        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740716)), rightMargin));
+        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740728)), sourceName));
+        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740678)), pitch));
+        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740781)), offset));
         // These two fields are always written as 0.
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740798)), 0));
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740750)), 0));
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740761)), MainForm4.Sessions.aix));
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740842)), MainForm4.Sessions.aiy));
-        MainForm4.Sessions.ake.zk((StringResolver.Resolve(963758689)));
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740803)), messages.GetCount()));
-        MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740908)), scaleMode));
+        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740798)), 0));
+        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740750)), 0));
+        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740761)), MainForm4.Sessions.aix));
+        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740842)), MainForm4.Sessions.aiy));
+        MainForm4.Sessions.Preview.AddLine((StringResolver.Resolve(963758689)));
+        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740803)), messages.GetCount()));
+        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740908)), scaleMode));
         double total = 0;
         for (int index = 0; index < messages.GetCount(); index++)
         {
-            MainForm4.Sessions.ake.zk(string.Format((StringResolver.Resolve(963740921)), index, messages.GetItem(index)));
+            MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740921)), index, messages.GetItem(index)));
             total += TextUtil.GetFileSize(messages.GetItem(index));
         }
         // In scale mode 1 the summed value is divided by 2048, truncated and raised by 1000. For
@@ -342,11 +342,11 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         {
             totalLength = total;
         }
-        MainForm4.Sessions.ake.zk(this.previewPanel.Handle);
+        MainForm4.Sessions.Preview.SetWindow(this.previewPanel.Handle);
         // baseValue is the origin that every scroll position is added to in
         // PositionScrollBar_Scroll.
-        this.baseValue = MainForm4.Sessions.ake.cax();
-        MainForm4.Sessions.ake.zk((double)this.baseValue);
+        this.baseValue = MainForm4.Sessions.Preview.GetFirstPosition();
+        MainForm4.Sessions.Preview.Seek((double)this.baseValue);
         positionScrollBar.Minimum = 0;
         // The scroll range is fixed at 0..10000 and is scaled to totalLength on scroll. A
         // LargeChange of 1 lets the user reach 10000 itself.
@@ -442,13 +442,13 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         }
         MainForm4.Log.Log(string.Format((StringResolver.Resolve(963758669)), exact, target, position, 1000, totalLength, position));
         positionLabel.Text = string.Format((StringResolver.Resolve(963745011)), exact.ToString((StringResolver.Resolve(963740890))));
-        MainForm4.Sessions.ake.zk(baseValue + target);
+        MainForm4.Sessions.Preview.Seek(baseValue + target);
         if (scaleMode == 1)
         {
-            // In scale mode 1, aae is called 20 times after each seek before the panel repaints.
+            // In scale mode 1, DrawFrame is called 20 times after each seek before the panel repaints.
             for (int index = 0; index < 20; index++)
             {
-                MainForm4.Sessions.ake.aae();
+                MainForm4.Sessions.Preview.DrawFrame();
             }
         }
         previewPanel.Invalidate();
@@ -456,7 +456,7 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
 
     void PreviewPanel_Paint(object sender, System.Windows.Forms.PaintEventArgs e)
     {
-        MainForm4.Sessions.ake.aae();
+        MainForm4.Sessions.Preview.DrawFrame();
         // The frame is inset by each margin. With the 720x576 panel and all margins 8, it is drawn
         // at (8,8) with size 704x560.
         e.Graphics.DrawRectangle(redPen, leftMargin, topMargin, previewPanel.Width - rightMargin - leftMargin, previewPanel.Height - bottomMargin - topMargin);
@@ -472,7 +472,7 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
 
     public void RefreshDisplay()
     {
-        MainForm4.Sessions.ake.aaf();
+        MainForm4.Sessions.Preview.Repaint();
     }
     #endregion
 }

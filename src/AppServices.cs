@@ -20,7 +20,7 @@ public sealed class AppPaths
     /// <summary>
     /// The user's data folder, created on first use.
     /// </summary>
-    public string auh()
+    public string GetDataFolder()
     {
         Directory.CreateDirectory(DataFolder);
         return DataFolder;
@@ -29,14 +29,14 @@ public sealed class AppPaths
     /// <summary>
     /// The folder of the program's shipped data files.
     /// </summary>
-    public string aui()
+    public string GetDataFilesFolder()
     {
         return Path.Combine(GetBaseFolder(), "data");
     }
 
     public string GetDatabasePath()
     {
-        return Path.Combine(auh(), "converter.db");
+        return Path.Combine(GetDataFolder(), "converter.db");
     }
 
     /// <summary>
@@ -48,7 +48,7 @@ public sealed class AppPaths
         for (int i = 0; i < files.GetCount(); i++)
         {
             CellList lines = new CellList();
-            lines.sh(files.GetItem(i));
+            lines.LoadFile(files.GetItem(i));
             for (int line = 0; line < lines.GetCount(); line++)
             {
                 if (lines.GetItem(line).Trim() != string.Empty)
@@ -70,7 +70,7 @@ public sealed class SettingsStore
 
     private string FilePath
     {
-        get { return Path.Combine(MainForm4.Paths.auh(), "settings.ini"); }
+        get { return Path.Combine(MainForm4.Paths.GetDataFolder(), "settings.ini"); }
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ public sealed class SettingsStore
     {
         if (values == null)
         {
-            values = Read(Path.Combine(MainForm4.Paths.aui(), "defaults.ini"));
+            values = Read(Path.Combine(MainForm4.Paths.GetDataFilesFolder(), "defaults.ini"));
             foreach (KeyValuePair<string, string> pair in Read(FilePath))
             {
                 values[pair.Key] = pair.Value;
@@ -155,7 +155,7 @@ public sealed class SettingsStore
     /// <summary>
     /// Whether a finished queue run is announced.
     /// </summary>
-    public bool ceu()
+    public bool NotifyWhenQueueDone()
     {
         return GetFlag("NotifyQueueDone");
     }
@@ -238,7 +238,7 @@ public sealed class WorkFolders
 {
     public string Get(int number)
     {
-        return Path.Combine(MainForm4.Paths.auh(), "work", number.ToString());
+        return Path.Combine(MainForm4.Paths.GetDataFolder(), "work", number.ToString());
     }
 
     public string AssureInstancedDirectory(int number)
@@ -270,7 +270,7 @@ public sealed class LanguageFile
     {
         if (texts == null)
         {
-            texts = SettingsStore.Read(Path.Combine(MainForm4.Paths.aui(), Language + ".lng"));
+            texts = SettingsStore.Read(Path.Combine(MainForm4.Paths.GetDataFilesFolder(), Language + ".lng"));
         }
         string text;
         return texts.TryGetValue(id.ToString(), out text) ? text : string.Empty;
@@ -288,16 +288,16 @@ public sealed class LogWriter
     /// <summary>
     /// Points the writer at the log file.
     /// </summary>
-    public void zd(string file)
+    public void SetPath(string file)
     {
-        ze();
+        Close();
         path = file;
     }
 
     /// <summary>
     /// Creates the log file when it is missing.
     /// </summary>
-    public void cas()
+    public void CreateIfMissing()
     {
         if (!File.Exists(path))
         {
@@ -305,7 +305,7 @@ public sealed class LogWriter
         }
     }
 
-    public FileInfo car()
+    public FileInfo GetFileInfo()
     {
         return new FileInfo(path);
     }
@@ -313,7 +313,7 @@ public sealed class LogWriter
     /// <summary>
     /// Opens the log for appending.
     /// </summary>
-    public void zi()
+    public void Open()
     {
         if (writer == null)
         {
@@ -324,9 +324,9 @@ public sealed class LogWriter
     /// <summary>
     /// Starts a new log file; a non-empty old one is kept beside it with .old added.
     /// </summary>
-    public void zf()
+    public void StartNew()
     {
-        ze();
+        Close();
         if (File.Exists(path) && new FileInfo(path).Length > 0)
         {
             File.Delete(path + ".old");
@@ -335,13 +335,13 @@ public sealed class LogWriter
         writer = new StreamWriter(path, false);
     }
 
-    public void zf(string line)
+    public void WriteLine(string line)
     {
-        zi();
+        Open();
         writer.WriteLine(line);
     }
 
-    public void zg()
+    public void Flush()
     {
         if (writer != null)
         {
@@ -349,7 +349,7 @@ public sealed class LogWriter
         }
     }
 
-    public void ze()
+    public void Close()
     {
         if (writer != null)
         {

@@ -56,8 +56,8 @@ public sealed class DownloadProgressForm : Form
 	
 	public void Start(ScanBatch batch, int jobId, string sourcePath, double estimateFactor, string targetPath)
 	{
-		MainForm4.Options.kk();
-		MainForm4.Options.bxv();
+		MainForm4.Options.ClosePreview();
+		MainForm4.Options.FindFfmpeg();
 		Jobs = batch;
 		JobId = jobId;
 		SourcePath = sourcePath;
@@ -254,13 +254,13 @@ public sealed class DownloadProgressForm : Form
 			for (entryIndex = 0; entryIndex < job.Count; entryIndex = entryIndex + 1) {
 				if (job.Entries[entryIndex].Selected) {
 					allNames = string.Concat(allNames, job.Entries[entryIndex].Name, StringResolver.Resolve(963747113));
-					if (job.Entries[entryIndex].hn) {
+					if (job.Entries[entryIndex].IsAudio) {
 						primaryNames = string.Concat(primaryNames, job.Entries[entryIndex].Name, StringResolver.Resolve(963747113));
-						primaryValues = string.Concat(primaryValues, job.Entries[entryIndex].hq, StringResolver.Resolve(963747113));
+						primaryValues = string.Concat(primaryValues, job.Entries[entryIndex].StreamId, StringResolver.Resolve(963747113));
 					}
-					if (job.Entries[entryIndex].ho) {
+					if (job.Entries[entryIndex].IsSubtitle) {
 						secondaryNames = string.Concat(secondaryNames, job.Entries[entryIndex].Name, StringResolver.Resolve(963747113));
-						secondaryValues = string.Concat(secondaryValues, job.Entries[entryIndex].hq, StringResolver.Resolve(963747113));
+						secondaryValues = string.Concat(secondaryValues, job.Entries[entryIndex].StreamId, StringResolver.Resolve(963747113));
 					}
 				}
 			}
@@ -289,7 +289,7 @@ public sealed class DownloadProgressForm : Form
 			CurrentTransfer.ReportAndSend();
 			// The progress timer runs only while this job's WriteLogEntry call is in progress.
 			progressTimer.Enabled = true;
-			CurrentTransfer.WriteLogEntry(firstId, secondId, allNames, SourcePath, speedFactor, TargetPath, jobLabel, string.Empty, primaryNames, primaryValues, secondaryNames, secondaryValues, job.Label, MainForm4.Options.byf());
+			CurrentTransfer.WriteLogEntry(firstId, secondId, allNames, SourcePath, speedFactor, TargetPath, jobLabel, string.Empty, primaryNames, primaryValues, secondaryNames, secondaryValues, job.Label, MainForm4.Options.GetFfmpegPath());
 			progressTimer.Enabled = false;
 			// Marking the job done removes it from the next ComputeSpeedFactor's remaining totals.
 			Jobs.Items[index].IsActive = true;

@@ -83,7 +83,7 @@ public sealed class EncoderSession
         }
         ExitCode = -1;
         // A pass stopped before ffmpeg started is not started at all.
-        if (MainForm4.Sessions.akj)
+        if (MainForm4.Sessions.IsStopped)
         {
             return;
         }

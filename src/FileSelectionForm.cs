@@ -87,7 +87,7 @@ public sealed class FileSelectionForm : Form
 
         string outputFile=saveDialog.FileName;
 
-		outputFile=TextUtil.cct(outputFile,StringResolver.Resolve(963745891));
+		outputFile=TextUtil.ChangeExtension(outputFile,StringResolver.Resolve(963745891));
 
         // Cleared only after the save dialog returns OK, so cancelling never loses the earlier
         // contents.

@@ -19,7 +19,7 @@ public sealed class Installer
 
         TextUtil.Trace(StringResolver.Resolve(963760207));
         this.sourcePath = TextUtil.ToLower(source);
-        this.installDirectory = TextUtil.Combine(MainForm4.Paths.auh(), StringResolver.Resolve(963760212));
+        this.installDirectory = TextUtil.Combine(MainForm4.Paths.GetDataFolder(), StringResolver.Resolve(963760212));
         TextUtil.CreateDirectory(this.installDirectory);
         TextUtil.Trace(StringResolver.Resolve(963760297));
         this.configPath = TextUtil.Combine(this.installDirectory, StringResolver.Resolve(963760310));
@@ -28,28 +28,28 @@ public sealed class Installer
         this.configPath = SaveInstallPath(this.configPath);
 
         TextUtil.Trace(StringResolver.Resolve(963760258));
-        logWriter.zd(this.configPath);
-        logWriter.cas();
+        logWriter.SetPath(this.configPath);
+        logWriter.CreateIfMissing();
 
         TextUtil.Trace(StringResolver.Resolve(963760363));
-        // Checked only after zd and cas have run on the config path.
+        // Checked only after SetPath and CreateIfMissing have run on the config path.
         if (ShouldRotateLog())
         {
 
-            logWriter.zf();
+            logWriter.StartNew();
         }
 
         Log(string.Empty);
         Log(StringResolver.Resolve(963760368));
         Log(StringResolver.Resolve(963760935));
-        Log(string.Format(StringResolver.Resolve(963760950), TextUtil.aoe(), TextUtil.aof()));
+        Log(string.Format(StringResolver.Resolve(963760950), TextUtil.GetDate(), TextUtil.GetTime()));
         // Always 1 when no exception escapes.
         return 1;
     }
 
     public bool Finish()
     {
-        logWriter.ze();
+        logWriter.Close();
         return true;
     }
 
@@ -62,9 +62,9 @@ public sealed class Installer
                 text =StringResolver.Resolve(963760902);
             TextUtil.Trace(StringResolver.Resolve(963761064) + this.sourcePath+StringResolver.Resolve(963761085)+ text);
             string s;
-            s = TextUtil.aoe()  + StringResolver.Resolve(963753219) + TextUtil.aof()  + StringResolver.Resolve(963761064) + this.sourcePath  + StringResolver.Resolve(963761085)  + text;
-            logWriter.zf(s);
-            logWriter.zg();
+            s = TextUtil.GetDate()  + StringResolver.Resolve(963753219) + TextUtil.GetTime()  + StringResolver.Resolve(963761064) + this.sourcePath  + StringResolver.Resolve(963761085)  + text;
+            logWriter.WriteLine(s);
+            logWriter.Flush();
         }
         catch
         {
@@ -109,18 +109,18 @@ public sealed class Installer
     {
         try
         {
-            string configFile = TextUtil.Combine(MainForm4.Paths.auh(), StringResolver.Resolve(963760669));
+            string configFile = TextUtil.Combine(MainForm4.Paths.GetDataFolder(), StringResolver.Resolve(963760669));
             if (!TextUtil.FileExists(configFile))
             {
                 TextUtil.Trace(StringResolver.Resolve(963760740));
                 TextUtil.CreateDirectory(TextUtil.GetDirectory(configFile));
                 systemInfo.Clear();
-                systemInfo.si(configFile);
+                systemInfo.SaveFile(configFile);
             }
 
             TextUtil.Trace(StringResolver.Resolve(963753277));
             systemInfo.Clear();
-            systemInfo.sh(configFile);
+            systemInfo.LoadFile(configFile);
             systemInfo.Add(StringResolver.Resolve(963760902));
             TextUtil.Trace( StringResolver.Resolve(963760760));
             try
@@ -130,9 +130,9 @@ public sealed class Installer
                 systemInfo.Add(Application.ProductVersion);
             }
             catch{;}
-            string ua_File = TextUtil.Combine(MainForm4.Paths.aui(), StringResolver.Resolve(963760310));
+            string ua_File = TextUtil.Combine(MainForm4.Paths.GetDataFilesFolder(), StringResolver.Resolve(963760310));
             TextUtil.Trace(StringResolver.Resolve(963760752));
-            systemInfo.si(ua_File);
+            systemInfo.SaveFile(ua_File);
             return ua_File;
         }
         catch
@@ -146,12 +146,12 @@ public sealed class Installer
     {
         // The threshold is 8192000 = 8000 × 1024. Both branches call the log writer before
         // returning.
-        if (this.logWriter.car().Length <= 8192000L)
+        if (this.logWriter.GetFileInfo().Length <= 8192000L)
         {
-            this.logWriter.zi();
+            this.logWriter.Open();
             return false;
         }
-        this.logWriter.zf();
+        this.logWriter.StartNew();
         return true;
     }
 }

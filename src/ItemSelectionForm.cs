@@ -131,76 +131,76 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
     void StartButton_Click(object sender, System.EventArgs e)
     {
         this.Visible = false;
-        // Relies on the list rows still matching bzf() one to one; if the job count grew after
+        // Relies on the list rows still matching GetCount() one to one; if the job count grew after
         // RefreshList, GetItemChecked would be asked for a row that does not exist.
-        for (int count = MainForm4.Updater.bzf(), index = 1; index <= count; index++)
+        for (int count = MainForm4.Updater.GetCount(), index = 1; index <= count; index++)
         {
-            // Same as "checked and bzi(index)": a job runs only when its row is ticked and bzi
+            // Same as "checked and CanRun(index)": a job runs only when its row is ticked and CanRun
             // accepts it.
-            if (!(!itemList.GetItemChecked(index - 1) || !MainForm4.Updater.bzi(index)))
+            if (!(!itemList.GetItemChecked(index - 1) || !MainForm4.Updater.CanRun(index)))
             {
                 MainForm4.FlushSessions();
-                // Jobs with bzh == 1 get a single pass (pass 1); all others get pass 1 followed by
+                // Jobs with GetPasses == 1 get a single pass (pass 1); all others get pass 1 followed by
                 // pass 2.
-                if (MainForm4.Updater.bzh(index) == 1)
+                if (MainForm4.Updater.GetPasses(index) == 1)
                 {
-                    MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 1, MainForm4.Updater.rc(index));
+                    MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 1, MainForm4.Updater.GetOutput(index));
                     MainForm4.FlushSessions();
-                    if (!MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 1, MainForm4.Updater.rb(index), MainForm4.Updater.rc(index), MainForm4.Updater.rd(index), MainForm4.Updater.bzj(index)))
+                    if (!MainForm4.Sessions.RunPass(MainForm4.Updater.GetSource(index), 1, MainForm4.Updater.GetOptions(index), MainForm4.Updater.GetOutput(index), MainForm4.Updater.GetCodecName(index), MainForm4.Updater.IsTwoPass(index)))
                     {
                         // A failed pass closes the dialog at once, so later jobs are not run and
-                        // the ceu() notification below is skipped.
+                        // the NotifyWhenQueueDone() notification below is skipped.
                         this.Visible = true;
                         Close();
                         return;
                     }
-                    if (MainForm4.Sessions.akj)
+                    if (MainForm4.Sessions.IsStopped)
                     {
-                        // akj set after a pass stops the whole queue, but unlike a failure it
-                        // still falls through to the ceu() check and notification.
+                        // IsStopped set after a pass stops the whole queue, but unlike a failure it
+                        // still falls through to the NotifyWhenQueueDone() check and notification.
                         break;
                     }
-                    // Steps 2 and 3, akm and akn run only after the last pass of the job
+                    // Steps 2 and 3, RemovePassLogs and LogOutputSize run only after the last pass of the job
                     // succeeded.
-                    MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 2, MainForm4.Updater.rc(index));
-                    MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 3, MainForm4.Updater.rc(index));
-                    MainForm4.Sessions.akm(MainForm4.Updater.ra(index), MainForm4.Updater.rc(index));
-                    MainForm4.Sessions.akn(MainForm4.Updater.ra(index), MainForm4.Updater.rc(index));
+                    MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 2, MainForm4.Updater.GetOutput(index));
+                    MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 3, MainForm4.Updater.GetOutput(index));
+                    MainForm4.Sessions.RemovePassLogs(MainForm4.Updater.GetSource(index), MainForm4.Updater.GetOutput(index));
+                    MainForm4.Sessions.LogOutputSize(MainForm4.Updater.GetSource(index), MainForm4.Updater.GetOutput(index));
                 }
                 else
                 {
-                    MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 1, MainForm4.Updater.rc(index));
+                    MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 1, MainForm4.Updater.GetOutput(index));
                     MainForm4.FlushSessions();
-                    if (!MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 1, MainForm4.Updater.rb(index), MainForm4.Updater.rc(index), MainForm4.Updater.rd(index), MainForm4.Updater.bzj(index)))
+                    if (!MainForm4.Sessions.RunPass(MainForm4.Updater.GetSource(index), 1, MainForm4.Updater.GetOptions(index), MainForm4.Updater.GetOutput(index), MainForm4.Updater.GetCodecName(index), MainForm4.Updater.IsTwoPass(index)))
                     {
                         this.Visible = true;
                         Close();
                         return;
                     }
-                    if (MainForm4.Sessions.akj)
+                    if (MainForm4.Sessions.IsStopped)
                     {
                         break;
                     }
                     MainForm4.FlushSessions();
-                    if (!MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 2, MainForm4.Updater.rb(index), MainForm4.Updater.rc(index), MainForm4.Updater.rd(index), MainForm4.Updater.bzj(index)))
+                    if (!MainForm4.Sessions.RunPass(MainForm4.Updater.GetSource(index), 2, MainForm4.Updater.GetOptions(index), MainForm4.Updater.GetOutput(index), MainForm4.Updater.GetCodecName(index), MainForm4.Updater.IsTwoPass(index)))
                     {
                         this.Visible = true;
                         Close();
                         return;
                     }
-                    if (MainForm4.Sessions.akj)
+                    if (MainForm4.Sessions.IsStopped)
                     {
                         break;
                     }
-                    MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 2, MainForm4.Updater.rc(index));
-                    MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 3, MainForm4.Updater.rc(index));
-                    MainForm4.Sessions.akm(MainForm4.Updater.ra(index), MainForm4.Updater.rc(index));
-                    MainForm4.Sessions.akn(MainForm4.Updater.ra(index), MainForm4.Updater.rc(index));
+                    MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 2, MainForm4.Updater.GetOutput(index));
+                    MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 3, MainForm4.Updater.GetOutput(index));
+                    MainForm4.Sessions.RemovePassLogs(MainForm4.Updater.GetSource(index), MainForm4.Updater.GetOutput(index));
+                    MainForm4.Sessions.LogOutputSize(MainForm4.Updater.GetSource(index), MainForm4.Updater.GetOutput(index));
                 }
             }
         }
         this.Visible = true;
-        if (MainForm4.Saves.ceu())
+        if (MainForm4.Saves.NotifyWhenQueueDone())
         {
             ActionNotifier.Notify(ActionKind.JobCompleted, true);
         }
@@ -213,9 +213,9 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
     void RefreshList()
     {
         itemList.Items.Clear();
-        for (int index = 1; index <= MainForm4.Updater.bzf(); index++)
+        for (int index = 1; index <= MainForm4.Updater.GetCount(); index++)
         {
-            string line = string.Format(StringResolver.Resolve(963758746), MainForm4.Updater.qy(index), MainForm4.Updater.bzg(index), MainForm4.Updater.qz(index));
+            string line = string.Format(StringResolver.Resolve(963758746), MainForm4.Updater.GetSourceName(index), MainForm4.Updater.GetTitle(index), MainForm4.Updater.GetOutputName(index));
             itemList.Items.Add(line);
             itemList.SetItemChecked(index - 1, true);
         }
@@ -257,10 +257,10 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
         {
             if (itemList.GetItemChecked(index))
             {
-                MainForm4.Updater.qx(index + 1);
+                MainForm4.Updater.Mark(index + 1);
             }
         }
-        MainForm4.Updater.qz();
+        MainForm4.Updater.RemoveMarked();
         RefreshList();
     }
 
@@ -288,11 +288,11 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
             return;
         }
         this.Visible = false;
-        // Runs only pass 1 of the selected job, whatever its bzh value.
+        // Runs only pass 1 of the selected job, whatever its GetPasses value.
         int index = itemList.SelectedIndex + 1;
         MainForm4.FlushSessions();
-        MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 1, MainForm4.Updater.rc(index));
-        MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 1, MainForm4.Updater.rb(index), MainForm4.Updater.rc(index), MainForm4.Updater.rd(index), MainForm4.Updater.bzj(index));
+        MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 1, MainForm4.Updater.GetOutput(index));
+        MainForm4.Sessions.RunPass(MainForm4.Updater.GetSource(index), 1, MainForm4.Updater.GetOptions(index), MainForm4.Updater.GetOutput(index), MainForm4.Updater.GetCodecName(index), MainForm4.Updater.IsTwoPass(index));
         this.Visible = true;
         Close();
     }
@@ -307,20 +307,20 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
         // Runs pass 2 and the closing steps for the selected job without running pass 1 first.
         int index = itemList.SelectedIndex + 1;
         MainForm4.Sessions.ResetState();
-        MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 1, MainForm4.Updater.rc(index));
-        MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 2, MainForm4.Updater.rb(index), MainForm4.Updater.rc(index), MainForm4.Updater.rd(index), MainForm4.Updater.bzj(index));
-        MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 2, MainForm4.Updater.rc(index));
-        MainForm4.Sessions.akl(MainForm4.Updater.ra(index), 3, MainForm4.Updater.rc(index));
-        MainForm4.Sessions.akm(MainForm4.Updater.ra(index), MainForm4.Updater.rc(index));
-        MainForm4.Sessions.akn(MainForm4.Updater.ra(index), MainForm4.Updater.rc(index));
+        MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 1, MainForm4.Updater.GetOutput(index));
+        MainForm4.Sessions.RunPass(MainForm4.Updater.GetSource(index), 2, MainForm4.Updater.GetOptions(index), MainForm4.Updater.GetOutput(index), MainForm4.Updater.GetCodecName(index), MainForm4.Updater.IsTwoPass(index));
+        MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 2, MainForm4.Updater.GetOutput(index));
+        MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 3, MainForm4.Updater.GetOutput(index));
+        MainForm4.Sessions.RemovePassLogs(MainForm4.Updater.GetSource(index), MainForm4.Updater.GetOutput(index));
+        MainForm4.Sessions.LogOutputSize(MainForm4.Updater.GetSource(index), MainForm4.Updater.GetOutput(index));
         this.Visible = true;
         Close();
     }
     void ItemList_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
     {
-        // The pass menu is offered only for jobs whose bzh is not 1, the kind that Start runs with
-        // two passes. With no selection this asks bzh(0).
-        if (e.Button == System.Windows.Forms.MouseButtons.Right && MainForm4.Updater.bzh(itemList.SelectedIndex + 1) != 1)
+        // The pass menu is offered only for jobs whose GetPasses is not 1, the kind that Start runs with
+        // two passes. With no selection this asks GetPasses(0).
+        if (e.Button == System.Windows.Forms.MouseButtons.Right && MainForm4.Updater.GetPasses(itemList.SelectedIndex + 1) != 1)
         {
             itemMenu.Show(itemList, new System.Drawing.Point(e.X, e.Y));
         }

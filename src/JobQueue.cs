@@ -13,13 +13,13 @@ public sealed class JobQueue
 
     private static string FilePath
     {
-        get { return Path.Combine(MainForm4.Paths.auh(), "queue.txt"); }
+        get { return Path.Combine(MainForm4.Paths.GetDataFolder(), "queue.txt"); }
     }
 
     private static CellList Load()
     {
         CellList jobs = new CellList();
-        jobs.sh(FilePath);
+        jobs.LoadFile(FilePath);
         return jobs;
     }
 
@@ -37,11 +37,11 @@ public sealed class JobQueue
         CellList jobs = Load();
         string separator = StringResolver.Resolve(963747113);
         jobs.Add(source + separator + options + separator + output + separator + title + separator + passes);
-        jobs.si(FilePath);
+        jobs.SaveFile(FilePath);
         return jobs.GetCount();
     }
 
-    public int bzf()
+    public int GetCount()
     {
         return Load().GetCount();
     }
@@ -49,7 +49,7 @@ public sealed class JobQueue
     /// <summary>
     /// The profile title.
     /// </summary>
-    public string bzg(int job)
+    public string GetTitle(int job)
     {
         return Field(job, 4);
     }
@@ -57,7 +57,7 @@ public sealed class JobQueue
     /// <summary>
     /// The number of passes: 1, or 2 for a two-pass job.
     /// </summary>
-    public int bzh(int job)
+    public int GetPasses(int job)
     {
         return TextUtil.ToInt(Field(job, 5), 0);
     }
@@ -66,24 +66,24 @@ public sealed class JobQueue
     /// Whether the job can run: it is in the queue and its source (the first, for a joined one) is
     /// there.
     /// </summary>
-    public bool bzi(int job)
+    public bool CanRun(int job)
     {
-        return TextUtil.FileExists(TextUtil.GetField(1, ra(job).Replace("concat:", string.Empty), "|"));
+        return TextUtil.FileExists(TextUtil.GetField(1, GetSource(job).Replace("concat:", string.Empty), "|"));
     }
 
     /// <summary>
     /// Whether the job has two passes, a first that only measures and a second that writes: as
-    /// the queue window runs them, every job whose bzh is not 1.
+    /// the queue window runs them, every job whose GetPasses is not 1.
     /// </summary>
-    public bool bzj(int job)
+    public bool IsTwoPass(int job)
     {
-        return bzh(job) != 1;
+        return GetPasses(job) != 1;
     }
 
     /// <summary>
-    /// Marks the job for removal by qz().
+    /// Marks the job for removal by RemoveMarked().
     /// </summary>
-    public void qx(int job)
+    public void Mark(int job)
     {
         marked.Add(job);
     }
@@ -91,15 +91,15 @@ public sealed class JobQueue
     /// <summary>
     /// The name of the source file.
     /// </summary>
-    public string qy(int job)
+    public string GetSourceName(int job)
     {
-        return TextUtil.GetFileName(ra(job));
+        return TextUtil.GetFileName(GetSource(job));
     }
 
     /// <summary>
     /// Removes the marked jobs; the others keep their order and are numbered again from 1.
     /// </summary>
-    public void qz()
+    public void RemoveMarked()
     {
         CellList jobs = Load();
         CellList kept = new CellList();
@@ -111,21 +111,21 @@ public sealed class JobQueue
             }
         }
         marked.Clear();
-        kept.si(FilePath);
+        kept.SaveFile(FilePath);
     }
 
     /// <summary>
     /// The name of the output file.
     /// </summary>
-    public string qz(int job)
+    public string GetOutputName(int job)
     {
-        return TextUtil.GetFileName(rc(job));
+        return TextUtil.GetFileName(GetOutput(job));
     }
 
     /// <summary>
     /// The source: a file, or files joined by ffmpeg's concat protocol.
     /// </summary>
-    public string ra(int job)
+    public string GetSource(int job)
     {
         return Field(job, 1);
     }
@@ -133,7 +133,7 @@ public sealed class JobQueue
     /// <summary>
     /// The ffmpeg options the job encodes with.
     /// </summary>
-    public string rb(int job)
+    public string GetOptions(int job)
     {
         return Field(job, 2);
     }
@@ -141,7 +141,7 @@ public sealed class JobQueue
     /// <summary>
     /// The output file.
     /// </summary>
-    public string rc(int job)
+    public string GetOutput(int job)
     {
         return Field(job, 3);
     }
@@ -149,8 +149,8 @@ public sealed class JobQueue
     /// <summary>
     /// The codec's name shown while encoding: the profile title.
     /// </summary>
-    public string rd(int job)
+    public string GetCodecName(int job)
     {
-        return bzg(job);
+        return GetTitle(job);
     }
 }

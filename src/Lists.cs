@@ -31,7 +31,7 @@ public sealed class CellList
     /// <summary>
     /// Appends the lines of the file; a missing file adds nothing.
     /// </summary>
-    public void sh(string path)
+    public void LoadFile(string path)
     {
         if (File.Exists(path))
         {
@@ -42,7 +42,7 @@ public sealed class CellList
     /// <summary>
     /// Writes the items to the file, one a line.
     /// </summary>
-    public void si(string path)
+    public void SaveFile(string path)
     {
         File.WriteAllLines(path, items.ToArray());
     }
@@ -125,17 +125,17 @@ public sealed class Slot
     /// <summary>
     /// Whether the track is audio.
     /// </summary>
-    public bool hn { get { return Kind == 1; } }
+    public bool IsAudio { get { return Kind == 1; } }
 
     /// <summary>
     /// Whether the track is a subtitle.
     /// </summary>
-    public bool ho { get { return Kind == 2; } }
+    public bool IsSubtitle { get { return Kind == 2; } }
 
     /// <summary>
     /// The track's stream id.
     /// </summary>
-    public int hq { get { return TrackId; } }
+    public int StreamId { get { return TrackId; } }
 }
 
 /// <summary>

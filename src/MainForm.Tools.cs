@@ -11,7 +11,7 @@ public sealed partial class MainForm
         using (DownloadForm form = new DownloadForm())
         {
             form.ApplyLocalizedText();
-            form.StartDownload(MainForm4.Updater.ra(job), MainForm4.Updater.bzh(job), MainForm4.Updater.rc(job));
+            form.StartDownload(MainForm4.Updater.GetSource(job), MainForm4.Updater.GetPasses(job), MainForm4.Updater.GetOutput(job));
             form.ShowDialog();
         }
     }

@@ -129,32 +129,32 @@ public sealed partial class MainForm : Form
     public void FinishJob(int job)
     {
         JobQueue queue = MainForm4.Updater;
-        if (!queue.bzi(job))
+        if (!queue.CanRun(job))
         {
             return;
         }
-        MainForm4.Sessions.akl(queue.ra(job), 1, queue.rc(job));
-        for (int pass = 1; pass <= (queue.bzj(job) ? 2 : 1); pass++)
+        MainForm4.Sessions.RunStep(queue.GetSource(job), 1, queue.GetOutput(job));
+        for (int pass = 1; pass <= (queue.IsTwoPass(job) ? 2 : 1); pass++)
         {
             MainForm4.FlushSessions();
-            if (!MainForm4.Sessions.akl(queue.ra(job), pass, queue.rb(job), queue.rc(job), queue.rd(job), queue.bzj(job)) || MainForm4.Sessions.akj)
+            if (!MainForm4.Sessions.RunPass(queue.GetSource(job), pass, queue.GetOptions(job), queue.GetOutput(job), queue.GetCodecName(job), queue.IsTwoPass(job)) || MainForm4.Sessions.IsStopped)
             {
                 return;
             }
         }
-        MainForm4.Sessions.akl(queue.ra(job), 2, queue.rc(job));
-        MainForm4.Sessions.akl(queue.ra(job), 3, queue.rc(job));
-        MainForm4.Sessions.akm(queue.ra(job), queue.rc(job));
-        MainForm4.Sessions.akn(queue.ra(job), queue.rc(job));
-        queue.qx(job);
-        queue.qz();
+        MainForm4.Sessions.RunStep(queue.GetSource(job), 2, queue.GetOutput(job));
+        MainForm4.Sessions.RunStep(queue.GetSource(job), 3, queue.GetOutput(job));
+        MainForm4.Sessions.RemovePassLogs(queue.GetSource(job), queue.GetOutput(job));
+        MainForm4.Sessions.LogOutputSize(queue.GetSource(job), queue.GetOutput(job));
+        queue.Mark(job);
+        queue.RemoveMarked();
     }
 
     private void CropButton_Click(object sender, EventArgs e)
     {
         using (AdjustmentForm form = new AdjustmentForm())
         {
-            form.LoadParameters(1, topMargin, bottomMargin, leftMargin, rightMargin, files.GetItem(0), 0, MainForm4.Sessions.ajy, 0, 0);
+            form.LoadParameters(1, topMargin, bottomMargin, leftMargin, rightMargin, files.GetItem(0), 0, MainForm4.Sessions.FineStepKind, 0, 0);
             for (int index = 0; index < files.GetCount(); index++)
             {
                 form.AppendMessage(files.GetItem(index));

@@ -18,18 +18,18 @@ public sealed class PreviewPlayer
     /// <summary>
     /// Starts a new report.
     /// </summary>
-    public void zz()
+    public void Clear()
     {
         lines.Clear();
         frame = null;
     }
 
-    public void zk(string line)
+    public void AddLine(string line)
     {
         lines.Add(line);
     }
 
-    public void zk(IntPtr window)
+    public void SetWindow(IntPtr window)
     {
         handle = window;
     }
@@ -37,7 +37,7 @@ public sealed class PreviewPlayer
     /// <summary>
     /// Seeks to the position, bytes into the report's files one after the other.
     /// </summary>
-    public void zk(double position)
+    public void Seek(double position)
     {
         for (int index = 0; Find(963740921, index) != null; index++)
         {
@@ -57,7 +57,7 @@ public sealed class PreviewPlayer
     /// <summary>
     /// The position of the first byte.
     /// </summary>
-    public int cax()
+    public int GetFirstPosition()
     {
         return 0;
     }
@@ -65,7 +65,7 @@ public sealed class PreviewPlayer
     /// <summary>
     /// Draws the frame over the window.
     /// </summary>
-    public void aae()
+    public void DrawFrame()
     {
         Control window = Control.FromHandle(handle);
         if (frame == null || window == null)
@@ -81,7 +81,7 @@ public sealed class PreviewPlayer
     /// <summary>
     /// Has the window painted again.
     /// </summary>
-    public void aaf()
+    public void Repaint()
     {
         Control window = Control.FromHandle(handle);
         if (window != null)

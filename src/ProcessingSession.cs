@@ -163,7 +163,7 @@ public sealed class ProcessingSession
         {
             index.Add(TextUtil.GetFileName(files.GetValue(i)));
         }
-        index.si(TextUtil.Combine(titleFolder, StringResolver.Resolve(963746096)));
+        index.SaveFile(TextUtil.Combine(titleFolder, StringResolver.Resolve(963746096)));
     }
 
     /// <summary>

@@ -35,7 +35,7 @@ public sealed class QueryRunner
         connection.Open();
         if (created)
         {
-            Run(File.ReadAllText(Path.Combine(MainForm4.Paths.aui(), "schema.sql")));
+            Run(File.ReadAllText(Path.Combine(MainForm4.Paths.GetDataFilesFolder(), "schema.sql")));
         }
     }
 

@@ -1,28 +1,28 @@
 using System;
 
 /// <summary>
-/// The passes of a job: step 1 before them, the passes in ProgressForm, then steps 2 and 3, akm
-/// and akn. akj tells that the user stopped a pass.
+/// The passes of a job: step 1 before them, the passes in ProgressForm, then steps 2 and 3, RemovePassLogs
+/// and LogOutputSize. IsStopped tells that the user stopped a pass.
 /// </summary>
 public sealed partial class SessionController
 {
-    public bool akj;
-    public int ajy;
+    public bool IsStopped;
+    public int FineStepKind;
     public int aix;
     public int aiy;
     public EncoderSession Encoder = new EncoderSession();
-    public PreviewPlayer ake = new PreviewPlayer();
+    public PreviewPlayer Preview = new PreviewPlayer();
 
     /// <summary>
     /// A step of the job around its passes: step 1 makes ready (nothing stopped yet, the output's
     /// folder there); each step is logged.
     /// </summary>
-    public void akl(string job, int step, string output)
+    public void RunStep(string job, int step, string output)
     {
         MainForm4.Log.Log(string.Join(" ", step.ToString(), job, output));
         if (step == 1)
         {
-            akj = false;
+            IsStopped = false;
             TextUtil.CreateDirectory(TextUtil.GetDirectory(output));
         }
     }
@@ -30,9 +30,9 @@ public sealed partial class SessionController
     /// <summary>
     /// Runs a pass of the job in ProgressForm. The first of two passes only writes the pass log
     /// (kept beside the output); the second, or the only one, writes the output. Answers false
-    /// when ffmpeg failed, true when it finished or the user stopped it (akj set).
+    /// when ffmpeg failed, true when it finished or the user stopped it (IsStopped set).
     /// </summary>
-    public bool akl(string job, int pass, string options, string output, string codec, bool twoPass)
+    public bool RunPass(string job, int pass, string options, string output, string codec, bool twoPass)
     {
         string target = output;
         if (twoPass)
@@ -54,13 +54,13 @@ public sealed partial class SessionController
             form.ShowDialog();
             form.ReleasePopup();
         }
-        return akj || Encoder.ExitCode == 0;
+        return IsStopped || Encoder.ExitCode == 0;
     }
 
     /// <summary>
     /// Removes the pass logs that two passes leave beside the output.
     /// </summary>
-    public void akm(string job, string output)
+    public void RemovePassLogs(string job, string output)
     {
         TextUtil.DeleteFile(output + "-0.log");
         TextUtil.DeleteFile(output + "-0.log.mbtree");
@@ -69,7 +69,7 @@ public sealed partial class SessionController
     /// <summary>
     /// Logs the size of the finished output.
     /// </summary>
-    public void akn(string job, string output)
+    public void LogOutputSize(string job, string output)
     {
         MainForm4.Log.Log(string.Join(" ", output, TextUtil.GetFileSize(output).ToString()));
     }
@@ -79,7 +79,7 @@ public sealed partial class SessionController
     /// </summary>
     public void Abort()
     {
-        akj = true;
+        IsStopped = true;
         if (Encoder.process != null && !Encoder.process.HasExited)
         {
             Encoder.process.Kill();

@@ -190,8 +190,8 @@ public sealed class SourceOptions
     /// </summary>
     public bool IsConfigured()
     {
-        bxv();
-        return byf() != string.Empty;
+        FindFfmpeg();
+        return GetFfmpegPath() != string.Empty;
     }
 
     public void SetWorkFolder(string folder)
@@ -214,7 +214,7 @@ public sealed class SourceOptions
     /// </summary>
     public void Prepare()
     {
-        kk();
+        ClosePreview();
         Apply();
     }
 
@@ -240,7 +240,7 @@ public sealed class SourceOptions
     /// <summary>
     /// Closes the preview, so the next frame opens it again.
     /// </summary>
-    public void kk()
+    public void ClosePreview()
     {
         IsPreviewOpen = false;
         previewHandle = IntPtr.Zero;
@@ -249,7 +249,7 @@ public sealed class SourceOptions
     /// <summary>
     /// Looks for ffmpeg in the folders of PATH.
     /// </summary>
-    public void bxv()
+    public void FindFfmpeg()
     {
         tool = string.Empty;
         foreach (string folder in (Environment.GetEnvironmentVariable("PATH") ?? string.Empty).Split(Path.PathSeparator))
@@ -265,9 +265,9 @@ public sealed class SourceOptions
     }
 
     /// <summary>
-    /// The path of ffmpeg that bxv found, empty when none was.
+    /// The path of ffmpeg that FindFfmpeg found, empty when none was.
     /// </summary>
-    public string byf()
+    public string GetFfmpegPath()
     {
         return tool;
     }
@@ -282,11 +282,11 @@ public sealed class SourceOptions
     /// </summary>
     internal static string Tool(bool probe)
     {
-        if (MainForm4.Options.byf() == string.Empty)
+        if (MainForm4.Options.GetFfmpegPath() == string.Empty)
         {
-            MainForm4.Options.bxv();
+            MainForm4.Options.FindFfmpeg();
         }
-        string ffmpeg = MainForm4.Options.byf();
+        string ffmpeg = MainForm4.Options.GetFfmpegPath();
         return probe ? TextUtil.Combine(TextUtil.GetDirectory(ffmpeg), Path.GetFileName(ffmpeg).Replace("ffmpeg", "ffprobe")) : ffmpeg;
     }
 

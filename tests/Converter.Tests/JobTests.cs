@@ -63,8 +63,8 @@ public class JobTests : TestSupport
                 shown.Add(Field<Label>(form, "m12").Text);
             }
         });
-        MainForm4.Sessions.akl(source, 1, output);
-        bool completed = MainForm4.Sessions.akl(source, 1, "-c:v mpeg4 -vf realtime", output, "mpeg4", false);
+        MainForm4.Sessions.RunStep(source, 1, output);
+        bool completed = MainForm4.Sessions.RunPass(source, 1, "-c:v mpeg4 -vf realtime", output, "mpeg4", false);
         timer.Stop();
 
         Assert.True(completed);
@@ -104,13 +104,13 @@ public class JobTests : TestSupport
                 Click(form, "StopButton_Click");
             }
         });
-        MainForm4.Sessions.akl(source, 1, output);
-        bool completed = MainForm4.Sessions.akl(source, 1, "-c:v mpeg4 -vf realtime", output, "mpeg4", false);
+        MainForm4.Sessions.RunStep(source, 1, output);
+        bool completed = MainForm4.Sessions.RunPass(source, 1, "-c:v mpeg4 -vf realtime", output, "mpeg4", false);
         stop.Stop();
         answer.Stop();
 
         Assert.True(completed);
-        Assert.True(MainForm4.Sessions.akj);
+        Assert.True(MainForm4.Sessions.IsStopped);
         Assert.NotEqual(0, MainForm4.Sessions.Encoder.ExitCode);
         Assert.NotEqual("10000", MainForm4.Sessions.Encoder.CacheRead(3));
     }
@@ -141,8 +141,8 @@ public class JobTests : TestSupport
                 }
             }
         });
-        MainForm4.Sessions.akl(source, 1, output);
-        MainForm4.Sessions.akl(source, 1, "-c:v mpeg4 -vf realtime", output, "mpeg4", false);
+        MainForm4.Sessions.RunStep(source, 1, output);
+        MainForm4.Sessions.RunPass(source, 1, "-c:v mpeg4 -vf realtime", output, "mpeg4", false);
         timer.Stop();
         Assert.True(shownAgain);
     }
@@ -182,7 +182,7 @@ public class JobTests : TestSupport
             if (crop != null)
             {
                 timer.Stop();
-                framed = Field<System.Drawing.Image>(MainForm4.Sessions.ake, "frame") != null;
+                framed = Field<System.Drawing.Image>(MainForm4.Sessions.Preview, "frame") != null;
                 Field<Button>(crop, "topIncreaseButton").PerformClick();
                 Field<Button>(crop, "topIncreaseButton").PerformClick();
                 Field<Button>(crop, "leftIncreaseButton").PerformClick();
@@ -202,17 +202,17 @@ public class JobTests : TestSupport
         int job = 0;
         library.BuildJob(ref job, Folder, 0);
         Assert.Equal(1, job);
-        string output = MainForm4.Updater.rc(job);
+        string output = MainForm4.Updater.GetOutput(job);
         Assert.Equal(new List<int> { 1, 2 }, Passes(library, job));
         Assert.Contains("width=318\nheight=238", Probe(output));
         Assert.False(File.Exists(output + "-0.log") || File.Exists(output + "-0.log.mbtree"));
-        Assert.Equal(0, MainForm4.Updater.bzf());
+        Assert.Equal(0, MainForm4.Updater.GetCount());
     }
 
     [Fact]
     public void ASinglePassJobRunsOnePassAndAJobWhosePassFailsStaysQueued()
     {
-        File.WriteAllText(Path.Combine(MainForm4.Paths.auh(), "settings.ini"), "EncodePasses=1");
+        File.WriteAllText(Path.Combine(MainForm4.Paths.GetDataFolder(), "settings.ini"), "EncodePasses=1");
         MainForm4.Saves = new SettingsStore();
         MainForm library = new MainForm();
         library.LoadFromPath(Video("x.mkv"));
@@ -223,7 +223,7 @@ public class JobTests : TestSupport
 
         job = MainForm4.Updater.Add(Video("y.mkv"), "-c:v none", Path.Combine(Folder, "y.avi"), "p", 2);
         Assert.Equal(new List<int> { 1 }, Passes(library, job));
-        Assert.Equal(1, MainForm4.Updater.bzf());
+        Assert.Equal(1, MainForm4.Updater.GetCount());
     }
 
     [Fact]
@@ -236,20 +236,20 @@ public class JobTests : TestSupport
         Assert.Equal(3, queue.Add("concat:" + source + "|" + source, "-c:v mpeg4", Path.Combine(Folder, "c.avi"), "p3", 2));
 
         JobQueue later = new JobQueue();
-        Assert.Equal(3, later.bzf());
+        Assert.Equal(3, later.GetCount());
         Assert.Equal(new[] { "x.mkv", "p1", "x.avi", source, "-c:v mpeg4", Path.Combine(Folder, "x.avi"), "p1" },
-            new[] { later.qy(1), later.bzg(1), later.qz(1), later.ra(1), later.rb(1), later.rc(1), later.rd(1) });
-        Assert.Equal(new[] { true, false, true, false }, new[] { later.bzi(1), later.bzi(2), later.bzi(3), later.bzi(4) });
-        Assert.Equal(new[] { false, true }, new[] { later.bzj(1), later.bzj(2) });
-        Assert.Equal(0, later.bzh(0));
-        Assert.Equal(string.Empty, later.ra(0));
+            new[] { later.GetSourceName(1), later.GetTitle(1), later.GetOutputName(1), later.GetSource(1), later.GetOptions(1), later.GetOutput(1), later.GetCodecName(1) });
+        Assert.Equal(new[] { true, false, true, false }, new[] { later.CanRun(1), later.CanRun(2), later.CanRun(3), later.CanRun(4) });
+        Assert.Equal(new[] { false, true }, new[] { later.IsTwoPass(1), later.IsTwoPass(2) });
+        Assert.Equal(0, later.GetPasses(0));
+        Assert.Equal(string.Empty, later.GetSource(0));
 
-        later.qx(1);
-        later.qx(3);
-        Assert.Equal(3, later.bzf());
-        later.qz();
-        Assert.Equal(1, later.bzf());
-        Assert.Equal("p2", queue.bzg(1));
+        later.Mark(1);
+        later.Mark(3);
+        Assert.Equal(3, later.GetCount());
+        later.RemoveMarked();
+        Assert.Equal(1, later.GetCount());
+        Assert.Equal("p2", queue.GetTitle(1));
     }
 
     [Fact]
@@ -267,7 +267,7 @@ public class JobTests : TestSupport
 
         // The third shipped profile encodes H.264.
         Assert.Contains("codec_name=h264", Probe(Path.Combine(Folder, "x.avi")));
-        Assert.Equal(0, MainForm4.Updater.bzf());
+        Assert.Equal(0, MainForm4.Updater.GetCount());
         form.Dispose();
     }
 
@@ -292,6 +292,6 @@ public class JobTests : TestSupport
         answer.Stop();
         Assert.Empty(Field<CheckedListBox>(queue, "itemList").Items);
         queue.Close();
-        Assert.Equal(0, MainForm4.Updater.bzf());
+        Assert.Equal(0, MainForm4.Updater.GetCount());
     }
 }

@@ -181,7 +181,7 @@ public class ToolTests : TestSupport
                 Field<Button>(main, "mergeButton").PerformClick();
             }
         }
-        output = TextUtil.cct(output, R(963745891));
+        output = TextUtil.ChangeExtension(output, R(963745891));
         Assert.True(File.Exists(output));
         Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, File.ReadAllBytes(output));
     }
