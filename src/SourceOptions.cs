@@ -18,7 +18,7 @@ public sealed class SourceOptions
     private string file = string.Empty;
     private string source = string.Empty;
     private string workFolder = Path.GetTempPath();
-    private string tool = string.Empty;
+    private string ffmpegPath = string.Empty;
     private string titlesFolder;
     private List<string> titles = new List<string>();
     private List<double> durations = new List<double>();
@@ -251,14 +251,14 @@ public sealed class SourceOptions
     /// </summary>
     public void FindFfmpeg()
     {
-        tool = string.Empty;
+        ffmpegPath = string.Empty;
         foreach (string folder in (Environment.GetEnvironmentVariable("PATH") ?? string.Empty).Split(Path.PathSeparator))
         {
             foreach (string name in new[] { "ffmpeg", "ffmpeg.exe" })
             {
-                if (tool == string.Empty && folder != string.Empty && TextUtil.FileExists(TextUtil.Combine(folder, name)))
+                if (ffmpegPath == string.Empty && folder != string.Empty && TextUtil.FileExists(TextUtil.Combine(folder, name)))
                 {
-                    tool = TextUtil.Combine(folder, name);
+                    ffmpegPath = TextUtil.Combine(folder, name);
                 }
             }
         }
@@ -269,7 +269,7 @@ public sealed class SourceOptions
     /// </summary>
     public string GetFfmpegPath()
     {
-        return tool;
+        return ffmpegPath;
     }
 
     internal static string Quote(string path)
