@@ -12,7 +12,7 @@ public sealed partial class MainForm : Form
     private Button cropButton;
     private Button tracksButton;
     private CellList files = new CellList();
-    private string title = string.Empty;
+    private string profileTitle = string.Empty;
     private string profileOptions = string.Empty;
     private int topMargin;
     private int bottomMargin;
@@ -47,7 +47,7 @@ public sealed partial class MainForm : Form
     public void RefreshAll()
     {
         files.Clear();
-        title = string.Empty;
+        profileTitle = string.Empty;
         profileOptions = string.Empty;
         topMargin = bottomMargin = leftMargin = rightMargin = 0;
     }
@@ -85,7 +85,7 @@ public sealed partial class MainForm : Form
     /// </summary>
     public void SelectMatchingSource(string profileTitle)
     {
-        title = profileTitle;
+        this.profileTitle = profileTitle;
         CellList entries = new CellList();
         MainForm4.Sessions.FillEntries(entries);
         for (int index = 0; index < entries.GetCount(); index++)
@@ -120,7 +120,7 @@ public sealed partial class MainForm : Form
             options = options + string.Format(" -vf crop=trunc(iw*{0}/1440)*2:trunc(ih*{1}/1152)*2:iw*{2}/720:ih*{3}/576", 720 - leftMargin - rightMargin, 576 - topMargin - bottomMargin, leftMargin, topMargin);
         }
         string output = TextUtil.Combine(destination, Path.GetFileNameWithoutExtension(files.GetItem(0)) + "." + MainForm4.Saves.GetEncodeExtension());
-        job = MainForm4.Updater.Add(source, options, output, title, MainForm4.Saves.GetEncodePasses());
+        job = MainForm4.Updater.Add(source, options, output, profileTitle, MainForm4.Saves.GetEncodePasses());
     }
 
     /// <summary>

@@ -61,10 +61,10 @@ public sealed partial class MainForm4 : Form
         FormPainter.ApplyTheme(this);
     }
 
-    private Button AddButton(int caption, int row, EventHandler click)
+    private Button AddButton(int captionId, int row, EventHandler click)
     {
         Button button = new Button();
-        button.Text = Translate(caption);
+        button.Text = Translate(captionId);
         button.Location = new Point(16, 12 + row * 36);
         button.Size = new Size(264, 28);
         button.Click += click;
