@@ -208,12 +208,12 @@ public sealed class DownloadProgressForm : Form
 		double speedFactor;
 		ScanRecord job;
 		string allNames;
-		string primaryNames;
-		string secondaryNames;
-		string primaryValues;
-		string secondaryValues;
-		int firstId;
-		int secondId;
+		string audioNames;
+		string subtitleNames;
+		string audioIds;
+		string subtitleIds;
+		int titleSet;
+		int titleNumber;
 		string jobLabel;
 		Cancelled = false;
 		CurrentFileBytes = 0.0;
@@ -247,49 +247,49 @@ public sealed class DownloadProgressForm : Form
 			speedFactor = ComputeSpeedFactor();
 			job = Jobs.Items[index];
 			allNames = string.Empty;
-			primaryNames = string.Empty;
-			secondaryNames = string.Empty;
-			primaryValues = string.Empty;
-			secondaryValues = string.Empty;
+			audioNames = string.Empty;
+			subtitleNames = string.Empty;
+			audioIds = string.Empty;
+			subtitleIds = string.Empty;
 			for (entryIndex = 0; entryIndex < job.Count; entryIndex = entryIndex + 1) {
 				if (job.Entries[entryIndex].Selected) {
 					allNames = string.Concat(allNames, job.Entries[entryIndex].Name, StringResolver.Resolve(963747113));
 					if (job.Entries[entryIndex].IsAudio) {
-						primaryNames = string.Concat(primaryNames, job.Entries[entryIndex].Name, StringResolver.Resolve(963747113));
-						primaryValues = string.Concat(primaryValues, job.Entries[entryIndex].StreamId, StringResolver.Resolve(963747113));
+						audioNames = string.Concat(audioNames, job.Entries[entryIndex].Name, StringResolver.Resolve(963747113));
+						audioIds = string.Concat(audioIds, job.Entries[entryIndex].StreamId, StringResolver.Resolve(963747113));
 					}
 					if (job.Entries[entryIndex].IsSubtitle) {
-						secondaryNames = string.Concat(secondaryNames, job.Entries[entryIndex].Name, StringResolver.Resolve(963747113));
-						secondaryValues = string.Concat(secondaryValues, job.Entries[entryIndex].StreamId, StringResolver.Resolve(963747113));
+						subtitleNames = string.Concat(subtitleNames, job.Entries[entryIndex].Name, StringResolver.Resolve(963747113));
+						subtitleIds = string.Concat(subtitleIds, job.Entries[entryIndex].StreamId, StringResolver.Resolve(963747113));
 					}
 				}
 			}
 			// Reads the first entry unconditionally, so every job needs at least one entry.
-			firstId = job.Entries[0].TitleSet;
-			secondId = job.Entries[0].TitleNumber;
+			titleSet = job.Entries[0].TitleSet;
+			titleNumber = job.Entries[0].TitleNumber;
 			// Every name and value is followed by a separator, so each non-empty string ends in
 			// one.
 			if (allNames.Length >= 1) {
 				allNames = TextUtil.Mid(allNames, 1, allNames.Length - 1);
 			}
-			if (primaryNames != string.Empty) {
-				primaryNames = TextUtil.Mid(primaryNames, 1, primaryNames.Length - 1);
+			if (audioNames != string.Empty) {
+				audioNames = TextUtil.Mid(audioNames, 1, audioNames.Length - 1);
 			}
-			if (secondaryNames != string.Empty) {
-				secondaryNames = TextUtil.Mid(secondaryNames, 1, secondaryNames.Length - 1);
+			if (subtitleNames != string.Empty) {
+				subtitleNames = TextUtil.Mid(subtitleNames, 1, subtitleNames.Length - 1);
 			}
-			if (primaryValues != string.Empty) {
-				primaryValues = TextUtil.Mid(primaryValues, 1, primaryValues.Length - 1);
+			if (audioIds != string.Empty) {
+				audioIds = TextUtil.Mid(audioIds, 1, audioIds.Length - 1);
 			}
-			if (secondaryValues != string.Empty) {
-				secondaryValues = TextUtil.Mid(secondaryValues, 1, secondaryValues.Length - 1);
+			if (subtitleIds != string.Empty) {
+				subtitleIds = TextUtil.Mid(subtitleIds, 1, subtitleIds.Length - 1);
 			}
 			jobLabel = string.Format(StringResolver.Resolve(963745509), (index + 1).ToString(StringResolver.Resolve(963745426)));
 			CurrentTransfer = new ProcessingSession();
 			CurrentTransfer.ReportAndSend();
 			// The progress timer runs only while this job's WriteLogEntry call is in progress.
 			progressTimer.Enabled = true;
-			CurrentTransfer.WriteLogEntry(firstId, secondId, allNames, SourcePath, speedFactor, TargetPath, jobLabel, string.Empty, primaryNames, primaryValues, secondaryNames, secondaryValues, job.Label, MainForm4.Options.GetFfmpegPath());
+			CurrentTransfer.WriteLogEntry(titleSet, titleNumber, allNames, SourcePath, speedFactor, TargetPath, jobLabel, string.Empty, audioNames, audioIds, subtitleNames, subtitleIds, job.Label, MainForm4.Options.GetFfmpegPath());
 			progressTimer.Enabled = false;
 			// Marking the job done removes it from the next ComputeSpeedFactor's remaining totals.
 			Jobs.Items[index].IsActive = true;
