@@ -91,19 +91,19 @@ public sealed class DownloadProgressForm : Form
 		ElapsedSeconds = (Environment.TickCount - StartTick) / 1000;
 		// minValue and maxValue are divided by 512 and then turned into bytes. Example: 1024 gives
 		// 2.0, which is 2,097,152 bytes.
-		double primaryMegabytes = ((double)CurrentTransfer.minValue / 512.0);
-		double secondaryMegabytes = ((double)CurrentTransfer.maxValue / 512.0);
+		double videoMegabytes = CurrentTransfer.minValue / 512.0;
+		double trackMegabytes = CurrentTransfer.maxValue / 512.0;
 		double bytesPerMegabyte = 1.048576E+06;
 		elapsedLabel.Text = TextUtil.FormatDuration(ElapsedSeconds);
-		CurrentFileBytes = primaryMegabytes * 1024.0 * 1024.0;
+		CurrentFileBytes = videoMegabytes * 1024.0 * 1024.0;
 		double doneBytes = CompletedBytes + CurrentFileBytes;
 		double percent = 100.0 / TotalBytes * doneBytes;
-		CurrentPrimaryBytes = primaryMegabytes * 1024.0 * 1024.0;
-		CurrentSecondaryBytes = secondaryMegabytes * 1024.0 * 1024.0;
-		double primaryWritten = (CompletedPrimaryBytes + CurrentPrimaryBytes) / bytesPerMegabyte;
-		double secondaryWritten = (CompletedSecondaryBytes + CurrentSecondaryBytes) / bytesPerMegabyte;
-		primarySizeLabel.Text = string.Format(StringResolver.Resolve(963746523), primaryWritten.ToString(StringResolver.Resolve(963745070)));
-		secondarySizeLabel.Text = string.Format(StringResolver.Resolve(963746523), secondaryWritten.ToString(StringResolver.Resolve(963745070)));
+		CurrentPrimaryBytes = videoMegabytes * 1024.0 * 1024.0;
+		CurrentSecondaryBytes = trackMegabytes * 1024.0 * 1024.0;
+		double videoWritten = (CompletedPrimaryBytes + CurrentPrimaryBytes) / bytesPerMegabyte;
+		double trackWritten = (CompletedSecondaryBytes + CurrentSecondaryBytes) / bytesPerMegabyte;
+		primarySizeLabel.Text = string.Format(StringResolver.Resolve(963746523), videoWritten.ToString(StringResolver.Resolve(963745070)));
+		secondarySizeLabel.Text = string.Format(StringResolver.Resolve(963746523), trackWritten.ToString(StringResolver.Resolve(963745070)));
 		// Current-file bytes can push the sum past TotalBytes, so the percentage is clamped to
 		// 0–100.
 		if (percent > 100.0) {
