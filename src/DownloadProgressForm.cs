@@ -116,14 +116,11 @@ public sealed class DownloadProgressForm : Form
 		if (percent >= progressBar.Minimum && percent <= progressBar.Maximum) {
 			progressBar.Value = (int)percent;
 		}
-		double elapsed = (double)ElapsedSeconds;
-		double hundred = 100.0;
-		double percentDone = percent;
 		double remaining = 0.0;
 		// Estimated total time is elapsed / percent × 100. Example: 120 s at 25% gives 480 s total
 		// and 360 s remaining. At 0% this step is skipped and the result is clamped to 0.
-		if (percentDone != 0.0) {
-			remaining = elapsed / percentDone * hundred;
+		if (percent != 0.0) {
+			remaining = ElapsedSeconds / percent * 100.0;
 		}
 		remaining -= ElapsedSeconds;
 		if (remaining < 0.0) {
@@ -225,7 +222,7 @@ public sealed class DownloadProgressForm : Form
 		ReservedBytes = 0.0;
 		for (index = 0; index < Jobs.Count; index = index + 1) {
 			Jobs.Items[index].IsActive = false;
-			ReservedBytes = ReservedBytes + (double)Jobs.Items[index].Ratio;
+			ReservedBytes = ReservedBytes + Jobs.Items[index].Ratio;
 		}
 		speedFactor = 0.0;
 		for (index = 0; index < Jobs.Count; index = index + 1) {
