@@ -144,8 +144,8 @@ public sealed class DownloadProgressForm : Form
 		double capacity;
 		double available;
 		double remainingSpace;
-		double primaryTotal;
-		double secondaryTotal;
+		double remainingWeight;
+		double remainingTrackBytes;
 		int jobIndex;
 		int entryIndex;
 		ScanRecord job;
@@ -156,17 +156,17 @@ public sealed class DownloadProgressForm : Form
 			fileBytes = TextUtil.GetFileSize(PendingFiles.GetValue(row));
 			fileTotal += fileBytes;
 		}
-		primaryTotal = 0.0;
-		secondaryTotal = 0.0;
+		remainingWeight = 0.0;
+		remainingTrackBytes = 0.0;
 		for (jobIndex = 0; jobIndex < Jobs.Count; jobIndex++) {
 			job = Jobs.Items[jobIndex];
 			// IsActive becomes true once a job has run, so only jobs not yet run count toward the
 			// space still needed.
 			if (!job.IsActive) {
-				primaryTotal += job.Weight;
+				remainingWeight += job.Weight;
 				for (entryIndex = 0; entryIndex < job.Count; entryIndex++) {
 					if (job.Entries[entryIndex].Selected) {
-						secondaryTotal += job.Entries[entryIndex].Size;
+						remainingTrackBytes += job.Entries[entryIndex].Size;
 					}
 				}
 			}
@@ -185,10 +185,10 @@ public sealed class DownloadProgressForm : Form
 		capacity = capacity * 1024.0 * 1024.0;
 		capacity -= ReservedBytes;
 		available = capacity - fileTotal;
-		remainingSpace = available - secondaryTotal;
+		remainingSpace = available - remainingTrackBytes;
 		// Remaining jobs' Weight over free space, plus 5% headroom. Example: 6000 MiB of remaining
 		// Weight against 4000 MiB free gives 1.5 × 1.05 = 1.575.
-		EstimateFactor = primaryTotal / remainingSpace;
+		EstimateFactor = remainingWeight / remainingSpace;
 		EstimateFactor = EstimateFactor * 1.05;
 		// A factor below 1.0 (everything fits, or free space is zero or below and the result is
 		// negative) is raised to 1.0.
