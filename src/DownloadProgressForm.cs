@@ -140,7 +140,6 @@ public sealed class DownloadProgressForm : Form
 	{
 		double fileTotal = 0.0;
 		int row;
-		double fileBytes;
 		double capacity;
 		double available;
 		double remainingSpace;
@@ -153,8 +152,7 @@ public sealed class DownloadProgressForm : Form
 		PendingFiles.ClearAll();
 		PendingFiles.LoadFileInto(TextUtil.Combine(SourcePath, StringResolver.Resolve(963745437)), false);
 		for (row = 0; row < PendingFiles.GetRowCount(); row++) {
-			fileBytes = TextUtil.GetFileSize(PendingFiles.GetValue(row));
-			fileTotal += fileBytes;
+			fileTotal += TextUtil.GetFileSize(PendingFiles.GetValue(row));
 		}
 		remainingWeight = 0.0;
 		remainingTrackBytes = 0.0;
