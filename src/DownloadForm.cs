@@ -293,10 +293,9 @@ public sealed class DownloadForm : Form
 		this.PercentComplete = 0;
 		this.BytesReceived = 0;
 		this.BytesPerSecond = 0.0;
-		string arguments = source + StringResolver.Resolve(963747899);
 		MainForm4.Sessions.Process.Clear();
 		MainForm4.Sessions.Process.AddArgument(MainForm4.Sessions.GetToolPath());
-		MainForm4.Sessions.Process.AddArgument(arguments);
+		MainForm4.Sessions.Process.AddArgument(source + StringResolver.Resolve(963747899));
 		MainForm4.Sessions.Process.AddArgument(StringResolver.Resolve(963747261));
 		MainForm4.Sessions.Process.Start();
 		this.startTimer.Enabled = true;
@@ -325,9 +324,8 @@ public sealed class DownloadForm : Form
 				string sizeValue = TextUtil.Mid(sizePart, StringResolver.Resolve(963747949).Length + 1);
 				if (sizeValue.IndexOf(StringResolver.Resolve(963747936)) != -1)
 				{
-					string sizeText = TextUtil.Mid(sizeValue, 1, sizeValue.IndexOf(StringResolver.Resolve(963747936)));
-					string sizeTrimmed = sizeText.Trim();
-					this.BytesReceived = TextUtil.ToInt(sizeTrimmed, 0);
+					string size = TextUtil.Mid(sizeValue, 1, sizeValue.IndexOf(StringResolver.Resolve(963747936))).Trim();
+					this.BytesReceived = TextUtil.ToInt(size, 0);
 					this.receivedValueLabel.Text = this.BytesReceived.ToString();
 				}
 			}
@@ -336,8 +334,7 @@ public sealed class DownloadForm : Form
 				string durationPart = TextUtil.Mid(text, text.IndexOf(StringResolver.Resolve(963747963)) + 1 + StringResolver.Resolve(963747963).Length);
 				if (durationPart.IndexOf(StringResolver.Resolve(963747914)) != -1)
 				{
-					string durationText = TextUtil.Mid(durationPart, 1, durationPart.IndexOf(StringResolver.Resolve(963747914)));
-					string duration = durationText.Trim();
+					string duration = TextUtil.Mid(durationPart, 1, durationPart.IndexOf(StringResolver.Resolve(963747914))).Trim();
 					int hours = TextUtil.ToInt(TextUtil.Mid(duration, 1, 2), 0);
 					int minutes = TextUtil.ToInt(TextUtil.Mid(duration, 4, 2), 0);
 					int seconds = TextUtil.ToInt(TextUtil.Mid(duration, 7, 2), 0);
@@ -352,10 +349,8 @@ public sealed class DownloadForm : Form
 				string timePart = TextUtil.Mid(text, text.IndexOf(StringResolver.Resolve(963747928)) + 1 + StringResolver.Resolve(963747928).Length);
 				if (timePart.IndexOf(StringResolver.Resolve(963748012)) != -1)
 				{
-					string timeText = TextUtil.Mid(timePart, 1, timePart.IndexOf(StringResolver.Resolve(963748012)));
-					string time = timeText.Trim();
-					string wholeSeconds = TextUtil.Before(1, time, StringResolver.Resolve(963745355));
-					int currentSeconds = TextUtil.ToInt(wholeSeconds, 0);
+					string time = TextUtil.Mid(timePart, 1, timePart.IndexOf(StringResolver.Resolve(963748012))).Trim();
+					int currentSeconds = TextUtil.ToInt(TextUtil.Before(1, time, StringResolver.Resolve(963745355)), 0);
 					this.PercentComplete = 0;
 					if (this.TotalSeconds != 0)
 					{
@@ -376,8 +371,7 @@ public sealed class DownloadForm : Form
 					string bitrateSection = TextUtil.Mid(bitratePart, 1, bitratePart.IndexOf(StringResolver.Resolve(963747928)));
 					if (bitrateSection.IndexOf(StringResolver.Resolve(963748017)) != -1)
 					{
-						string bitrateText = TextUtil.Mid(bitrateSection, 1, bitrateSection.IndexOf(StringResolver.Resolve(963748017)));
-						string bitrate = bitrateText.Trim();
+						string bitrate = TextUtil.Mid(bitrateSection, 1, bitrateSection.IndexOf(StringResolver.Resolve(963748017))).Trim();
 						// A value of 2048 is shown as 2.
 						double kilobits = TextUtil.ToInt(bitrate, 0) / 1024.0;
 						this.bitrateValueLabel.Text = string.Format(StringResolver.Resolve(963747976), kilobits.ToString(StringResolver.Resolve(963745070)));
