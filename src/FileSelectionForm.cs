@@ -50,7 +50,7 @@ public sealed class FileSelectionForm : Form
             return;
         }
 
-		// A file whose name, passed through these helpers, does not match the resolved value is
+		// A file whose lower-cased extension does not match the resolved value is
 		// dropped without a message.
 		if (TextUtil.ToLower(TextUtil.GetExtension(openDialog.FileName))!=StringResolver.Resolve(963762237))
         {
