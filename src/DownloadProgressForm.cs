@@ -17,10 +17,10 @@ public sealed class DownloadProgressForm : Form
 	public double TotalBytes;
 	public double CurrentFileBytes;
 	public double CompletedBytes;
-	public double CurrentPrimaryBytes;
-	public double CompletedPrimaryBytes;
-	public double CurrentSecondaryBytes;
-	public double CompletedSecondaryBytes;
+	public double CurrentVideoBytes;
+	public double CompletedVideoBytes;
+	public double CurrentTrackBytes;
+	public double CompletedTrackBytes;
 	public bool Cancelled;
 	private IContainer components;
 	private Button cancelButton;
@@ -98,10 +98,10 @@ public sealed class DownloadProgressForm : Form
 		CurrentFileBytes = videoMegabytes * 1024.0 * 1024.0;
 		double doneBytes = CompletedBytes + CurrentFileBytes;
 		double percent = 100.0 / TotalBytes * doneBytes;
-		CurrentPrimaryBytes = videoMegabytes * 1024.0 * 1024.0;
-		CurrentSecondaryBytes = trackMegabytes * 1024.0 * 1024.0;
-		double videoWritten = (CompletedPrimaryBytes + CurrentPrimaryBytes) / bytesPerMegabyte;
-		double trackWritten = (CompletedSecondaryBytes + CurrentSecondaryBytes) / bytesPerMegabyte;
+		CurrentVideoBytes = videoMegabytes * 1024.0 * 1024.0;
+		CurrentTrackBytes = trackMegabytes * 1024.0 * 1024.0;
+		double videoWritten = (CompletedVideoBytes + CurrentVideoBytes) / bytesPerMegabyte;
+		double trackWritten = (CompletedTrackBytes + CurrentTrackBytes) / bytesPerMegabyte;
 		primarySizeLabel.Text = string.Format(StringResolver.Resolve(963746523), videoWritten.ToString(StringResolver.Resolve(963745070)));
 		secondarySizeLabel.Text = string.Format(StringResolver.Resolve(963746523), trackWritten.ToString(StringResolver.Resolve(963745070)));
 		// Current-file bytes can push the sum past TotalBytes, so the percentage is clamped to
@@ -213,10 +213,10 @@ public sealed class DownloadProgressForm : Form
 		Cancelled = false;
 		CurrentFileBytes = 0.0;
 		CompletedBytes = 0.0;
-		CurrentPrimaryBytes = 0.0;
-		CompletedPrimaryBytes = 0.0;
-		CurrentSecondaryBytes = 0.0;
-		CompletedSecondaryBytes = 0.0;
+		CurrentVideoBytes = 0.0;
+		CompletedVideoBytes = 0.0;
+		CurrentTrackBytes = 0.0;
+		CompletedTrackBytes = 0.0;
 		ReservedBytes = 0.0;
 		for (index = 0; index < Jobs.Count; index = index + 1) {
 			Jobs.Items[index].IsActive = false;
@@ -232,11 +232,11 @@ public sealed class DownloadProgressForm : Form
 			// The previous job's counters are folded into the completed totals here. On the first
 			// pass they are still zero from the reset above.
 			CompletedBytes = CompletedBytes + CurrentFileBytes;
-			CompletedPrimaryBytes = CompletedPrimaryBytes + CurrentPrimaryBytes;
-			CompletedSecondaryBytes = CompletedSecondaryBytes + CurrentSecondaryBytes;
+			CompletedVideoBytes = CompletedVideoBytes + CurrentVideoBytes;
+			CompletedTrackBytes = CompletedTrackBytes + CurrentTrackBytes;
 			CurrentFileBytes = 0.0;
-			CurrentSecondaryBytes = 0.0;
-			CurrentPrimaryBytes = 0.0;
+			CurrentTrackBytes = 0.0;
+			CurrentVideoBytes = 0.0;
 			// Recomputed before every job so the factor reflects the space the finished jobs
 			// actually used.
 			speedFactor = ComputeSpeedFactor();
