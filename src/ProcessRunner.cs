@@ -80,14 +80,14 @@ public sealed class ProcessRunner
     /// </summary>
     private Process Launch(bool keepOutput)
     {
-        StringBuilder text = new StringBuilder();
+        StringBuilder argumentLine = new StringBuilder();
         for (int i = 1; i < arguments.Count; i++)
         {
-            text.Append(i > 1 ? " \"" : "\"").Append(arguments[i].Replace("\"", "\\\"")).Append('"');
+            argumentLine.Append(i > 1 ? " \"" : "\"").Append(arguments[i].Replace("\"", "\\\"")).Append('"');
         }
         Process process = new Process();
         process.StartInfo.FileName = arguments.Count > 0 ? arguments[0] : string.Empty;
-        process.StartInfo.Arguments = text.ToString();
+        process.StartInfo.Arguments = argumentLine.ToString();
         process.StartInfo.UseShellExecute = false;
         process.StartInfo.CreateNoWindow = true;
         // Kept away from the console, so a program that reads keys (ffmpeg) does not take them.
