@@ -550,13 +550,13 @@ public sealed class MainForm2 : Form
             if (PageEntries[page].Entries[0].TitleSet != -1)
             {
                 // The session takes title set and number plus one. The placeholder passes -1.
-                session.LoadSignalRow(InputPath, PageEntries[page].Entries[0].TitleSet + 1, PageEntries[page].Entries[0].TitleNumber + 1);
+                session.SelectTitle(InputPath, PageEntries[page].Entries[0].TitleSet + 1, PageEntries[page].Entries[0].TitleNumber + 1);
             }
             else
             {
-                session.LoadSignalRow(InputPath, -1, -1);
+                session.SelectTitle(InputPath, -1, -1);
             }
-            PageEntries[page] = session.BuildResultSet(PageEntries[page]);
+            PageEntries[page] = session.MeasureTracks(PageEntries[page]);
         }
         EntryList.Items.Clear();
     }

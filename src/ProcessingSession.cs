@@ -17,7 +17,7 @@ public sealed class ProcessingSession
     public long minValue;
     public long maxValue;
 
-    private string title = string.Empty;
+    private string titleFile = string.Empty;
     private Process writer;
     private long written;
     private double videoShare;
@@ -32,23 +32,23 @@ public sealed class ProcessingSession
     /// <summary>
     /// Picks title number titleNumber (from 1) of the folder; -1 picks none.
     /// </summary>
-    public void LoadSignalRow(string folder, int titleSet, int titleNumber)
+    public void SelectTitle(string folder, int titleSet, int titleNumber)
     {
-        title = MainForm4.Options.GetTitleFile(folder, titleNumber - 1);
+        titleFile = MainForm4.Options.GetTitleFile(folder, titleNumber - 1);
     }
 
     /// <summary>
     /// Sets the record's Weight to the bytes of the title's video and each track's Size to the
     /// bytes of its stream.
     /// </summary>
-    public ScanRecord BuildResultSet(ScanRecord record)
+    public ScanRecord MeasureTracks(ScanRecord record)
     {
-        if (title == string.Empty)
+        if (titleFile == string.Empty)
         {
             return record;
         }
         Dictionary<int, double> sizes = new Dictionary<int, double>();
-        record.Weight = Measure(title, sizes);
+        record.Weight = Measure(titleFile, sizes);
         for (int i = 0; i < record.Count; i++)
         {
             double size;
