@@ -8,7 +8,7 @@ public sealed class MacroRunner
 {
     public StreamRecordList Records = new StreamRecordList();
 
-    public void Start()
+    public void Reset()
     {
         Records.Count = 0;
     }
@@ -42,7 +42,7 @@ public sealed class MacroRunner
     /// <summary>
     /// The title's label: the name of its file.
     /// </summary>
-    public string QueryField(string source, int titleSet, int titleNumber)
+    public string GetTitleLabel(string source, int titleSet, int titleNumber)
     {
         return TextUtil.GetFileName(source);
     }

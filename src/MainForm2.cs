@@ -460,7 +460,7 @@ public sealed class MainForm2 : Form
     public void RebuildPageData()
     {
         MacroRunner runner = new MacroRunner();
-        runner.Start();
+        runner.Reset();
         MainForm4.Options.Reset();
         MainForm4.Options.LoadFile(TextUtil.Combine(InputPath, StringResolver.Resolve(963746096)));
         MainForm4.Options.Apply();
@@ -487,7 +487,7 @@ public sealed class MainForm2 : Form
             MainForm4.Log.Log(string.Format(StringResolver.Resolve(963763914), page, info, titleSet, titleNumber, sourceNumber));
             MainForm4.Options.SetSource(source);
             runner.LoadRecords(MainForm4.Options.GetSource());
-            string label = runner.QueryField(MainForm4.Options.GetSource(), titleSet, titleNumber);
+            string label = runner.GetTitleLabel(MainForm4.Options.GetSource(), titleSet, titleNumber);
             EntryList.Items.Clear();
             for (int record = 0; record < runner.Records.Count; record++)
             {
