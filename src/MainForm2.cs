@@ -22,18 +22,18 @@ public sealed class MainForm2 : Form
     /// </summary>
     public bool IsReady;
 
-    public int ShownIndex;
+    public int ShownFrame;
 
     public int PreviousIndex;
 
-    public int SelectedNumber;
+    public int SelectedTitleNumber;
 
     public bool IsFirstRun;
 
     /// <summary>
     /// Counts preview opens. After more than 10 opens, ShowFrame reloads the options file.
     /// </summary>
-    public int RefreshCounter;
+    public int PreviewOpenCount;
 
     private TextDegrader titleDegrader;
 
@@ -101,7 +101,7 @@ public sealed class MainForm2 : Form
 
     public ColumnGrid PathList = new ColumnGrid();
 
-    public CellList StateA = new CellList();
+    public CellList LanguageFiles = new CellList();
 
     public CellList StateB = new CellList();
 
@@ -122,7 +122,7 @@ public sealed class MainForm2 : Form
         exportButton.Text = StringResolver.Resolve(963764150);
         sourceButtonTracker.Attach(this, sourceButton, 3, StringResolver.Resolve(963764098));
         exportButtonTracker.Attach(this, exportButton, 3, StringResolver.Resolve(963764098));
-        RefreshCounter = 0;
+        PreviewOpenCount = 0;
         TextUtil.Trace(StringResolver.Resolve(963764119));
         TextUtil.Trace(StringResolver.Resolve(963764192));
         ActiveItemIndex = 0;
@@ -137,7 +137,7 @@ public sealed class MainForm2 : Form
         targetSizeLabel.Text = StringResolver.Resolve(963763773);
         targetSizeTextBox.Text = StringResolver.Resolve(963763715);
         PreviousIndex = -1;
-        SelectedNumber = -1;
+        SelectedTitleNumber = -1;
         StateB.Clear();
     }
 
@@ -177,7 +177,7 @@ public sealed class MainForm2 : Form
         // Cleared before refilling EntryList. Setting Checked raises ItemCheck, and this keeps
         // those events from writing back into PageEntries.
         ActiveItemIndex = -1;
-        ShownIndex = -1;
+        ShownFrame = -1;
         EntryList.Items.Clear();
         for (int i = 0; i < PageEntries[page].Count; i++)
         {
@@ -196,7 +196,7 @@ public sealed class MainForm2 : Form
         string source = TextUtil.GetField(3, info, StringResolver.Resolve(963747113));
         MainForm4.Options.SetSource(source);
         int number = TextUtil.ToInt(TextUtil.GetField(2, info, StringResolver.Resolve(963747113)), 0);
-        SelectedNumber = number;
+        SelectedTitleNumber = number;
         logListBox.Items.Add(string.Format(StringResolver.Resolve(963763732), number));
         positionSlider.Value(0);
         MainForm4.Options.IsPreviewOpen = false;
@@ -425,11 +425,11 @@ public sealed class MainForm2 : Form
     public void ShowFrame(int frame, bool force)
     {
         // The same frame is skipped, except on the first call, which always opens the preview.
-        if (ShownIndex == frame && !IsFirstRun)
+        if (ShownFrame == frame && !IsFirstRun)
         {
             return;
         }
-        ShownIndex = frame;
+        ShownFrame = frame;
         if (IsFirstRun)
         {
             force = true;
@@ -440,14 +440,14 @@ public sealed class MainForm2 : Form
         {
             if (!MainForm4.Options.IsPreviewOpen)
             {
-                MainForm4.Options.OpenPreview(previewPanel.Handle, SelectedNumber, MainForm4.Options.GetSource(), previewPanel.Width, previewPanel.Height);
+                MainForm4.Options.OpenPreview(previewPanel.Handle, SelectedTitleNumber, MainForm4.Options.GetSource(), previewPanel.Width, previewPanel.Height);
                 MainForm4.Options.IsPreviewOpen = true;
-                RefreshCounter++;
+                PreviewOpenCount++;
             }
             MainForm4.Options.SeekFrame(frame);
-            if (RefreshCounter > 10)
+            if (PreviewOpenCount > 10)
             {
-                RefreshCounter = 0;
+                PreviewOpenCount = 0;
                 CommitCurrentFile();
             }
         }
@@ -473,9 +473,9 @@ public sealed class MainForm2 : Form
             PageList.Items[i].Checked = false;
         }
         string languageFile = TextUtil.Combine(MainForm4.Paths.GetBaseFolder(), StringResolver.Resolve(963763889));
-        StateA.Clear();
-        StateA.Add(languageFile);
-        string preferredLanguage = TextUtil.Normalize(MainForm4.Paths.GetPreferredLanguage(StateA));
+        LanguageFiles.Clear();
+        LanguageFiles.Add(languageFile);
+        string preferredLanguage = TextUtil.Normalize(MainForm4.Paths.GetPreferredLanguage(LanguageFiles));
         for (int page = 0; page < PageList.Items.Count; page++)
         {
             ListViewItem pageItem = PageList.Items[page];
