@@ -242,14 +242,14 @@ public sealed class MainForm2 : Form
             {
                 if (PageEntries[page].Entries[0].TitleSet != -1 && PageEntries[page].Entries[0].TitleNumber != -1)
                 {
-                    totalSize += (double)PageEntries[page].Weight / 1048576.0;
+                    totalSize += PageEntries[page].Weight / 1048576.0;
                 }
                 for (int entry = 0; entry < PageEntries[page].Count; entry++)
                 {
                     if (PageEntries[page].Entries[entry].Selected && ActiveItemIndex >= 0 && PageEntries[page].Entries[0].TitleSet != -1
                         && PageEntries[page].Entries[0].TitleNumber != -1)
                     {
-                        totalSize += (double)PageEntries[page].Entries[entry].Size / 1048576.0;
+                        totalSize += PageEntries[page].Entries[entry].Size / 1048576.0;
                     }
                 }
             }
