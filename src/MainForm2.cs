@@ -110,7 +110,6 @@ public sealed class MainForm2 : Form
     private ControlStateTracker exportButtonTracker = new ControlStateTracker();
 
     public MainForm2()
-        : base()
     {
         InitializeComponent();
         FormPainter.ApplyTheme(this);
@@ -152,10 +151,9 @@ public sealed class MainForm2 : Form
         {
             return;
         }
-        ListView.SelectedListViewItemCollection selectedItems = PageList.SelectedItems;
         int selectedIndex = 0;
         int selectedCount = 0;
-        foreach (ListViewItem item in selectedItems)
+        foreach (ListViewItem item in PageList.SelectedItems)
         {
             selectedIndex = item.Index;
             selectedCount++;
@@ -191,10 +189,8 @@ public sealed class MainForm2 : Form
             }
         }
         ActiveItemIndex = page;
-        ListViewItem pageItem = PageList.Items[page];
-        string info = pageItem.SubItems[2].Text;
-        string source = TextUtil.GetField(3, info, StringResolver.Resolve(963747113));
-        MainForm4.Options.SetSource(source);
+        string info = PageList.Items[page].SubItems[2].Text;
+        MainForm4.Options.SetSource(TextUtil.GetField(3, info, StringResolver.Resolve(963747113)));
         int number = TextUtil.ToInt(TextUtil.GetField(2, info, StringResolver.Resolve(963747113)), 0);
         SelectedTitleNumber = number;
         logListBox.Items.Add(string.Format(StringResolver.Resolve(963763732), number));
@@ -390,8 +386,7 @@ public sealed class MainForm2 : Form
         int longestIndex = 0;
         for (int i = 0; i < PageList.Items.Count; i++)
         {
-            ListViewItem item = PageList.Items[i];
-            string duration = item.SubItems[1].Text;
+            string duration = PageList.Items[i].SubItems[1].Text;
             // Reads hh:mm:ss from fixed positions. For example, "01:45:30" gives 3600 + 2700 + 30
             // = 6330 seconds. Ties keep the earlier title.
             int seconds = TextUtil.ToInt(TextUtil.Mid(duration, 1, 2), 0) * 3600 + TextUtil.ToInt(TextUtil.Mid(duration, 4, 2), 0) * 60 +
@@ -464,8 +459,7 @@ public sealed class MainForm2 : Form
         MainForm4.Options.Reset();
         MainForm4.Options.LoadFile(TextUtil.Combine(InputPath, StringResolver.Resolve(963746096)));
         MainForm4.Options.Apply();
-        bool fillAll = true;
-        MainForm4.Options.FillTitleList(PageList, fillAll);
+        MainForm4.Options.FillTitleList(PageList, true);
         MainForm4.Options.FillAuxList(auxList);
         for (int i = 0; i < PageList.Items.Count; i++)
         {
@@ -478,8 +472,7 @@ public sealed class MainForm2 : Form
         string preferredLanguage = TextUtil.Normalize(MainForm4.Paths.GetPreferredLanguage(LanguageFiles));
         for (int page = 0; page < PageList.Items.Count; page++)
         {
-            ListViewItem pageItem = PageList.Items[page];
-            string info = pageItem.SubItems[2].Text;
+            string info = PageList.Items[page].SubItems[2].Text;
             string source = TextUtil.GetField(3, info, StringResolver.Resolve(963747113));
             int titleSet = TextUtil.ToInt(TextUtil.GetField(1, info, StringResolver.Resolve(963747113)), 0);
             int titleNumber = TextUtil.ToInt(TextUtil.GetField(2, info, StringResolver.Resolve(963747113)), 0);
