@@ -4,7 +4,7 @@
 public sealed class BitReader
 {
     private byte[] buffer;
-    private int start;
+    private int position;
     private int end;
     private uint bitBuffer;
     private int bitsInBuffer;
@@ -12,7 +12,7 @@ public sealed class BitReader
     public BitReader(byte[] buffer, int offset, int length)
     {
         this.buffer = buffer;
-        start = offset;
+        position = offset;
         end = offset + length;
     }
 
@@ -24,11 +24,11 @@ public sealed class BitReader
     {
         while (bitsInBuffer < count)
         {
-            if (start == end)
+            if (position == end)
             {
                 return -1;
             }
-            bitBuffer |= (uint)buffer[start++] << bitsInBuffer;
+            bitBuffer |= (uint)buffer[position++] << bitsInBuffer;
             bitsInBuffer += 8;
         }
         return (int)(bitBuffer & ((1u << count) - 1));
@@ -45,7 +45,7 @@ public sealed class BitReader
 
     public int AvailableBits()
     {
-        return bitsInBuffer + (end - start) * 8;
+        return bitsInBuffer + (end - position) * 8;
     }
 }
 
