@@ -5,7 +5,7 @@ using Microsoft.Win32;
 
 public sealed class Installer
 {
-    public string installDirectory     , configPath, sourcePath;
+    public string installDirectory, logPath, sourcePath;
     private LogWriter logWriter = new LogWriter();
     public CellList systemInfo = new CellList();
 
@@ -22,17 +22,17 @@ public sealed class Installer
         this.installDirectory = TextUtil.Combine(MainForm4.Paths.GetDataFolder(), StringResolver.Resolve(963760212));
         TextUtil.CreateDirectory(this.installDirectory);
         TextUtil.Trace(StringResolver.Resolve(963760297));
-        this.configPath = TextUtil.Combine(this.installDirectory, StringResolver.Resolve(963760310));
+        this.logPath = TextUtil.Combine(this.installDirectory, StringResolver.Resolve(963760310));
         // The path goes to the registry before the log is opened. SaveInstallPath returns its
         // argument unchanged.
-        this.configPath = SaveInstallPath(this.configPath);
+        this.logPath = SaveInstallPath(this.logPath);
 
         TextUtil.Trace(StringResolver.Resolve(963760258));
-        logWriter.SetPath(this.configPath);
+        logWriter.SetPath(this.logPath);
         logWriter.CreateIfMissing();
 
         TextUtil.Trace(StringResolver.Resolve(963760363));
-        // Checked only after SetPath and CreateIfMissing have run on the config path.
+        // Checked only after SetPath and CreateIfMissing have run on the log path.
         if (ShouldRotateLog())
         {
 

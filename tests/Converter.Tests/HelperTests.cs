@@ -12,7 +12,7 @@ public class HelperTests : TestSupport
         Installer installer = new Installer();
         installer.Install("converter");
         installer.Log("after start");
-        string log = installer.configPath;
+        string log = installer.logPath;
         Assert.StartsWith(MainForm4.Paths.DataFolder, log);
         string[] lines = File.ReadAllLines(log);
         Assert.True(lines.Length >= 4);
