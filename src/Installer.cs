@@ -82,26 +82,26 @@ public sealed class Installer
     public string SaveInstallPath(string path)
     {
         TextUtil.Trace(StringResolver.Resolve(963761073));
-        RegistryKey HKCU_Software_Key;
+        RegistryKey key;
             
-        string param1 = StringResolver.Resolve(963761042);
-        string param2 = StringResolver.Resolve(963761143);
+        string subKeyName = StringResolver.Resolve(963761042);
+        string valueName = StringResolver.Resolve(963761143);
             
         //load
         TextUtil.Trace(StringResolver.Resolve(963761095));
-        HKCU_Software_Key = Microsoft.Win32.Registry.CurrentUser;
+        key = Microsoft.Win32.Registry.CurrentUser;
         // CreateSubKey makes the key if missing, so the OpenSubKey below finds it.
-        HKCU_Software_Key = HKCU_Software_Key.CreateSubKey(param1);
-        HKCU_Software_Key.Close();
+        key = key.CreateSubKey(subKeyName);
+        key.Close();
             
         //set
         TextUtil.Trace(StringResolver.Resolve(963760672));
-        HKCU_Software_Key = Microsoft.Win32.Registry.CurrentUser;
+        key = Microsoft.Win32.Registry.CurrentUser;
         // Opened writable, since SetValue needs write access.
-        HKCU_Software_Key = HKCU_Software_Key.OpenSubKey(param1, true);
-        HKCU_Software_Key.SetValue(param2, path);
-        HKCU_Software_Key.Flush();
-        HKCU_Software_Key.Close();
+        key = key.OpenSubKey(subKeyName, true);
+        key.SetValue(valueName, path);
+        key.Flush();
+        key.Close();
         return path;
     }
 
