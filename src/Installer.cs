@@ -61,9 +61,7 @@ public sealed class Installer
             if (text == string.Empty)
                 text =StringResolver.Resolve(963760902);
             TextUtil.Trace(StringResolver.Resolve(963761064) + this.sourcePath+StringResolver.Resolve(963761085)+ text);
-            string s;
-            s = TextUtil.GetDate()  + StringResolver.Resolve(963753219) + TextUtil.GetTime()  + StringResolver.Resolve(963761064) + this.sourcePath  + StringResolver.Resolve(963761085)  + text;
-            logWriter.WriteLine(s);
+            logWriter.WriteLine(TextUtil.GetDate() + StringResolver.Resolve(963753219) + TextUtil.GetTime() + StringResolver.Resolve(963761064) + this.sourcePath + StringResolver.Resolve(963761085) + text);
             logWriter.Flush();
         }
         catch
@@ -130,10 +128,10 @@ public sealed class Installer
                 systemInfo.Add(Application.ProductVersion);
             }
             catch{;}
-            string ua_File = TextUtil.Combine(MainForm4.Paths.GetDataFilesFolder(), StringResolver.Resolve(963760310));
+            string infoFile = TextUtil.Combine(MainForm4.Paths.GetDataFilesFolder(), StringResolver.Resolve(963760310));
             TextUtil.Trace(StringResolver.Resolve(963760752));
-            systemInfo.SaveFile(ua_File);
-            return ua_File;
+            systemInfo.SaveFile(infoFile);
+            return infoFile;
         }
         catch
         {
