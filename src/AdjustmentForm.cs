@@ -310,26 +310,26 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
     {
         MainForm4.FlushSessions();
         MainForm4.Sessions.Preview.Clear();
-        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963741076)), recordIndex));
-        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963741162)), topMargin));
-        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963741172)), bottomMargin));
-        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963741123)), leftMargin));
-        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740716)), rightMargin));
-        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740728)), sourceName));
-        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740678)), pitch));
-        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740781)), offset));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963741076), recordIndex));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963741162), topMargin));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963741172), bottomMargin));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963741123), leftMargin));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740716), rightMargin));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740728), sourceName));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740678), pitch));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740781), offset));
         // These two fields are always written as 0.
-        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740798)), 0));
-        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740750)), 0));
-        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740761)), MainForm4.Sessions.aix));
-        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740842)), MainForm4.Sessions.aiy));
-        MainForm4.Sessions.Preview.AddLine((StringResolver.Resolve(963758689)));
-        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740803)), messages.GetCount()));
-        MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740908)), scaleMode));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740798), 0));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740750), 0));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740761), MainForm4.Sessions.aix));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740842), MainForm4.Sessions.aiy));
+        MainForm4.Sessions.Preview.AddLine(StringResolver.Resolve(963758689));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740803), messages.GetCount()));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740908), scaleMode));
         double total = 0;
         for (int index = 0; index < messages.GetCount(); index++)
         {
-            MainForm4.Sessions.Preview.AddLine(string.Format((StringResolver.Resolve(963740921)), index, messages.GetItem(index)));
+            MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740921), index, messages.GetItem(index)));
             total += TextUtil.GetFileSize(messages.GetItem(index));
         }
         // In scale mode 1 the summed value is divided by 2048, truncated and raised by 1000. For
@@ -346,7 +346,7 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         // baseValue is the origin that every scroll position is added to in
         // PositionScrollBar_Scroll.
         this.baseValue = MainForm4.Sessions.Preview.GetFirstPosition();
-        MainForm4.Sessions.Preview.Seek((double)this.baseValue);
+        MainForm4.Sessions.Preview.Seek(this.baseValue);
         positionScrollBar.Minimum = 0;
         // The scroll range is fixed at 0..10000 and is scaled to totalLength on scroll. A
         // LargeChange of 1 lets the user reach 10000 itself.
