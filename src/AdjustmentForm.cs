@@ -28,7 +28,7 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
     private System.Windows.Forms.Button bottomDecreaseButton;
     private System.Windows.Forms.Button bottomIncreaseButton;
     private System.Windows.Forms.Button confirmButton;
-    private CellList messages = new CellList();
+    private CellList files = new CellList();
     public int recordIndex;
     public int topMargin;
     public int bottomMargin;
@@ -42,7 +42,7 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
     private double totalLength;
     public bool confirmed;
     public int scaleMode;
-    public int baseValue;
+    public int firstPosition;
     public System.Drawing.SolidBrush whiteBrush = new System.Drawing.SolidBrush(System.Drawing.Color.White);
     public System.Drawing.Rectangle bounds = new System.Drawing.Rectangle();
     public System.Drawing.Pen redPen = new System.Drawing.Pen(System.Drawing.Color.Red);
@@ -290,7 +290,7 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         {
             step = 8;
         }
-        messages.Clear();
+        files.Clear();
         ShowValues();
     }
     public void ShowValues()
@@ -301,9 +301,9 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         rightLabel.Text = System.Convert.ToString(rightMargin);
     }
 
-    public void AppendMessage(string message)
+    public void AppendMessage(string file)
     {
-        messages.Add(message);
+        files.Add(file);
     }
 
     public void WriteReport()
@@ -324,13 +324,13 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740761), MainForm4.Sessions.aix));
         MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740842), MainForm4.Sessions.aiy));
         MainForm4.Sessions.Preview.AddLine(StringResolver.Resolve(963758689));
-        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740803), messages.GetCount()));
+        MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740803), files.GetCount()));
         MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740908), scaleMode));
         double total = 0;
-        for (int index = 0; index < messages.GetCount(); index++)
+        for (int index = 0; index < files.GetCount(); index++)
         {
-            MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740921), index, messages.GetItem(index)));
-            total += TextUtil.GetFileSize(messages.GetItem(index));
+            MainForm4.Sessions.Preview.AddLine(string.Format(StringResolver.Resolve(963740921), index, files.GetItem(index)));
+            total += TextUtil.GetFileSize(files.GetItem(index));
         }
         // In scale mode 1 the summed value is divided by 2048, truncated and raised by 1000. For
         // example, 4,096,000 gives 2000 + 1000 = 3000. Otherwise the sum is used as it is.
@@ -343,10 +343,10 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
             totalLength = total;
         }
         MainForm4.Sessions.Preview.SetWindow(this.previewPanel.Handle);
-        // baseValue is the origin that every scroll position is added to in
+        // firstPosition is the origin that every scroll position is added to in
         // PositionScrollBar_Scroll.
-        this.baseValue = MainForm4.Sessions.Preview.GetFirstPosition();
-        MainForm4.Sessions.Preview.Seek(this.baseValue);
+        this.firstPosition = MainForm4.Sessions.Preview.GetFirstPosition();
+        MainForm4.Sessions.Preview.Seek(this.firstPosition);
         positionScrollBar.Minimum = 0;
         // The scroll range is fixed at 0..10000 and is scaled to totalLength on scroll. A
         // LargeChange of 1 lets the user reach 10000 itself.
@@ -429,7 +429,7 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
     {
         int position = e.NewValue;
         // Maps the bar to the length. For example, position 5000 with totalLength 3000 gives 1500.
-        double exact = (double)position * totalLength / 10000;
+        double exact = position * totalLength / 10000;
         double target = 0;
         if (scaleMode == 1)
         {
@@ -442,7 +442,7 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         }
         MainForm4.Log.Log(string.Format((StringResolver.Resolve(963758669)), exact, target, position, 1000, totalLength, position));
         positionLabel.Text = string.Format((StringResolver.Resolve(963745011)), exact.ToString((StringResolver.Resolve(963740890))));
-        MainForm4.Sessions.Preview.Seek(baseValue + target);
+        MainForm4.Sessions.Preview.Seek(firstPosition + target);
         if (scaleMode == 1)
         {
             // In scale mode 1, DrawFrame is called 20 times after each seek before the panel repaints.
