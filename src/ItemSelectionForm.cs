@@ -135,9 +135,8 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
         // RefreshList, GetItemChecked would be asked for a row that does not exist.
         for (int count = MainForm4.Updater.GetCount(), index = 1; index <= count; index++)
         {
-            // Same as "checked and CanRun(index)": a job runs only when its row is ticked and CanRun
-            // accepts it.
-            if (!(!itemList.GetItemChecked(index - 1) || !MainForm4.Updater.CanRun(index)))
+            // A job runs only when its row is ticked and CanRun accepts it.
+            if (itemList.GetItemChecked(index - 1) && MainForm4.Updater.CanRun(index))
             {
                 MainForm4.FlushSessions();
                 // Jobs with GetPasses == 1 get a single pass (pass 1); all others get pass 1 followed by
