@@ -102,8 +102,7 @@ public sealed partial class SessionController
 		{
 			return string.Empty;
 		}
-		string value = Query.GetRow(0);
-		return value;
+		return Query.GetRow(0);
 	}
 
 	public bool QueueItem(string item)
