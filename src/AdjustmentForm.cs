@@ -353,7 +353,7 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         positionScrollBar.LargeChange = 1;
         positionScrollBar.Maximum = 10000;
         positionScrollBar.Value = 0;
-        positionLabel.Text = (StringResolver.Resolve(963740872));
+        positionLabel.Text = StringResolver.Resolve(963740872);
         // One-shot refresh: the tick handler turns the timer off again after 1000 ms.
         refreshTimer.Enabled = true;
     }
@@ -440,8 +440,8 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         {
             target = exact;
         }
-        MainForm4.Log.Log(string.Format((StringResolver.Resolve(963758669)), exact, target, position, 1000, totalLength, position));
-        positionLabel.Text = string.Format((StringResolver.Resolve(963745011)), exact.ToString((StringResolver.Resolve(963740890))));
+        MainForm4.Log.Log(string.Format(StringResolver.Resolve(963758669), exact, target, position, 1000, totalLength, position));
+        positionLabel.Text = string.Format(StringResolver.Resolve(963745011), exact.ToString(StringResolver.Resolve(963740890)));
         MainForm4.Sessions.Preview.Seek(firstPosition + target);
         if (scaleMode == 1)
         {
