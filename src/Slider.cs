@@ -67,13 +67,13 @@ public sealed class Slider : Control
 	/// </summary>
 	private Rectangle thumbrect = Rectangle.Empty;
 	/// <summary>
-	/// Used to record the last position the mouse pointer was at.
+	/// Where inside the thumb the pointer grabbed it, measured from the thumb's left or top edge.
 	/// </summary>
-	private Int32 last = -1;
+	private Int32 grabOffset = -1;
 	/// <summary>
 	/// Border color of the track
 	/// </summary>
-	private Color backcolor = Color.Black;
+	private Color trackBorderColor = Color.Black;
 	/// <summary>
 	/// Fill-in color for the control
 	/// </summary>
@@ -81,7 +81,7 @@ public sealed class Slider : Control
 	/// <summary>
 	/// Border color of the thumb pointer
 	/// </summary>
-	private Color origcolor = Color.Black;
+	private Color thumbBorderColor = Color.Black;
 	/// <summary>
 	/// Colour of thumb pointer
 	/// </summary>
@@ -346,7 +346,7 @@ public sealed class Slider : Control
 	/// <param name="c">The color to assign to the border</param>
 	public void BorderColor(Color c)
 	{
-		this.backcolor = c;
+		this.trackBorderColor = c;
 		this.Invalidate();
 	}
 
@@ -356,7 +356,7 @@ public sealed class Slider : Control
 	/// <returns>Color representing border color</returns>
 	public Color BorderColor()
 	{
-		return this.backcolor;
+		return this.trackBorderColor;
 	}
 
 	/// <summary>
@@ -433,7 +433,7 @@ public sealed class Slider : Control
 	/// <param name="c">The color to assign to the thumb border</param>
 	public void ThumbColor(Color c)
 	{
-		this.origcolor = c;
+		this.thumbBorderColor = c;
 		this.Invalidate();
 	}
 
@@ -443,7 +443,7 @@ public sealed class Slider : Control
 	/// <returns>Color representing thumb border color</returns>
 	public Color ThumbColor()
 	{
-		return this.origcolor;
+		return this.thumbBorderColor;
 	}
 
 	/// <summary>
@@ -628,11 +628,11 @@ public sealed class Slider : Control
 							// Records where inside the thumb it was grabbed, so during a drag the
 							// same point of the thumb stays under the pointer instead of the thumb
 							// jumping to the cursor.
-							this.last = p.X - this.thumbrect.X;
+							this.grabOffset = p.X - this.thumbrect.X;
 							break;
 			
 						case global::Orientation.Vertical:
-							this.last = p.Y - this.thumbrect.Y;
+							this.grabOffset = p.Y - this.thumbrect.Y;
 							break;
 					}
 				}
@@ -736,20 +736,20 @@ public sealed class Slider : Control
 						switch(this.orientation)
 						{
 							case global::Orientation.Horizontal:
-								// p.X - last is the left edge the drag asks for; change is its
+								// p.X - grabOffset is the left edge the drag asks for; change is its
 								// distance from the current one, clamped the same way as a click
 								// on the track.
-								if(this.thumbrect.Right + (p.X - this.thumbrect.X - this.last) >= this.Width)
+								if(this.thumbrect.Right + (p.X - this.thumbrect.X - this.grabOffset) >= this.Width)
 								{
 									change = (this.Width - this.thumbrect.Right - 1);
 								}
-								else if(this.thumbrect.Left + (p.X - this.thumbrect.X - this.last) <= 0)
+								else if(this.thumbrect.Left + (p.X - this.thumbrect.X - this.grabOffset) <= 0)
 								{
 									change = (this.thumbrect.Left - 1) * -1;
 								}
 								else
 								{
-									change = (p.X - this.thumbrect.X - this.last);
+									change = (p.X - this.thumbrect.X - this.grabOffset);
 								}
 								
 								this.thumbrect.Offset(change, 0);
@@ -762,17 +762,17 @@ public sealed class Slider : Control
 								break;
 								
 							case global::Orientation.Vertical:
-								if(this.thumbrect.Bottom + (p.Y - this.thumbrect.Y - this.last) >= this.Height)
+								if(this.thumbrect.Bottom + (p.Y - this.thumbrect.Y - this.grabOffset) >= this.Height)
 								{
 									change = (this.Height - this.thumbrect.Bottom - 1);
 								}
-								else if(this.thumbrect.Top + (p.Y - this.thumbrect.Y - this.last) <= 0)
+								else if(this.thumbrect.Top + (p.Y - this.thumbrect.Y - this.grabOffset) <= 0)
 								{
 									change = (this.thumbrect.Top - 1) * -1;
 								}
 								else
 								{
-									change = (p.Y - this.thumbrect.Y - this.last);
+									change = (p.Y - this.thumbrect.Y - this.grabOffset);
 								}
 								
 								this.thumbrect.Offset(0, change);
@@ -951,19 +951,19 @@ public sealed class Slider : Control
 			{
 				// The track is drawn first so the thumb paints over it.
 				case ProgressMarker.Rectangle: // Draw rectangle
-					this.DrawBorderedRectangle(this.ClientRectangle, this.fillcolor, this.backcolor, g);
+					this.DrawBorderedRectangle(this.ClientRectangle, this.fillcolor, this.trackBorderColor, g);
 					
 					Region reg = new Region(this.ClientRectangle);
 					
 					Region slider = new Region(this.thumbrect);
 					
-					this.DrawBorderedRectangle(this.thumbrect, this.thumbcolor, this.origcolor, g);
+					this.DrawBorderedRectangle(this.thumbrect, this.thumbcolor, this.thumbBorderColor, g);
 					reg.Dispose();
 					slider.Dispose();
 					break;
 					
 				case ProgressMarker.Ellipse: // Draw circle
-					path = this.DrawThumbPath(this.ClientRectangle, this.backcolor, g);
+					path = this.DrawThumbPath(this.ClientRectangle, this.trackBorderColor, g);
 					reg = new Region(path);
 					this.FillRegionGradient(path, this.fillcolor, g);
 					reg.Dispose();
@@ -984,7 +984,7 @@ public sealed class Slider : Control
 						}
 					}
 					
-					GraphicsPath epath = this.DrawThumbPath(this.thumbrect, this.origcolor, g);
+					GraphicsPath epath = this.DrawThumbPath(this.thumbrect, this.thumbBorderColor, g);
 					reg = new Region(epath);
 					this.FillRegionGradient(epath, this.thumbcolor, g);
 					reg.Dispose();
