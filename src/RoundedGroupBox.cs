@@ -12,14 +12,14 @@ public sealed partial class RoundedGroupBox : GroupBox
     private SizeF labelSize;
     private GraphicsPath borderPath;
 
-    private PointF pointF1;
-    private PointF pointF2;
-    private PointF pointF3;
-    private PointF pointF4;
-    private PointF pointF5;
-    private PointF pointF6;
-    private PointF pointF7;
-    private PointF pointF8;
+    private PointF notchTopLeft;
+    private PointF notchTopRight;
+    private PointF notchRightBend;
+    private PointF boxTopRight;
+    private PointF boxBottomRight;
+    private PointF boxBottomLeft;
+    private PointF boxTopLeft;
+    private PointF notchLeftBend;
 
     /// <summary>
     /// Also the side of each corner's bounding box, so the drawn arc radius is half this value.
@@ -192,29 +192,29 @@ public sealed partial class RoundedGroupBox : GroupBox
 
         // Left edge of the label notch is max(textStart, 2 × cornerRadius). With the defaults, 25
         // > 20, so x is 25.
-        pointF1 = new PointF ( (textStart > cornerRadius * 2 ?textStart:cornerRadius * 2),Margin.Top);
+        notchTopLeft = new PointF ( (textStart > cornerRadius * 2 ?textStart:cornerRadius * 2),Margin.Top);
         // Each point is the top-left of a cornerRadius-square box for one arc. Example with a
-        // 60×13 label, radius 10 and Margin.Top 3: this x is 25+10+60=95, pointF3.y is 3+10+13=26
-        // and pointF4.y is 36.
-        pointF2 = new PointF ( pointF1.X + cornerRadius + ( labelSize.Width), Margin.Top);
-        pointF3 = new PointF ( pointF1.X + cornerRadius * 2 + ( labelSize.Width), Margin.Top + cornerRadius + ( labelSize.Height));
-        pointF4 = new PointF ( Width - cornerRadius - Margin.Right , Margin.Top + cornerRadius * 2 + ( labelSize.Height));
-        pointF5 = new PointF ( Width - cornerRadius - Margin.Right , Height - cornerRadius - Margin.Bottom );
-        pointF6 = new PointF ( Margin.Left, Height - cornerRadius - Margin.Bottom);
-        pointF7 = new PointF ( Margin.Left, Margin.Top + cornerRadius * 2 + ( labelSize.Height));
-        pointF8 = new PointF ( (textStart > cornerRadius * 2 ?textStart - cornerRadius:cornerRadius), Margin.Top + cornerRadius + ( labelSize.Height));
+        // 60×13 label, radius 10 and Margin.Top 3: this x is 25+10+60=95, notchRightBend.y is
+        // 3+10+13=26 and boxTopRight.y is 36.
+        notchTopRight = new PointF ( notchTopLeft.X + cornerRadius + ( labelSize.Width), Margin.Top);
+        notchRightBend = new PointF ( notchTopLeft.X + cornerRadius * 2 + ( labelSize.Width), Margin.Top + cornerRadius + ( labelSize.Height));
+        boxTopRight = new PointF ( Width - cornerRadius - Margin.Right , Margin.Top + cornerRadius * 2 + ( labelSize.Height));
+        boxBottomRight = new PointF ( Width - cornerRadius - Margin.Right , Height - cornerRadius - Margin.Bottom );
+        boxBottomLeft = new PointF ( Margin.Left, Height - cornerRadius - Margin.Bottom);
+        boxTopLeft = new PointF ( Margin.Left, Margin.Top + cornerRadius * 2 + ( labelSize.Height));
+        notchLeftBend = new PointF ( (textStart > cornerRadius * 2 ?textStart - cornerRadius:cornerRadius), Margin.Top + cornerRadius + ( labelSize.Height));
 
         // The arcs trace the outline clockwise. The two negative sweeps turn the other way to form
         // the notch corners around the label, and reordering them would make the path cross
         // itself.
-        borderPath.AddArc (GetRectangle (pointF1), 180, 90);
-        borderPath.AddArc (GetRectangle (pointF2), 270, 90);
-        borderPath.AddArc (GetRectangle (pointF3), 180, -90);
-        borderPath.AddArc (GetRectangle (pointF4), 270, 90);
-        borderPath.AddArc (GetRectangle (pointF5), 0, 90);
-        borderPath.AddArc (GetRectangle (pointF6), 90, 90);
-        borderPath.AddArc (GetRectangle (pointF7), 180, 90);
-        borderPath.AddArc (GetRectangle (pointF8), 90, -90);
+        borderPath.AddArc (GetRectangle (notchTopLeft), 180, 90);
+        borderPath.AddArc (GetRectangle (notchTopRight), 270, 90);
+        borderPath.AddArc (GetRectangle (notchRightBend), 180, -90);
+        borderPath.AddArc (GetRectangle (boxTopRight), 270, 90);
+        borderPath.AddArc (GetRectangle (boxBottomRight), 0, 90);
+        borderPath.AddArc (GetRectangle (boxBottomLeft), 90, 90);
+        borderPath.AddArc (GetRectangle (boxTopLeft), 180, 90);
+        borderPath.AddArc (GetRectangle (notchLeftBend), 90, -90);
         borderPath.CloseFigure ();
 
         Pen borderPen = new Pen(BorderColor());
