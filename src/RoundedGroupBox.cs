@@ -219,7 +219,7 @@ public sealed partial class RoundedGroupBox : GroupBox
 
         Pen borderPen = new Pen(BorderColor());
         borderPen.DashStyle = BorderDashStyle() ;
-        borderPen.Width = (float) BorderWidth();
+        borderPen.Width = BorderWidth();
 
         if (this.BorderDashStyle() == DashStyle.Custom )
         {
@@ -241,9 +241,9 @@ public sealed partial class RoundedGroupBox : GroupBox
             default:
                 // The gradient spans the whole control rather than the path. A zero Width or
                 // Height makes LinearGradientBrush throw ArgumentException.
-                LinearGradientBrush b = new LinearGradientBrush(new Rectangle (0,0,Width,Height),GradientStartColor() ,GradientEndColor() ,GradientAngle() );
-                e.Graphics.FillPath(b,borderPath);
-                b.Dispose();
+                LinearGradientBrush gradient = new LinearGradientBrush(new Rectangle (0,0,Width,Height),GradientStartColor() ,GradientEndColor() ,GradientAngle() );
+                e.Graphics.FillPath(gradient,borderPath);
+                gradient.Dispose();
                 break;
         }
 
