@@ -1262,13 +1262,13 @@ public sealed class Slider : Control
 			{
 				case global::Orientation.Horizontal:
 					// Draw from left to right
-					Rectangle r1 = new System.Drawing.Rectangle(
+					Rectangle leftCap = new System.Drawing.Rectangle(
 						rect.X,
 						rect.Y + 1,
 						rect.Height - 1,
 						rect.Height - 2
 					);
-					Rectangle r2 = new System.Drawing.Rectangle(
+					Rectangle rightCap = new System.Drawing.Rectangle(
 						rect.X  + rect.Width - rect.Height,
 						rect.Y + 1,
 						rect.Height - 1,
@@ -1278,10 +1278,12 @@ public sealed class Slider : Control
 					// bottom through left to top, the right arc from top through right to bottom,
 					// and the two lines join them into a pill. With a 150 by 25 rect the arcs are
 					// 24 by 23 and the right one starts at x + 125.
-					path.AddArc(r1, 90, 180);
-					path.AddLine(r1.X + r1.Width / 2 + 2, r1.Top + 1, r2.X + r2.Width / 2 - 1, r2.Top + 1);
-					path.AddArc(r2, 270, 180);
-					path.AddLine(r2.X + r2.Width / 2, r2.Bottom, r1.X + r1.Width / 2, r1.Bottom);
+					path.AddArc(leftCap, 90, 180);
+					path.AddLine(leftCap.X + leftCap.Width / 2 + 2, leftCap.Top + 1,
+						rightCap.X + rightCap.Width / 2 - 1, rightCap.Top + 1);
+					path.AddArc(rightCap, 270, 180);
+					path.AddLine(rightCap.X + rightCap.Width / 2, rightCap.Bottom,
+						leftCap.X + leftCap.Width / 2, leftCap.Bottom);
 					
 					path.CloseFigure();
 					
@@ -1292,13 +1294,13 @@ public sealed class Slider : Control
 					
 				case global::Orientation.Vertical:
 					// Draw from top down
-					Rectangle r3 = new System.Drawing.Rectangle(
+					Rectangle topCap = new System.Drawing.Rectangle(
 						rect.X + 1,
 						rect.Y,
 						rect.Width - 2,
 						rect.Width - 1
 					);
-					Rectangle r4 = new System.Drawing.Rectangle(
+					Rectangle bottomCap = new System.Drawing.Rectangle(
 						rect.X + 1,
 						(rect.Y + (rect.Height - rect.Width)),
 						rect.Width - 2,
@@ -1306,10 +1308,12 @@ public sealed class Slider : Control
 					);
 					// The top arc sweeps from left over the top to right, the bottom arc from
 					// right under to left.
-					path.AddArc(r3, 180, 180);
-					path.AddLine(r3.Right, r3.Y + r3.Height / 2, r4.Right, r4.Y + r4.Height / 2 + 1);
-					path.AddArc(r4, 0, 180);
-					path.AddLine(r4.Left + 1, r4.Y + r4.Height / 2 - 1, r3.Left + 1, r3.Y + r3.Height / 2 + 2);
+					path.AddArc(topCap, 180, 180);
+					path.AddLine(topCap.Right, topCap.Y + topCap.Height / 2,
+						bottomCap.Right, bottomCap.Y + bottomCap.Height / 2 + 1);
+					path.AddArc(bottomCap, 0, 180);
+					path.AddLine(bottomCap.Left + 1, bottomCap.Y + bottomCap.Height / 2 - 1,
+						topCap.Left + 1, topCap.Y + topCap.Height / 2 + 2);
 					
 					path.CloseFigure();
 					g.DrawPath(pen, path);
