@@ -1018,7 +1018,7 @@ public sealed class Slider : Control
 	/// <param name="g">Graphics object</param>
 	protected void DrawBorderedRectangle(System.Drawing.Rectangle rect, Color c1, Color c2, Graphics g)
 	{
-		Pen pen = new Pen(c2, (float) this.pensize);
+		Pen pen = new Pen(c2, this.pensize);
 		// GDI+ outlines cover width + 1 pixels, so one is subtracted to keep the border inside
 		// rect.
 		g.DrawRectangle(pen, new System.Drawing.Rectangle(rect.X, rect.Y, rect.Width - 1, rect.Height - 1));
@@ -1256,7 +1256,7 @@ public sealed class Slider : Control
 		
 		try
 		{
-			Pen pen = new Pen(c, (float) this.pensize + 1);
+			Pen pen = new Pen(c, this.pensize + 1);
 			
 			switch(this.orientation)
 			{
