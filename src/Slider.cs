@@ -85,7 +85,7 @@ public sealed class Slider : Control
 	/// <summary>
 	/// Colour of thumb pointer
 	/// </summary>
-	private Color thumbcolor = Color.Red;
+	private Color thumbFillColor = Color.Red;
 	/// <summary>
 	/// Pen size for drawing
 	/// </summary>
@@ -454,7 +454,7 @@ public sealed class Slider : Control
 	/// </value>
 	public void HighlightColor(Color c)
 	{
-		this.thumbcolor = c;
+		this.thumbFillColor = c;
 		this.Invalidate();
 	}
 
@@ -464,7 +464,7 @@ public sealed class Slider : Control
 	/// <returns>Color representing thumb fill color</returns>
 	public Color HighlightColor()
 	{
-		return this.thumbcolor;
+		return this.thumbFillColor;
 	}
 
 	/// <summary>
@@ -957,7 +957,7 @@ public sealed class Slider : Control
 					
 					Region slider = new Region(this.thumbrect);
 					
-					this.DrawBorderedRectangle(this.thumbrect, this.thumbcolor, this.thumbBorderColor, g);
+					this.DrawBorderedRectangle(this.thumbrect, this.thumbFillColor, this.thumbBorderColor, g);
 					reg.Dispose();
 					slider.Dispose();
 					break;
@@ -986,7 +986,7 @@ public sealed class Slider : Control
 					
 					GraphicsPath epath = this.DrawThumbPath(this.thumbrect, this.thumbBorderColor, g);
 					reg = new Region(epath);
-					this.FillRegionGradient(epath, this.thumbcolor, g);
+					this.FillRegionGradient(epath, this.thumbFillColor, g);
 					reg.Dispose();
 					epath.Dispose();
 					break;
