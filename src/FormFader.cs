@@ -131,7 +131,7 @@ public sealed class FormFader
     /// <summary>
     /// Ticks event handler which adds to the opacity of form untill it reaches mas opacity
     /// </summary>
-    private void FadeTick(object x, EventArgs e)
+    private void FadeTick(object sender, EventArgs e)
     {
         targetForm.Opacity +=this.opacityStep;
         // Form.Opacity clamps to 0..1, so this test can only pass while endOpacity is at most 1.
