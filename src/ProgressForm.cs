@@ -43,13 +43,13 @@ public sealed class ProgressForm : Form {
     private ProgressBar pbLongTask;
     private Label m22;
     public NotifyIcon trayIcon = new NotifyIcon();
-    private ContextMenu contextMenu1;
+    private ContextMenu trayMenu;
     private MenuItem menuItemRestore;
     private MenuItem menuItemStop;
 
-    private Timer timer1;
+    private Timer progressTimer;
 
-    private Timer timer2;
+    private Timer finishTimer;
     private Button m48;
     private Button m49;
     private Button m50;
@@ -123,11 +123,11 @@ public sealed class ProgressForm : Form {
         this.m21 = new Label();
         this.pbLongTask = new ProgressBar();
         this.m22 = new Label();
-        this.contextMenu1 = new ContextMenu();
+        this.trayMenu = new ContextMenu();
         this.menuItemRestore = new MenuItem();
         this.menuItemStop = new MenuItem();
-        this.timer1 = new Timer(this.components);
-        this.timer2 = new Timer(this.components);
+        this.progressTimer = new Timer(this.components);
+        this.finishTimer = new Timer(this.components);
         this.m48 = new Button();
         this.m49 = new Button();
         this.m50 = new Button();
@@ -344,34 +344,34 @@ public sealed class ProgressForm : Form {
         this.m22.TextAlign = ContentAlignment.TopRight;
 
         // 
-        // ContextMenu1
+        // TrayMenu
         // 
-        this.contextMenu1.MenuItems.AddRange(new MenuItem[] { this.menuItemRestore, this.menuItemStop });
+        this.trayMenu.MenuItems.AddRange(new MenuItem[] { this.menuItemRestore, this.menuItemStop });
 
         // 
         // MenuItemRestore
         // 
         this.menuItemRestore.Index = 0;
         this.menuItemRestore.Text = "&Restore";
-        this.menuItemRestore.Click += this.tsm_Click;
+        this.menuItemRestore.Click += this.RestoreMenuItem_Click;
 
         // 
         // MenuITemStop
         // 
         this.menuItemStop.Index = 1;
         this.menuItemStop.Text = "&Stop Process";
-        this.menuItemStop.Click += this.tsi_Click;
+        this.menuItemStop.Click += this.StopMenuItem_Click;
 
         // 
-        // Timer1
+        // ProgressTimer
         // 
-        this.timer1.Interval = 1000;
-        this.timer1.Tick += this.MainTimer_Tick;
+        this.progressTimer.Interval = 1000;
+        this.progressTimer.Tick += this.MainTimer_Tick;
 
         // 
-        // Timer2
+        // FinishTimer
         // 
-        this.timer2.Tick += this.FinishTimer_Tick;
+        this.finishTimer.Tick += this.FinishTimer_Tick;
 
         // 
         // C48
@@ -616,11 +616,11 @@ public sealed class ProgressForm : Form {
         this.Close();
     }
 
-    private void tsm_Click(object sender, EventArgs e) {
+    private void RestoreMenuItem_Click(object sender, EventArgs e) {
         this.ShowFromTray();
     }
 
-    private void tsi_Click(object sender, EventArgs e) {
+    private void StopMenuItem_Click(object sender, EventArgs e) {
         if (!this.ConfirmExit()) {
             return;
         }
@@ -657,7 +657,7 @@ public sealed class ProgressForm : Form {
         this.trayIcon.Icon = this.Icon;
         this.menuItemRestore.Text = MainForm4.Translate(1121);
         this.menuItemStop.Text = MainForm4.Translate(1122);
-        this.trayIcon.ContextMenu = this.contextMenu1;
+        this.trayIcon.ContextMenu = this.trayMenu;
         // Assigning Checked raises AutoShutdown_CheckedChanged when the value changes, which
         // writes the same setting back.
         this.cb1.Checked = MainForm4.Saves.GetAutoShutdown();
@@ -718,7 +718,7 @@ public sealed class ProgressForm : Form {
         // Initialize last bits.
         this.preview.RefreshTitle();
         this.isFinished = false;
-        this.timer2.Enabled = true;
+        this.finishTimer.Enabled = true;
     }
     public void ReleasePopup() {
         MainForm4.Accounts.RemoveInstancedDirectory(2);
@@ -738,7 +738,7 @@ public sealed class ProgressForm : Form {
     private void MainTimer_Tick(object sender, EventArgs e) {
         // The timer is off for the whole tick, so a slow Refresh or Update cannot start a second
         // tick inside this one. It is switched back on at the end whatever happens.
-        this.timer1.Enabled = false;
+        this.progressTimer.Enabled = false;
 
         try {
             MainForm4.Sessions.Encoder.Refresh();
@@ -804,17 +804,17 @@ public sealed class ProgressForm : Form {
         }
 
         // and re-enable the timer
-        this.timer1.Enabled = true;
+        this.progressTimer.Enabled = true;
     }
 
     /// <summary>
     /// This function handles becoming active again, after Encode Completion
     /// </summary>
     private void FinishTimer_Tick(object sender, EventArgs e) {
-        this.timer2.Enabled = false;
-        // timer1 is turned on only around Encoder.Finish and turned off again before the window
+        this.finishTimer.Enabled = false;
+        // progressTimer is turned on only around Encoder.Finish and turned off again before the window
         // closes, so no progress tick runs after CompleteExitWindow.
-        this.timer1.Enabled = true;
+        this.progressTimer.Enabled = true;
         this.ml5.Update();
         this.m14.Update();
         this.m19.Update();
@@ -826,7 +826,7 @@ public sealed class ProgressForm : Form {
         MainForm4.Sessions.Encoder.Finish();
 
         // Disable our main timer
-        this.timer1.Enabled = false;
+        this.progressTimer.Enabled = false;
 
         this.CompleteExitWindow(true);
     }
@@ -835,19 +835,19 @@ public sealed class ProgressForm : Form {
     /// This procedure handles the "Pause Process" Encoder Button
     /// </summary>
     private void PauseButton_Click(object sender, EventArgs e) {
-        // timer1.Enabled doubles as the running or paused state. Each branch calls TogglePause
+        // progressTimer.Enabled doubles as the running or paused state. Each branch calls TogglePause
         // exactly once, so the button text and the encoder stay matched only if they started out
         // matched.
-        if (this.timer1.Enabled) {
+        if (this.progressTimer.Enabled) {
             {
-                this.timer1.Enabled = false;
+                this.progressTimer.Enabled = false;
                 this.m49.Text = MainForm4.Translate(10011);
                 this.m49.Update();
                 Application.DoEvents();
                 MainForm4.Sessions.Encoder.TogglePause();
             }
         } else {
-            this.timer1.Enabled = true;
+            this.progressTimer.Enabled = true;
             this.m49.Text = MainForm4.Translate(10010);
             this.m49.Update();
             Application.DoEvents();
