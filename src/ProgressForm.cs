@@ -56,16 +56,16 @@ public sealed class ProgressForm : Form {
     private CheckBox cb1;
     private Button c55;
     public bool isBusy;
-    public string itemName;
-    public string itemPath;
-    public long itemCode;
+    public string codecName;
+    public string jobFile;
+    public long sourceSize;
 
     private PreviewForm preview = new PreviewForm();
     public int popupWidth;
     public int popupHeight;
-    public double secondRatio;
-    public double firstRatio;
-    public int percent;
+    public double percentDone;
+    public double outputSizePercent;
+    public int pass;
     public long receivedBytes;
     public long totalBytes;
     public string statusTextLine1;
@@ -680,9 +680,9 @@ public sealed class ProgressForm : Form {
         this.ReInitLabels();
         this.isBusy = true;
 
-        this.itemName = codecname;
-        this.itemCode = sourcesize;
-        this.itemPath = jobfile;
+        this.codecName = codecname;
+        this.sourceSize = sourcesize;
+        this.jobFile = jobfile;
         // Directory slots 2 to 5 are the same ones ReleasePopup removes, so the two index lists
         // must stay in step.
         string outjobname = MainForm4.Accounts.AssureInstancedDirectory(2);
@@ -744,22 +744,22 @@ public sealed class ProgressForm : Form {
             MainForm4.Sessions.Encoder.Refresh();
 
             // keep track of the pass we're on.
-            this.percent = Convert.ToInt32(MainForm4.Sessions.Encoder.CacheRead(0));
-            this.m22.Text = string.Format("PASS {0}", this.percent);
+            this.pass = Convert.ToInt32(MainForm4.Sessions.Encoder.CacheRead(0));
+            this.m22.Text = string.Format("PASS {0}", this.pass);
             // This uses the same number as the PASS text. A value outside 0..100 throws, and the
             // empty catch then skips the remaining fields for this tick.
-            this.pbLongTask.Value = this.percent;
+            this.pbLongTask.Value = this.pass;
 
             // Video Compression
-            this.firstRatio = Convert.ToDouble(MainForm4.Sessions.Encoder.CacheRead(1)) / 100;
-            this.m21.Text = string.Format("{0}%", this.firstRatio.ToString("f2"));
+            this.outputSizePercent = Convert.ToDouble(MainForm4.Sessions.Encoder.CacheRead(1)) / 100;
+            this.m21.Text = string.Format("{0}%", this.outputSizePercent.ToString("f2"));
 
             // Current Encoding Instructions
             this.m10.Text = MainForm4.Sessions.Encoder.CacheRead(2);
 
             // Overall Progress
-            this.secondRatio = Convert.ToDouble(MainForm4.Sessions.Encoder.CacheRead(3)) / 100;
-            this.m12.Text = string.Format("{0}%", this.secondRatio.ToString("f2"));
+            this.percentDone = Convert.ToDouble(MainForm4.Sessions.Encoder.CacheRead(3)) / 100;
+            this.m12.Text = string.Format("{0}%", this.percentDone.ToString("f2"));
             // A count that isn't a number throws here, and the byte labels plus the popup size keep
             // their earlier values.
             this.receivedBytes = Convert.ToInt64(MainForm4.Sessions.Encoder.CacheRead(4));
@@ -770,7 +770,7 @@ public sealed class ProgressForm : Form {
             if (this.statusTextLine1 == string.Empty) {
                 string tmpname = MainForm4.Sessions.Encoder.CacheRead(9);
 
-                string tmpcache = MainForm4.Sessions.Encoder.CacheRead(10);
+                string outputName = MainForm4.Sessions.Encoder.CacheRead(10);
 
                 // Text State
                 if (TextUtil.Mid(tmpname, 1, 1) == "X") {
@@ -788,7 +788,7 @@ public sealed class ProgressForm : Form {
                 if (TextUtil.Mid(tmpname, 1, 1) == "D") {
                     this.statusTextLine1 = TextUtil.Mid(tmpname, 2) + " " + MainForm4.Translate(1125) + " ";
                 }
-                this.statusTextLine2 = tmpcache;
+                this.statusTextLine2 = outputName;
                 this.ml1.Text = this.statusTextLine1;
                 this.ml3.Text = this.statusTextLine2;
             }
