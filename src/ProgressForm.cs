@@ -51,9 +51,9 @@ public sealed class ProgressForm : Form {
 
     private Timer finishTimer;
     private Button m48;
-    private Button m49;
+    private Button pauseButton;
     private Button m50;
-    private CheckBox cb1;
+    private CheckBox autoShutdownCheckBox;
     private Button c55;
     public bool isBusy;
     public string codecName;
@@ -129,9 +129,9 @@ public sealed class ProgressForm : Form {
         this.progressTimer = new Timer(this.components);
         this.finishTimer = new Timer(this.components);
         this.m48 = new Button();
-        this.m49 = new Button();
+        this.pauseButton = new Button();
         this.m50 = new Button();
-        this.cb1 = new CheckBox();
+        this.autoShutdownCheckBox = new CheckBox();
         this.c55 = new Button();
         this.SuspendLayout();
 
@@ -386,16 +386,16 @@ public sealed class ProgressForm : Form {
         this.m48.Click += this.PreviewButton_Click;
 
         // 
-        // C49
+        // PauseButton
         // 
-        this.m49.Cursor = Cursors.Hand;
-        this.m49.FlatStyle = FlatStyle.System;
-        this.m49.Location = new Point(201, 216);
-        this.m49.Name = "m49";
-        this.m49.Size = new Size(120, 23);
-        this.m49.TabIndex = 35;
-        this.m49.Text = "m49";
-        this.m49.Click += this.PauseButton_Click;
+        this.pauseButton.Cursor = Cursors.Hand;
+        this.pauseButton.FlatStyle = FlatStyle.System;
+        this.pauseButton.Location = new Point(201, 216);
+        this.pauseButton.Name = "pauseButton";
+        this.pauseButton.Size = new Size(120, 23);
+        this.pauseButton.TabIndex = 35;
+        this.pauseButton.Text = "m49";
+        this.pauseButton.Click += this.PauseButton_Click;
 
         // 
         // C50
@@ -410,15 +410,15 @@ public sealed class ProgressForm : Form {
         this.m50.Click += this.StopButton_Click;
 
         // 
-        // CB1
+        // AutoShutdownCheckBox
         // 
-        this.cb1.FlatStyle = FlatStyle.System;
-        this.cb1.Location = new Point(8, 186);
-        this.cb1.Name = "cb1";
-        this.cb1.Size = new Size(313, 24);
-        this.cb1.TabIndex = 37;
-        this.cb1.Text = "cb1";
-        this.cb1.CheckedChanged += this.AutoShutdown_CheckedChanged;
+        this.autoShutdownCheckBox.FlatStyle = FlatStyle.System;
+        this.autoShutdownCheckBox.Location = new Point(8, 186);
+        this.autoShutdownCheckBox.Name = "autoShutdownCheckBox";
+        this.autoShutdownCheckBox.Size = new Size(313, 24);
+        this.autoShutdownCheckBox.TabIndex = 37;
+        this.autoShutdownCheckBox.Text = "cb1";
+        this.autoShutdownCheckBox.CheckedChanged += this.AutoShutdown_CheckedChanged;
 
         // 
         // C55
@@ -438,9 +438,9 @@ public sealed class ProgressForm : Form {
         this.BackColor = SystemColors.GradientInactiveCaption;
         this.ClientSize = new Size(337, 278);
         this.Controls.Add(this.c55);
-        this.Controls.Add(this.cb1);
+        this.Controls.Add(this.autoShutdownCheckBox);
         this.Controls.Add(this.m50);
-        this.Controls.Add(this.m49);
+        this.Controls.Add(this.pauseButton);
         this.Controls.Add(this.m48);
         this.Controls.Add(this.m22);
         this.Controls.Add(this.pbLongTask);
@@ -561,8 +561,8 @@ public sealed class ProgressForm : Form {
         // Update repaints each button at once, so the disabled state shows before DoEvents and
         // Close.
         this.m50.Update();
-        this.m49.Enabled = false;
-        this.m49.Update();
+        this.pauseButton.Enabled = false;
+        this.pauseButton.Update();
         this.m48.Enabled = false;
         this.m48.Update();
         this.c55.Enabled = false;
@@ -585,8 +585,8 @@ public sealed class ProgressForm : Form {
         // This is a common thread-based abort issue.  They WILL be enabled "on the fly" by the event handler.
         this.m50.Enabled = false;
         this.m50.Update();
-        this.m49.Enabled = false;
-        this.m49.Update();
+        this.pauseButton.Enabled = false;
+        this.pauseButton.Update();
         this.m48.Enabled = false;
         this.m48.Update();
         this.c55.Enabled = false;
@@ -644,9 +644,9 @@ public sealed class ProgressForm : Form {
         this.ml5.Text = MainForm4.Translate(1101);
         this.m14.Text = MainForm4.Translate(1102);
         this.m19.Text = MainForm4.Translate(1103);
-        this.cb1.Text = MainForm4.Translate(1105);
+        this.autoShutdownCheckBox.Text = MainForm4.Translate(1105);
         this.m48.Text = MainForm4.Translate(10009);
-        this.m49.Text = MainForm4.Translate(10007);
+        this.pauseButton.Text = MainForm4.Translate(10007);
         this.m50.Text = MainForm4.Translate(10008);
         this.c55.Text = MainForm4.Translate(10034);
         this.ml7.Text = MainForm4.Translate(1108);
@@ -660,7 +660,7 @@ public sealed class ProgressForm : Form {
         this.trayIcon.ContextMenu = this.trayMenu;
         // Assigning Checked raises AutoShutdown_CheckedChanged when the value changes, which
         // writes the same setting back.
-        this.cb1.Checked = MainForm4.Saves.GetAutoShutdown();
+        this.autoShutdownCheckBox.Checked = MainForm4.Saves.GetAutoShutdown();
         // From here on the form refuses to close until one of the exit methods clears this flag.
         this.isBusy = true;
         this.ReInitLabels();
@@ -818,7 +818,7 @@ public sealed class ProgressForm : Form {
         this.ml5.Update();
         this.m14.Update();
         this.m19.Update();
-        this.cb1.Update();
+        this.autoShutdownCheckBox.Update();
         this.Update();
         Application.DoEvents();
 
@@ -841,15 +841,15 @@ public sealed class ProgressForm : Form {
         if (this.progressTimer.Enabled) {
             {
                 this.progressTimer.Enabled = false;
-                this.m49.Text = MainForm4.Translate(10011);
-                this.m49.Update();
+                this.pauseButton.Text = MainForm4.Translate(10011);
+                this.pauseButton.Update();
                 Application.DoEvents();
                 MainForm4.Sessions.Encoder.TogglePause();
             }
         } else {
             this.progressTimer.Enabled = true;
-            this.m49.Text = MainForm4.Translate(10010);
-            this.m49.Update();
+            this.pauseButton.Text = MainForm4.Translate(10010);
+            this.pauseButton.Update();
             Application.DoEvents();
             MainForm4.Sessions.Encoder.TogglePause();
         }
@@ -872,7 +872,7 @@ public sealed class ProgressForm : Form {
     /// This handles the auto-shutdown option... when it changes, the setting is stored.
     /// </summary>
     private void AutoShutdown_CheckedChanged(object sender, EventArgs e) {
-        MainForm4.Saves.SetAutoShutdown(this.cb1.Checked);
+        MainForm4.Saves.SetAutoShutdown(this.autoShutdownCheckBox.Checked);
     }
 
     /// <summary>
@@ -890,6 +890,6 @@ public sealed class ProgressForm : Form {
     public bool IsOptionChecked() {
         // Reads the live checkbox, so the result matches what SetAutoShutdown last stored unless
         // the saved setting was changed somewhere else.
-        return this.cb1.Checked;
+        return this.autoShutdownCheckBox.Checked;
     }
 }
