@@ -768,25 +768,25 @@ public sealed class ProgressForm : Form {
             this.m18.Text = TextUtil.FormatBytes(this.totalBytes);
 
             if (this.statusTextLine1 == string.Empty) {
-                string tmpname = MainForm4.Sessions.Encoder.CacheRead(9);
+                string status = MainForm4.Sessions.Encoder.CacheRead(9);
 
                 string outputName = MainForm4.Sessions.Encoder.CacheRead(10);
 
                 // Text State
-                if (TextUtil.Mid(tmpname, 1, 1) == "X") {
+                if (TextUtil.Mid(status, 1, 1) == "X") {
                     this.statusTextLine1 = MainForm4.Translate(1106);
                 }
-                if (TextUtil.Mid(tmpname, 1, 1) == "W") {
+                if (TextUtil.Mid(status, 1, 1) == "W") {
                     this.statusTextLine1 = MainForm4.Translate(1107);
                 }
-                if (TextUtil.Mid(tmpname, 1, 1) == "H") {
-                    this.statusTextLine1 = TextUtil.Mid(tmpname, 2) + " " + MainForm4.Translate(1123) + " ";
+                if (TextUtil.Mid(status, 1, 1) == "H") {
+                    this.statusTextLine1 = TextUtil.Mid(status, 2) + " " + MainForm4.Translate(1123) + " ";
                 }
-                if (TextUtil.Mid(tmpname, 1, 1) == "J") {
-                    this.statusTextLine1 = TextUtil.Mid(tmpname, 2) + " " + MainForm4.Translate(1124) + " ";
+                if (TextUtil.Mid(status, 1, 1) == "J") {
+                    this.statusTextLine1 = TextUtil.Mid(status, 2) + " " + MainForm4.Translate(1124) + " ";
                 }
-                if (TextUtil.Mid(tmpname, 1, 1) == "D") {
-                    this.statusTextLine1 = TextUtil.Mid(tmpname, 2) + " " + MainForm4.Translate(1125) + " ";
+                if (TextUtil.Mid(status, 1, 1) == "D") {
+                    this.statusTextLine1 = TextUtil.Mid(status, 2) + " " + MainForm4.Translate(1125) + " ";
                 }
                 this.statusTextLine2 = outputName;
                 this.ml1.Text = this.statusTextLine1;
