@@ -66,7 +66,7 @@ public sealed class ProgressForm : Form {
     public double percentDone;
     public double outputSizePercent;
     public int pass;
-    public long receivedBytes;
+    public long writtenBytes;
     public long totalBytes;
     public string statusTextLine1;
     public string statusTextLine2;
@@ -762,8 +762,8 @@ public sealed class ProgressForm : Form {
             this.m12.Text = string.Format("{0}%", this.percentDone.ToString("f2"));
             // A count that isn't a number throws here, and the byte labels plus the popup size keep
             // their earlier values.
-            this.receivedBytes = Convert.ToInt64(MainForm4.Sessions.Encoder.CacheRead(4));
-            this.m16.Text = TextUtil.FormatBytes(this.receivedBytes);
+            this.writtenBytes = Convert.ToInt64(MainForm4.Sessions.Encoder.CacheRead(4));
+            this.m16.Text = TextUtil.FormatBytes(this.writtenBytes);
             this.totalBytes = Convert.ToInt64(MainForm4.Sessions.Encoder.CacheRead(5));
             this.m18.Text = TextUtil.FormatBytes(this.totalBytes);
 
