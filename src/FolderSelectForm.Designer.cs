@@ -16,21 +16,21 @@ public sealed partial class FolderSelectForm
     private void InitializeComponent()
     {
         components = new System.ComponentModel.Container();
-        label1 = new Label();
+        labelAudio = new Label();
         checkedListAudio = new CheckedListBox();
-        label3 = new Label();
-        txtOpfscFile = new TextBox();
+        labelFolder = new Label();
+        txtFolder = new TextBox();
         buttonOk = new Button();
         btnCancel = new Button();
-        folderBrowserDialog1 = new FolderBrowserDialog();
+        folderBrowserDialog = new FolderBrowserDialog();
         SuspendLayout();
-        label3.Location = new Point(12, 12);
-        label3.Size = new Size(330, 16);
-        txtOpfscFile.Location = new Point(12, 30);
-        txtOpfscFile.Size = new Size(330, 20);
-        txtOpfscFile.TabIndex = 0;
-        label1.Location = new Point(12, 60);
-        label1.Size = new Size(330, 16);
+        labelFolder.Location = new Point(12, 12);
+        labelFolder.Size = new Size(330, 16);
+        txtFolder.Location = new Point(12, 30);
+        txtFolder.Size = new Size(330, 20);
+        txtFolder.TabIndex = 0;
+        labelAudio.Location = new Point(12, 60);
+        labelAudio.Size = new Size(330, 16);
         checkedListAudio.Location = new Point(12, 78);
         checkedListAudio.Size = new Size(330, 49);
         checkedListAudio.TabIndex = 1;
@@ -45,9 +45,9 @@ public sealed partial class FolderSelectForm
         AcceptButton = buttonOk;
         CancelButton = btnCancel;
         ClientSize = new Size(354, 171);
-        Controls.Add(label3);
-        Controls.Add(txtOpfscFile);
-        Controls.Add(label1);
+        Controls.Add(labelFolder);
+        Controls.Add(txtFolder);
+        Controls.Add(labelAudio);
         Controls.Add(checkedListAudio);
         Controls.Add(buttonOk);
         Controls.Add(btnCancel);
@@ -66,7 +66,7 @@ public sealed partial class FolderSelectForm
     public void Prepare()
     {
         SelectedPath = string.Empty;
-        txtOpfscFile.Text = string.Empty;
+        txtFolder.Text = string.Empty;
         CellList files = new CellList();
         files.Add(TextUtil.Combine(MainForm4.Paths.GetBaseFolder(), StringResolver.Resolve(963763889)));
         checkedListAudio.Items.Clear();
@@ -78,13 +78,13 @@ public sealed partial class FolderSelectForm
     /// </summary>
     private void buttonOk_Click(object sender, EventArgs e)
     {
-        if (!TextUtil.DirectoryExists(txtOpfscFile.Text) && folderBrowserDialog1.ShowDialog(this) == DialogResult.OK)
+        if (!TextUtil.DirectoryExists(txtFolder.Text) && folderBrowserDialog.ShowDialog(this) == DialogResult.OK)
         {
-            txtOpfscFile.Text = folderBrowserDialog1.SelectedPath;
+            txtFolder.Text = folderBrowserDialog.SelectedPath;
         }
-        if (TextUtil.DirectoryExists(txtOpfscFile.Text))
+        if (TextUtil.DirectoryExists(txtFolder.Text))
         {
-            SelectedPath = txtOpfscFile.Text;
+            SelectedPath = txtFolder.Text;
             Close();
         }
     }

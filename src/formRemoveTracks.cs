@@ -74,19 +74,19 @@ public sealed partial class FolderSelectForm : System.Windows.Forms.Form
 {
 	private System.ComponentModel.IContainer components;
 
-	private System.Windows.Forms.Label label1;
+	private System.Windows.Forms.Label labelAudio;
 
 	private System.Windows.Forms.CheckedListBox checkedListAudio;
 
-	private System.Windows.Forms.Label label3;
+	private System.Windows.Forms.Label labelFolder;
 
-	private System.Windows.Forms.TextBox txtOpfscFile;
+	private System.Windows.Forms.TextBox txtFolder;
 
 	private System.Windows.Forms.Button buttonOk;
 
 	private System.Windows.Forms.Button btnCancel;
 
-	private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog1;
+	private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog;
 
 	public FolderSelectForm() : base()
 	{
@@ -96,8 +96,8 @@ public sealed partial class FolderSelectForm : System.Windows.Forms.Form
 		FormPainter.ApplyTheme(this);
 		btnCancel.Text = MainForm4.Translate(10024);
 		buttonOk.Text = MainForm4.Translate(10003);
-		label1.Text = MainForm4.Translate(3023);
-		label3.Text = MainForm4.Translate(3022);
+		labelAudio.Text = MainForm4.Translate(3023);
+		labelFolder.Text = MainForm4.Translate(3022);
 	}
 
 	protected override void Dispose(bool disposing)

@@ -65,7 +65,7 @@ public class BackupTests : TestSupport
             FolderSelectForm dialog = Application.OpenForms.OfType<FolderSelectForm>().FirstOrDefault();
             if (dialog != null)
             {
-                Field<TextBox>(dialog, "txtOpfscFile").Text = source;
+                Field<TextBox>(dialog, "txtFolder").Text = source;
                 Field<Button>(dialog, "buttonOk").PerformClick();
             }
             return dialog != null;
