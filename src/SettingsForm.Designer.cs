@@ -11,42 +11,42 @@ public sealed partial class SettingsForm
     private void InitilizeComponents()
     {
         this.components = new System.ComponentModel.Container();
-        this.groupTempFolder = new System.Windows.Forms.GroupBox();
-        this.txtTempFolder = new System.Windows.Forms.TextBox();
-        this.groupBox2 = new System.Windows.Forms.GroupBox();
+        this.groupSource = new System.Windows.Forms.GroupBox();
+        this.txtSource = new System.Windows.Forms.TextBox();
+        this.groupFoldersAndFiles = new System.Windows.Forms.GroupBox();
         this.chkPriority = new System.Windows.Forms.CheckBox();
         this.btnCancel = new System.Windows.Forms.Button();
-        this.treeviewHelp = new System.Windows.Forms.TreeView();
-        this.checkedListInputFormats = new System.Windows.Forms.CheckedListBox();
-        this.checkedListOutputFormats = new System.Windows.Forms.CheckedListBox();
-        this.groupTempFolder.SuspendLayout();
-        this.groupBox2.SuspendLayout();
+        this.treeSource = new System.Windows.Forms.TreeView();
+        this.checkedListTitles = new System.Windows.Forms.CheckedListBox();
+        this.checkedListTracks = new System.Windows.Forms.CheckedListBox();
+        this.groupSource.SuspendLayout();
+        this.groupFoldersAndFiles.SuspendLayout();
         this.SuspendLayout();
-        this.groupTempFolder.Controls.Add(this.txtTempFolder);
-        this.groupTempFolder.Location = new System.Drawing.Point(12, 8);
-        this.groupTempFolder.Size = new System.Drawing.Size(560, 48);
-        this.groupTempFolder.Text = "Source";
-        this.txtTempFolder.Location = new System.Drawing.Point(10, 18);
-        this.txtTempFolder.ReadOnly = true;
-        this.txtTempFolder.Size = new System.Drawing.Size(540, 20);
-        this.treeviewHelp.HideSelection = false;
-        this.treeviewHelp.Location = new System.Drawing.Point(12, 64);
-        this.treeviewHelp.Size = new System.Drawing.Size(270, 300);
-        this.groupBox2.Controls.Add(this.checkedListInputFormats);
-        this.groupBox2.Controls.Add(this.checkedListOutputFormats);
-        this.groupBox2.Controls.Add(this.chkPriority);
-        this.groupBox2.Location = new System.Drawing.Point(292, 60);
-        this.groupBox2.Size = new System.Drawing.Size(280, 304);
-        this.groupBox2.Text = "Folders and files";
-        this.checkedListInputFormats.CheckOnClick = true;
-        this.checkedListInputFormats.Location = new System.Drawing.Point(10, 18);
-        this.checkedListInputFormats.Size = new System.Drawing.Size(125, 244);
-        this.checkedListInputFormats.SelectedIndexChanged += delegate { MainForm4.Sessions.FillSecondaryList(checkedListInputFormats, checkedListOutputFormats); };
-        this.checkedListInputFormats.ItemCheck += delegate(object sender, ItemCheckEventArgs e) { MainForm4.Sessions.WriteFlag(StringResolver.Resolve(963744907), e.Index, e.NewValue == CheckState.Checked); };
-        this.checkedListOutputFormats.CheckOnClick = true;
-        this.checkedListOutputFormats.Location = new System.Drawing.Point(145, 18);
-        this.checkedListOutputFormats.Size = new System.Drawing.Size(125, 244);
-        this.checkedListOutputFormats.ItemCheck += delegate(object sender, ItemCheckEventArgs e) { MainForm4.Sessions.WriteFlag(StringResolver.Resolve(963744989), e.Index, e.NewValue == CheckState.Checked); };
+        this.groupSource.Controls.Add(this.txtSource);
+        this.groupSource.Location = new System.Drawing.Point(12, 8);
+        this.groupSource.Size = new System.Drawing.Size(560, 48);
+        this.groupSource.Text = "Source";
+        this.txtSource.Location = new System.Drawing.Point(10, 18);
+        this.txtSource.ReadOnly = true;
+        this.txtSource.Size = new System.Drawing.Size(540, 20);
+        this.treeSource.HideSelection = false;
+        this.treeSource.Location = new System.Drawing.Point(12, 64);
+        this.treeSource.Size = new System.Drawing.Size(270, 300);
+        this.groupFoldersAndFiles.Controls.Add(this.checkedListTitles);
+        this.groupFoldersAndFiles.Controls.Add(this.checkedListTracks);
+        this.groupFoldersAndFiles.Controls.Add(this.chkPriority);
+        this.groupFoldersAndFiles.Location = new System.Drawing.Point(292, 60);
+        this.groupFoldersAndFiles.Size = new System.Drawing.Size(280, 304);
+        this.groupFoldersAndFiles.Text = "Folders and files";
+        this.checkedListTitles.CheckOnClick = true;
+        this.checkedListTitles.Location = new System.Drawing.Point(10, 18);
+        this.checkedListTitles.Size = new System.Drawing.Size(125, 244);
+        this.checkedListTitles.SelectedIndexChanged += delegate { MainForm4.Sessions.FillSecondaryList(checkedListTitles, checkedListTracks); };
+        this.checkedListTitles.ItemCheck += delegate(object sender, ItemCheckEventArgs e) { MainForm4.Sessions.WriteFlag(StringResolver.Resolve(963744907), e.Index, e.NewValue == CheckState.Checked); };
+        this.checkedListTracks.CheckOnClick = true;
+        this.checkedListTracks.Location = new System.Drawing.Point(145, 18);
+        this.checkedListTracks.Size = new System.Drawing.Size(125, 244);
+        this.checkedListTracks.ItemCheck += delegate(object sender, ItemCheckEventArgs e) { MainForm4.Sessions.WriteFlag(StringResolver.Resolve(963744989), e.Index, e.NewValue == CheckState.Checked); };
         this.chkPriority.Location = new System.Drawing.Point(10, 272);
         this.chkPriority.Size = new System.Drawing.Size(260, 24);
         this.chkPriority.Text = "Priority";
@@ -56,9 +56,9 @@ public sealed partial class SettingsForm
         this.btnCancel.Text = "Close";
         this.CancelButton = this.btnCancel;
         this.ClientSize = new System.Drawing.Size(584, 408);
-        this.Controls.Add(this.groupTempFolder);
-        this.Controls.Add(this.treeviewHelp);
-        this.Controls.Add(this.groupBox2);
+        this.Controls.Add(this.groupSource);
+        this.Controls.Add(this.treeSource);
+        this.Controls.Add(this.groupFoldersAndFiles);
         this.Controls.Add(this.btnCancel);
         this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedDialog;
         this.MaximizeBox = false;
@@ -66,9 +66,9 @@ public sealed partial class SettingsForm
         this.ShowInTaskbar = false;
         this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
         this.Text = "Directories";
-        this.groupTempFolder.ResumeLayout(false);
-        this.groupTempFolder.PerformLayout();
-        this.groupBox2.ResumeLayout(false);
+        this.groupSource.ResumeLayout(false);
+        this.groupSource.PerformLayout();
+        this.groupFoldersAndFiles.ResumeLayout(false);
         this.ResumeLayout(false);
     }
 
@@ -119,9 +119,9 @@ public sealed partial class SettingsForm
             return false;
         }
         MainForm4.Options.SetSourceFile(file);
-        txtTempFolder.Text = file;
-        MainForm4.Sessions.FillTree(treeviewHelp);
-        MainForm4.Sessions.LoadCheckLists(checkedListInputFormats, checkedListOutputFormats, file);
+        txtSource.Text = file;
+        MainForm4.Sessions.FillTree(treeSource);
+        MainForm4.Sessions.LoadCheckLists(checkedListTitles, checkedListTracks, file);
         return true;
     }
 
@@ -135,6 +135,6 @@ public sealed partial class SettingsForm
     /// </summary>
     public bool HasSelection()
     {
-        return IsLoaded() && checkedListInputFormats.CheckedItems.Count > 0;
+        return IsLoaded() && checkedListTitles.CheckedItems.Count > 0;
     }
 }

@@ -114,21 +114,21 @@ public sealed partial class SettingsForm : System.Windows.Forms.Form
 {
 	private System.ComponentModel.IContainer components;
 
-	private System.Windows.Forms.GroupBox groupTempFolder;
+	private System.Windows.Forms.GroupBox groupSource;
 
-	private System.Windows.Forms.TextBox txtTempFolder;
+	private System.Windows.Forms.TextBox txtSource;
 
-	private System.Windows.Forms.GroupBox groupBox2;
+	private System.Windows.Forms.GroupBox groupFoldersAndFiles;
 
 	private System.Windows.Forms.CheckBox chkPriority;
 
 	private System.Windows.Forms.Button btnCancel;
 
-	private System.Windows.Forms.TreeView treeviewHelp;
+	private System.Windows.Forms.TreeView treeSource;
 
-	private System.Windows.Forms.CheckedListBox checkedListInputFormats;
+	private System.Windows.Forms.CheckedListBox checkedListTitles;
 
-	private System.Windows.Forms.CheckedListBox checkedListOutputFormats;
+	private System.Windows.Forms.CheckedListBox checkedListTracks;
 
 	public string Title;
 

@@ -144,9 +144,9 @@ public class StoreTests : TestSupport
             string[] shown = null;
             WhenOpen("SettingsForm", selector =>
             {
-                TreeView tree = Field<TreeView>(selector, "treeviewHelp");
+                TreeView tree = Field<TreeView>(selector, "treeSource");
                 shown = new[] { tree.Nodes[0].Text, tree.Nodes[0].Nodes[0].Text, tree.SelectedNode.Text };
-                Field<CheckedListBox>(selector, "checkedListOutputFormats").SetItemChecked(0, false);
+                Field<CheckedListBox>(selector, "checkedListTracks").SetItemChecked(0, false);
                 Field<Button>(selector, "btnCancel").PerformClick();
             });
             Field<Button>(form, "drivesListBox").PerformClick();
@@ -154,7 +154,7 @@ public class StoreTests : TestSupport
             bool[] ticks = null;
             WhenOpen("SettingsForm", selector =>
             {
-                ticks = new[] { Field<CheckedListBox>(selector, "checkedListInputFormats").GetItemChecked(0), Field<CheckedListBox>(selector, "checkedListOutputFormats").GetItemChecked(0) };
+                ticks = new[] { Field<CheckedListBox>(selector, "checkedListTitles").GetItemChecked(0), Field<CheckedListBox>(selector, "checkedListTracks").GetItemChecked(0) };
                 Field<Button>(selector, "btnCancel").PerformClick();
             });
             Field<Button>(form, "drivesListBox").PerformClick();
@@ -170,7 +170,7 @@ public class StoreTests : TestSupport
         using (SettingsForm selector = new SettingsForm())
         {
             selector.OpenImage(first);
-            Field<CheckedListBox>(selector, "checkedListInputFormats").SetItemChecked(0, false);
+            Field<CheckedListBox>(selector, "checkedListTitles").SetItemChecked(0, false);
             Assert.False(selector.HasSelection());
             Assert.True(selector.OpenImage(MakeImage("second")));
             Assert.True(selector.OpenImage(first));
