@@ -26,13 +26,13 @@ public sealed class TransferForm : System.Windows.Forms.Form
 	private System.Windows.Forms.RadioButton driveRadioButton;
 	private System.Windows.Forms.Button browseButton;
 	private System.Windows.Forms.ComboBox titlesComboBox;
-	private System.Windows.Forms.Button refreshButton;
+	private System.Windows.Forms.Button browseDestinationButton;
 	private System.Windows.Forms.TextBox destinationTextBox;
 	private System.Windows.Forms.ComboBox drivesComboBox;
-	private System.Windows.Forms.Button browseDestinationButton;
+	private System.Windows.Forms.Button startButton;
 	private System.Windows.Forms.FolderBrowserDialog folderBrowserDialog;
 	private System.Windows.Forms.OpenFileDialog openFileDialog;
-	private System.Windows.Forms.Button lowSpaceButton;
+	private System.Windows.Forms.Button startToolButton;
 	private RoundedGroupBox glassPanelSource;
 	private RoundedGroupBox glassPanelOptions;
 	private RoundedGroupBox glassPanelPourcent;
@@ -54,9 +54,9 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		glassPanelOptions.Text = MainForm4.Translate( 1004 );
 		browseButton.Text = MainForm4.Translate( 10033 );
 		glassPanelPourcent.Text = MainForm4.Translate( 1005 );
-		refreshButton.Text = MainForm4.Translate( 10003 );
-		browseDestinationButton.Text = MainForm4.Translate( 10005 );
-		lowSpaceButton.Text = MainForm4.Translate( 10021 );
+		browseDestinationButton.Text = MainForm4.Translate( 10003 );
+		startButton.Text = MainForm4.Translate( 10005 );
+		startToolButton.Text = MainForm4.Translate( 10021 );
 		imageTextBox.Text = string.Empty;
 		destinationTextBox.Text = string.Empty;
 		if( !MainForm4.Sessions.IsConfigured() ) {
@@ -82,14 +82,14 @@ public sealed class TransferForm : System.Windows.Forms.Form
 			imageTextBox.Enabled = false;
 			convertButton.Enabled = false;
 			drivesComboBox.Enabled = true;
-			lowSpaceButton.Visible = false;
+			startToolButton.Visible = false;
 			return;
 		}
 		ProcessSourceFile();
 		imageTextBox.Enabled = true;
 		convertButton.Enabled = true;
 		drivesComboBox.Enabled = false;
-		lowSpaceButton.Visible = true;
+		startToolButton.Visible = true;
 	} //end optionRadioButton_CheckedChanged
 
 	private void convertButton_Click( object sender, EventArgs e ) {
@@ -153,7 +153,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 			titlesComboBox.SelectedIndex = MainForm4.Saves.GetProfileIndex() >= 0 && MainForm4.Saves.GetProfileIndex() < titlesComboBox.Items.Count ? MainForm4.Saves.GetProfileIndex() : defaultIndex;
 	} //end LoadCategories
 
-	private void refreshButton_Click( object sender, EventArgs e ) {
+	private void browseDestinationButton_Click( object sender, EventArgs e ) {
 		MainForm4.Log.LogSection( StringResolver.Resolve( 963744456 ) );
 		if( TextUtil.DirectoryExists( destinationTextBox.Text ) )
 			folderBrowserDialog.SelectedPath = destinationTextBox.Text;
@@ -161,7 +161,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 			return;
 		destinationTextBox.Text = folderBrowserDialog.SelectedPath;
 		MainForm4.Saves.SaveDestination( destinationTextBox.Text );
-	} //end refreshButton_Click
+	} //end browseDestinationButton_Click
 
 	public bool IsInputValid() {
 		MainForm4.Log.LogSection( StringResolver.Resolve( 963744471 ) );
@@ -216,7 +216,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		this.Visible = true;
 	} //end drivesListBox_Click
 
-	private void browseDestinationButton_Click( object sender, EventArgs e ) {
+	private void startButton_Click( object sender, EventArgs e ) {
 		MainForm4.Log.LogSection( StringResolver.Resolve( 963743043 ) );
 		if( !IsInputValid() )
 			return;
@@ -228,7 +228,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 			ApplyDirect();
 		this.Enabled = true;
 		Application.DoEvents();
-	} //end browseDestinationButton_Click
+	} //end startButton_Click
 
 	public void ImportFiles() {
 		MainForm4.Log.LogSection( StringResolver.Resolve( 963743145 ) );
@@ -487,10 +487,10 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		this.folderBrowserDialog = new System.Windows.Forms.FolderBrowserDialog();
 		this.openFileDialog = new System.Windows.Forms.OpenFileDialog();
 		this.glassPanelPourcent = new RoundedGroupBox();
-		this.refreshButton = new System.Windows.Forms.Button();
-		this.destinationTextBox = new System.Windows.Forms.TextBox();
 		this.browseDestinationButton = new System.Windows.Forms.Button();
-		this.lowSpaceButton = new System.Windows.Forms.Button();
+		this.destinationTextBox = new System.Windows.Forms.TextBox();
+		this.startButton = new System.Windows.Forms.Button();
+		this.startToolButton = new System.Windows.Forms.Button();
 		this.glassPanelOptions = new RoundedGroupBox();
 		this.browseButton = new System.Windows.Forms.Button();
 		this.titlesComboBox = new System.Windows.Forms.ComboBox();
@@ -509,10 +509,10 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		// glassPanelPourcent
 		// 
 		this.glassPanelPourcent.BackColor = System.Drawing.Color.Transparent;
-		this.glassPanelPourcent.Controls.Add( this.refreshButton );
-		this.glassPanelPourcent.Controls.Add( this.destinationTextBox );
 		this.glassPanelPourcent.Controls.Add( this.browseDestinationButton );
-		this.glassPanelPourcent.Controls.Add( this.lowSpaceButton );
+		this.glassPanelPourcent.Controls.Add( this.destinationTextBox );
+		this.glassPanelPourcent.Controls.Add( this.startButton );
+		this.glassPanelPourcent.Controls.Add( this.startToolButton );
 		this.glassPanelPourcent.CornerRadius( 10F );
 		this.glassPanelPourcent.DashPattern( new float[] {
     5F,
@@ -534,16 +534,16 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		this.glassPanelPourcent.TabStop = false;
 		this.glassPanelPourcent.Text = "  Mp4toMvCD";
 		// 
-		// refreshButton
+		// browseDestinationButton
 		// 
-		this.refreshButton.Cursor = System.Windows.Forms.Cursors.Hand;
-		this.refreshButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
-		this.refreshButton.Location = new System.Drawing.Point( 483, 57 );
-		this.refreshButton.Name = "refreshButton";
-		this.refreshButton.Size = new System.Drawing.Size( 75, 23 );
-		this.refreshButton.TabIndex = 1;
-		this.refreshButton.Text = "Refresh";
-		this.refreshButton.Click += new System.EventHandler( this.refreshButton_Click );
+		this.browseDestinationButton.Cursor = System.Windows.Forms.Cursors.Hand;
+		this.browseDestinationButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+		this.browseDestinationButton.Location = new System.Drawing.Point( 483, 57 );
+		this.browseDestinationButton.Name = "browseDestinationButton";
+		this.browseDestinationButton.Size = new System.Drawing.Size( 75, 23 );
+		this.browseDestinationButton.TabIndex = 1;
+		this.browseDestinationButton.Text = "Refresh";
+		this.browseDestinationButton.Click += new System.EventHandler( this.browseDestinationButton_Click );
 		// 
 		// destinationTextBox
 		// 
@@ -554,27 +554,27 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		this.destinationTextBox.TabIndex = 0;
 		this.destinationTextBox.Text = "Your compiled file(s) will be copied to the destination path.";
 		// 
-		// browseDestinationButton
+		// startButton
 		// 
-		this.browseDestinationButton.Cursor = System.Windows.Forms.Cursors.Hand;
-		this.browseDestinationButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
-		this.browseDestinationButton.Location = new System.Drawing.Point( 14, 100 );
-		this.browseDestinationButton.Name = "browseDestinationButton";
-		this.browseDestinationButton.Size = new System.Drawing.Size( 152, 23 );
-		this.browseDestinationButton.TabIndex = 3;
-		this.browseDestinationButton.Text = "Start";
-		this.browseDestinationButton.Click += new System.EventHandler( this.browseDestinationButton_Click );
+		this.startButton.Cursor = System.Windows.Forms.Cursors.Hand;
+		this.startButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+		this.startButton.Location = new System.Drawing.Point( 14, 100 );
+		this.startButton.Name = "startButton";
+		this.startButton.Size = new System.Drawing.Size( 152, 23 );
+		this.startButton.TabIndex = 3;
+		this.startButton.Text = "Start";
+		this.startButton.Click += new System.EventHandler( this.startButton_Click );
 		// 
-		// lowSpaceButton
+		// startToolButton
 		// 
-		this.lowSpaceButton.Cursor = System.Windows.Forms.Cursors.Hand;
-		this.lowSpaceButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
-		this.lowSpaceButton.Location = new System.Drawing.Point( 217, 100 );
-		this.lowSpaceButton.Name = "lowSpaceButton";
-		this.lowSpaceButton.Size = new System.Drawing.Size( 152, 23 );
-		this.lowSpaceButton.TabIndex = 4;
-		this.lowSpaceButton.Text = "Start";
-		this.lowSpaceButton.Click += new System.EventHandler( this.compileButton_Click );
+		this.startToolButton.Cursor = System.Windows.Forms.Cursors.Hand;
+		this.startToolButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+		this.startToolButton.Location = new System.Drawing.Point( 217, 100 );
+		this.startToolButton.Name = "startToolButton";
+		this.startToolButton.Size = new System.Drawing.Size( 152, 23 );
+		this.startToolButton.TabIndex = 4;
+		this.startToolButton.Text = "Start";
+		this.startToolButton.Click += new System.EventHandler( this.compileButton_Click );
 		// 
 		// glassPanelOptions
 		// 

@@ -263,7 +263,7 @@ public class JobTests : TestSupport
         form.ProcessSourceFile();
         Field<TextBox>(form, "destinationTextBox").Text = Folder;
         Field<ComboBox>(form, "titlesComboBox").SelectedIndex = 2;
-        Field<Button>(form, "browseDestinationButton").PerformClick();
+        Field<Button>(form, "startButton").PerformClick();
 
         // The third shipped profile encodes H.264.
         Assert.Contains("codec_name=h264", Probe(Path.Combine(Folder, "x.avi")));

@@ -220,7 +220,7 @@ public class StoreTests : TestSupport
             form.Show();
             Field<FolderBrowserDialog>(form, "folderBrowserDialog").SelectedPath = Folder;
             WhenOpen("DialogForm", dialog => Click(dialog, "OK"));
-            Field<Button>(form, "refreshButton").PerformClick();
+            Field<Button>(form, "browseDestinationButton").PerformClick();
         }
         MainForm4.Saves = new SettingsStore();
         using (TransferForm form = new TransferForm())

@@ -117,7 +117,7 @@ public class ToolTests : TestSupport
             Field<TextBox>(form, "imageTextBox").Text = image;
             form.ProcessSourceFile();
             Field<TextBox>(form, "destinationTextBox").Text = Folder;
-            Field<Button>(form, "lowSpaceButton").PerformClick();
+            Field<Button>(form, "startToolButton").PerformClick();
             Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is DownloadForm);
             Assert.True(WaitFor(() => { MainForm4.Sessions.Process.ReadOutput(); return MainForm4.Sessions.Process.GetOutputLine(0) != string.Empty; }, 5000));
         }
