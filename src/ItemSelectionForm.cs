@@ -6,7 +6,7 @@ using System.Windows.Forms;
 
 /// <summary>
 /// Dialog listing the queued jobs. List row i always stands for job number i + 1 in
-/// MainForm4.Updater, which counts from 1.
+/// MainForm4.Queue, which counts from 1.
 /// </summary>
 public sealed class ItemSelectionForm : System.Windows.Forms.Form
 {
@@ -133,19 +133,19 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
         this.Visible = false;
         // Relies on the list rows still matching GetCount() one to one; if the job count grew after
         // RefreshList, GetItemChecked would be asked for a row that does not exist.
-        for (int count = MainForm4.Updater.GetCount(), index = 1; index <= count; index++)
+        for (int count = MainForm4.Queue.GetCount(), index = 1; index <= count; index++)
         {
             // A job runs only when its row is ticked and CanRun accepts it.
-            if (itemList.GetItemChecked(index - 1) && MainForm4.Updater.CanRun(index))
+            if (itemList.GetItemChecked(index - 1) && MainForm4.Queue.CanRun(index))
             {
                 MainForm4.FlushSessions();
                 // Jobs with GetPasses == 1 get a single pass (pass 1); all others get pass 1 followed by
                 // pass 2.
-                if (MainForm4.Updater.GetPasses(index) == 1)
+                if (MainForm4.Queue.GetPasses(index) == 1)
                 {
-                    MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 1, MainForm4.Updater.GetOutput(index));
+                    MainForm4.Sessions.RunStep(MainForm4.Queue.GetSource(index), 1, MainForm4.Queue.GetOutput(index));
                     MainForm4.FlushSessions();
-                    if (!MainForm4.Sessions.RunPass(MainForm4.Updater.GetSource(index), 1, MainForm4.Updater.GetOptions(index), MainForm4.Updater.GetOutput(index), MainForm4.Updater.GetCodecName(index), MainForm4.Updater.IsTwoPass(index)))
+                    if (!MainForm4.Sessions.RunPass(MainForm4.Queue.GetSource(index), 1, MainForm4.Queue.GetOptions(index), MainForm4.Queue.GetOutput(index), MainForm4.Queue.GetCodecName(index), MainForm4.Queue.IsTwoPass(index)))
                     {
                         // A failed pass closes the dialog at once, so later jobs are not run and
                         // the NotifyWhenQueueDone() notification below is skipped.
@@ -161,16 +161,16 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
                     }
                     // Steps 2 and 3, RemovePassLogs and LogOutputSize run only after the last pass of the job
                     // succeeded.
-                    MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 2, MainForm4.Updater.GetOutput(index));
-                    MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 3, MainForm4.Updater.GetOutput(index));
-                    MainForm4.Sessions.RemovePassLogs(MainForm4.Updater.GetSource(index), MainForm4.Updater.GetOutput(index));
-                    MainForm4.Sessions.LogOutputSize(MainForm4.Updater.GetSource(index), MainForm4.Updater.GetOutput(index));
+                    MainForm4.Sessions.RunStep(MainForm4.Queue.GetSource(index), 2, MainForm4.Queue.GetOutput(index));
+                    MainForm4.Sessions.RunStep(MainForm4.Queue.GetSource(index), 3, MainForm4.Queue.GetOutput(index));
+                    MainForm4.Sessions.RemovePassLogs(MainForm4.Queue.GetSource(index), MainForm4.Queue.GetOutput(index));
+                    MainForm4.Sessions.LogOutputSize(MainForm4.Queue.GetSource(index), MainForm4.Queue.GetOutput(index));
                 }
                 else
                 {
-                    MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 1, MainForm4.Updater.GetOutput(index));
+                    MainForm4.Sessions.RunStep(MainForm4.Queue.GetSource(index), 1, MainForm4.Queue.GetOutput(index));
                     MainForm4.FlushSessions();
-                    if (!MainForm4.Sessions.RunPass(MainForm4.Updater.GetSource(index), 1, MainForm4.Updater.GetOptions(index), MainForm4.Updater.GetOutput(index), MainForm4.Updater.GetCodecName(index), MainForm4.Updater.IsTwoPass(index)))
+                    if (!MainForm4.Sessions.RunPass(MainForm4.Queue.GetSource(index), 1, MainForm4.Queue.GetOptions(index), MainForm4.Queue.GetOutput(index), MainForm4.Queue.GetCodecName(index), MainForm4.Queue.IsTwoPass(index)))
                     {
                         this.Visible = true;
                         Close();
@@ -181,7 +181,7 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
                         break;
                     }
                     MainForm4.FlushSessions();
-                    if (!MainForm4.Sessions.RunPass(MainForm4.Updater.GetSource(index), 2, MainForm4.Updater.GetOptions(index), MainForm4.Updater.GetOutput(index), MainForm4.Updater.GetCodecName(index), MainForm4.Updater.IsTwoPass(index)))
+                    if (!MainForm4.Sessions.RunPass(MainForm4.Queue.GetSource(index), 2, MainForm4.Queue.GetOptions(index), MainForm4.Queue.GetOutput(index), MainForm4.Queue.GetCodecName(index), MainForm4.Queue.IsTwoPass(index)))
                     {
                         this.Visible = true;
                         Close();
@@ -191,10 +191,10 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
                     {
                         break;
                     }
-                    MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 2, MainForm4.Updater.GetOutput(index));
-                    MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 3, MainForm4.Updater.GetOutput(index));
-                    MainForm4.Sessions.RemovePassLogs(MainForm4.Updater.GetSource(index), MainForm4.Updater.GetOutput(index));
-                    MainForm4.Sessions.LogOutputSize(MainForm4.Updater.GetSource(index), MainForm4.Updater.GetOutput(index));
+                    MainForm4.Sessions.RunStep(MainForm4.Queue.GetSource(index), 2, MainForm4.Queue.GetOutput(index));
+                    MainForm4.Sessions.RunStep(MainForm4.Queue.GetSource(index), 3, MainForm4.Queue.GetOutput(index));
+                    MainForm4.Sessions.RemovePassLogs(MainForm4.Queue.GetSource(index), MainForm4.Queue.GetOutput(index));
+                    MainForm4.Sessions.LogOutputSize(MainForm4.Queue.GetSource(index), MainForm4.Queue.GetOutput(index));
                 }
             }
         }
@@ -206,15 +206,15 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
         Close();
     }
     /// <summary>
-    /// Rebuilds the rows from Updater. Every job starts ticked, so Start with no changes runs the
+    /// Rebuilds the rows from Queue. Every job starts ticked, so Start with no changes runs the
     /// whole queue.
     /// </summary>
     void RefreshList()
     {
         itemList.Items.Clear();
-        for (int index = 1; index <= MainForm4.Updater.GetCount(); index++)
+        for (int index = 1; index <= MainForm4.Queue.GetCount(); index++)
         {
-            string line = string.Format(StringResolver.Resolve(963758746), MainForm4.Updater.GetSourceName(index), MainForm4.Updater.GetTitle(index), MainForm4.Updater.GetOutputName(index));
+            string line = string.Format(StringResolver.Resolve(963758746), MainForm4.Queue.GetSourceName(index), MainForm4.Queue.GetTitle(index), MainForm4.Queue.GetOutputName(index));
             itemList.Items.Add(line);
             itemList.SetItemChecked(index - 1, true);
         }
@@ -256,10 +256,10 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
         {
             if (itemList.GetItemChecked(index))
             {
-                MainForm4.Updater.Mark(index + 1);
+                MainForm4.Queue.Mark(index + 1);
             }
         }
-        MainForm4.Updater.RemoveMarked();
+        MainForm4.Queue.RemoveMarked();
         RefreshList();
     }
 
@@ -290,8 +290,8 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
         // Runs only pass 1 of the selected job, whatever its GetPasses value.
         int index = itemList.SelectedIndex + 1;
         MainForm4.FlushSessions();
-        MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 1, MainForm4.Updater.GetOutput(index));
-        MainForm4.Sessions.RunPass(MainForm4.Updater.GetSource(index), 1, MainForm4.Updater.GetOptions(index), MainForm4.Updater.GetOutput(index), MainForm4.Updater.GetCodecName(index), MainForm4.Updater.IsTwoPass(index));
+        MainForm4.Sessions.RunStep(MainForm4.Queue.GetSource(index), 1, MainForm4.Queue.GetOutput(index));
+        MainForm4.Sessions.RunPass(MainForm4.Queue.GetSource(index), 1, MainForm4.Queue.GetOptions(index), MainForm4.Queue.GetOutput(index), MainForm4.Queue.GetCodecName(index), MainForm4.Queue.IsTwoPass(index));
         this.Visible = true;
         Close();
     }
@@ -306,12 +306,12 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
         // Runs pass 2 and the closing steps for the selected job without running pass 1 first.
         int index = itemList.SelectedIndex + 1;
         MainForm4.Sessions.ResetState();
-        MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 1, MainForm4.Updater.GetOutput(index));
-        MainForm4.Sessions.RunPass(MainForm4.Updater.GetSource(index), 2, MainForm4.Updater.GetOptions(index), MainForm4.Updater.GetOutput(index), MainForm4.Updater.GetCodecName(index), MainForm4.Updater.IsTwoPass(index));
-        MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 2, MainForm4.Updater.GetOutput(index));
-        MainForm4.Sessions.RunStep(MainForm4.Updater.GetSource(index), 3, MainForm4.Updater.GetOutput(index));
-        MainForm4.Sessions.RemovePassLogs(MainForm4.Updater.GetSource(index), MainForm4.Updater.GetOutput(index));
-        MainForm4.Sessions.LogOutputSize(MainForm4.Updater.GetSource(index), MainForm4.Updater.GetOutput(index));
+        MainForm4.Sessions.RunStep(MainForm4.Queue.GetSource(index), 1, MainForm4.Queue.GetOutput(index));
+        MainForm4.Sessions.RunPass(MainForm4.Queue.GetSource(index), 2, MainForm4.Queue.GetOptions(index), MainForm4.Queue.GetOutput(index), MainForm4.Queue.GetCodecName(index), MainForm4.Queue.IsTwoPass(index));
+        MainForm4.Sessions.RunStep(MainForm4.Queue.GetSource(index), 2, MainForm4.Queue.GetOutput(index));
+        MainForm4.Sessions.RunStep(MainForm4.Queue.GetSource(index), 3, MainForm4.Queue.GetOutput(index));
+        MainForm4.Sessions.RemovePassLogs(MainForm4.Queue.GetSource(index), MainForm4.Queue.GetOutput(index));
+        MainForm4.Sessions.LogOutputSize(MainForm4.Queue.GetSource(index), MainForm4.Queue.GetOutput(index));
         this.Visible = true;
         Close();
     }
@@ -319,7 +319,7 @@ public sealed class ItemSelectionForm : System.Windows.Forms.Form
     {
         // The pass menu is offered only for jobs whose GetPasses is not 1, the kind that Start runs with
         // two passes. With no selection this asks GetPasses(0).
-        if (e.Button == System.Windows.Forms.MouseButtons.Right && MainForm4.Updater.GetPasses(itemList.SelectedIndex + 1) != 1)
+        if (e.Button == System.Windows.Forms.MouseButtons.Right && MainForm4.Queue.GetPasses(itemList.SelectedIndex + 1) != 1)
         {
             itemMenu.Show(itemList, new System.Drawing.Point(e.X, e.Y));
         }

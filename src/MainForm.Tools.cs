@@ -11,7 +11,7 @@ public sealed partial class MainForm
         using (DownloadForm form = new DownloadForm())
         {
             form.ApplyLocalizedText();
-            form.StartDownload(MainForm4.Updater.GetSource(job), MainForm4.Updater.GetPasses(job), MainForm4.Updater.GetOutput(job));
+            form.StartDownload(MainForm4.Queue.GetSource(job), MainForm4.Queue.GetPasses(job), MainForm4.Queue.GetOutput(job));
             form.ShowDialog();
         }
     }

@@ -120,7 +120,7 @@ public sealed partial class MainForm : Form
             options = options + string.Format(" -vf crop=trunc(iw*{0}/1440)*2:trunc(ih*{1}/1152)*2:iw*{2}/720:ih*{3}/576", 720 - leftMargin - rightMargin, 576 - topMargin - bottomMargin, leftMargin, topMargin);
         }
         string output = TextUtil.Combine(destination, Path.GetFileNameWithoutExtension(files.GetItem(0)) + "." + MainForm4.Saves.GetEncodeExtension());
-        job = MainForm4.Updater.Add(source, options, output, profileTitle, MainForm4.Saves.GetEncodePasses());
+        job = MainForm4.Queue.Add(source, options, output, profileTitle, MainForm4.Saves.GetEncodePasses());
     }
 
     /// <summary>
@@ -128,7 +128,7 @@ public sealed partial class MainForm : Form
     /// </summary>
     public void FinishJob(int job)
     {
-        JobQueue queue = MainForm4.Updater;
+        JobQueue queue = MainForm4.Queue;
         if (!queue.CanRun(job))
         {
             return;

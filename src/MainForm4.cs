@@ -10,11 +10,11 @@ public sealed partial class MainForm4 : Form
     public static AppPaths Paths = new AppPaths();
     public static LanguageFile Strings = new LanguageFile();
     public static SettingsStore Saves = new SettingsStore();
-    public static WorkFolders Accounts = new WorkFolders();
+    public static WorkFolders WorkFolders = new WorkFolders();
     public static Installer Log = new Installer();
     public static SessionController Sessions = new SessionController();
     public static SourceOptions Options = new SourceOptions();
-    public static JobQueue Updater = new JobQueue();
+    public static JobQueue Queue = new JobQueue();
 
     private Button transferButton;
     private Button backupButton;

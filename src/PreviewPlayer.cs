@@ -112,7 +112,7 @@ public sealed class PreviewPlayer
     /// </summary>
     public static Image Frame(string source, double seconds)
     {
-        string file = Path.Combine(MainForm4.Accounts.AssureInstancedDirectory(6), "frame.png");
+        string file = Path.Combine(MainForm4.WorkFolders.AssureInstancedDirectory(6), "frame.png");
         TextUtil.DeleteFile(file);
         EncoderSession.Run("ffmpeg", "-nostdin -v error -ss " + seconds.ToString(CultureInfo.InvariantCulture) + " -i \"" + source + "\" -frames:v 1 -y \"" + file + "\"");
         return TextUtil.FileExists(file) ? Image.FromStream(new MemoryStream(File.ReadAllBytes(file))) : null;

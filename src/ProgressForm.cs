@@ -685,10 +685,10 @@ public sealed class ProgressForm : Form {
         this.jobFile = jobfile;
         // Directory slots 2 to 5 are the same ones ReleasePopup removes, so the two index lists
         // must stay in step.
-        string outjobname = MainForm4.Accounts.AssureInstancedDirectory(2);
-        string outdir = MainForm4.Accounts.AssureInstancedDirectory(3);
-        string outcache = MainForm4.Accounts.AssureInstancedDirectory(4);
-        string outdiscs = MainForm4.Accounts.AssureInstancedDirectory(5);
+        string outjobname = MainForm4.WorkFolders.AssureInstancedDirectory(2);
+        string outdir = MainForm4.WorkFolders.AssureInstancedDirectory(3);
+        string outcache = MainForm4.WorkFolders.AssureInstancedDirectory(4);
+        string outdiscs = MainForm4.WorkFolders.AssureInstancedDirectory(5);
 
         // Cache everything in our children structure for later use if we have a Queue File.
         // The information is later built into child process command lines with our own methods.
@@ -721,10 +721,10 @@ public sealed class ProgressForm : Form {
         this.finishTimer.Enabled = true;
     }
     public void ReleasePopup() {
-        MainForm4.Accounts.RemoveInstancedDirectory(2);
-        MainForm4.Accounts.RemoveInstancedDirectory(3);
-        MainForm4.Accounts.RemoveInstancedDirectory(4);
-        MainForm4.Accounts.RemoveInstancedDirectory(5);
+        MainForm4.WorkFolders.RemoveInstancedDirectory(2);
+        MainForm4.WorkFolders.RemoveInstancedDirectory(3);
+        MainForm4.WorkFolders.RemoveInstancedDirectory(4);
+        MainForm4.WorkFolders.RemoveInstancedDirectory(5);
         this.preview.ApplyVisibility(false, 0, 0);
 
         // The preview is hidden before it is disposed. After this call, the preview must not be

@@ -43,7 +43,7 @@ public sealed partial class SessionController
 	{
 		// The account key is needed by Open, so Open must run before Connect points the runner at
 		// the database and language.
-		CurrentKey = MainForm4.Accounts.Get(1);
+		CurrentKey = MainForm4.WorkFolders.Get(1);
 		if (Query != null)
 		{
 			Query.Close();

@@ -202,11 +202,11 @@ public class JobTests : TestSupport
         int job = 0;
         library.BuildJob(ref job, Folder, 0);
         Assert.Equal(1, job);
-        string output = MainForm4.Updater.GetOutput(job);
+        string output = MainForm4.Queue.GetOutput(job);
         Assert.Equal(new List<int> { 1, 2 }, Passes(library, job));
         Assert.Contains("width=318\nheight=238", Probe(output));
         Assert.False(File.Exists(output + "-0.log") || File.Exists(output + "-0.log.mbtree"));
-        Assert.Equal(0, MainForm4.Updater.GetCount());
+        Assert.Equal(0, MainForm4.Queue.GetCount());
     }
 
     [Fact]
@@ -221,9 +221,9 @@ public class JobTests : TestSupport
         Assert.Equal(new List<int> { 1 }, Passes(library, job));
         Assert.Contains("codec_type=video", Probe(Path.Combine(Folder, "out", "x.avi")));
 
-        job = MainForm4.Updater.Add(Video("y.mkv"), "-c:v none", Path.Combine(Folder, "y.avi"), "p", 2);
+        job = MainForm4.Queue.Add(Video("y.mkv"), "-c:v none", Path.Combine(Folder, "y.avi"), "p", 2);
         Assert.Equal(new List<int> { 1 }, Passes(library, job));
-        Assert.Equal(1, MainForm4.Updater.GetCount());
+        Assert.Equal(1, MainForm4.Queue.GetCount());
     }
 
     [Fact]
@@ -267,7 +267,7 @@ public class JobTests : TestSupport
 
         // The third shipped profile encodes H.264.
         Assert.Contains("codec_name=h264", Probe(Path.Combine(Folder, "x.avi")));
-        Assert.Equal(0, MainForm4.Updater.GetCount());
+        Assert.Equal(0, MainForm4.Queue.GetCount());
         form.Dispose();
     }
 
@@ -292,6 +292,6 @@ public class JobTests : TestSupport
         answer.Stop();
         Assert.Empty(Field<CheckedListBox>(queue, "itemList").Items);
         queue.Close();
-        Assert.Equal(0, MainForm4.Updater.GetCount());
+        Assert.Equal(0, MainForm4.Queue.GetCount());
     }
 }
