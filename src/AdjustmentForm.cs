@@ -301,7 +301,7 @@ public sealed class AdjustmentForm : System.Windows.Forms.Form
         rightLabel.Text = System.Convert.ToString(rightMargin);
     }
 
-    public void AppendMessage(string file)
+    public void AppendFile(string file)
     {
         files.Add(file);
     }

@@ -89,10 +89,10 @@ public sealed class DownloadProgressForm : Form
 	{
 		CurrentTransfer.ReadProgress();
 		ElapsedSeconds = (Environment.TickCount - StartTick) / 1000;
-		// minValue and maxValue are divided by 512 and then turned into bytes. Example: 1024 gives
+		// VideoSectors and TrackSectors are divided by 512 and then turned into bytes. Example: 1024 gives
 		// 2.0, which is 2,097,152 bytes.
-		double videoMegabytes = CurrentTransfer.minValue / 512.0;
-		double trackMegabytes = CurrentTransfer.maxValue / 512.0;
+		double videoMegabytes = CurrentTransfer.VideoSectors / 512.0;
+		double trackMegabytes = CurrentTransfer.TrackSectors / 512.0;
 		double bytesPerMegabyte = 1.048576E+06;
 		elapsedLabel.Text = TextUtil.FormatDuration(ElapsedSeconds);
 		CurrentFileBytes = videoMegabytes * 1024.0 * 1024.0;

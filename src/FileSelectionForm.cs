@@ -23,7 +23,7 @@ public sealed class FileSelectionForm : Form
     /// Filled by MergeFiles with the ticked paths followed by the output path. A cancelled save
     /// leaves it holding whatever the previous merge put there.
     /// </summary>
-    public ColumnGrid writer = new ColumnGrid();
+    public ColumnGrid mergeList = new ColumnGrid();
 
     
 
@@ -91,20 +91,20 @@ public sealed class FileSelectionForm : Form
 
         // Cleared only after the save dialog returns OK, so cancelling never loses the earlier
         // contents.
-        writer.ClearAll();     
+        mergeList.ClearAll();     
 
         for (int i=0;i<fileList.Items.Count; ++i)
         {
             if (fileList.GetItemChecked(i))
             {
-                writer.AddValue(fileList.Items[i].ToString());
+                mergeList.AddValue(fileList.Items[i].ToString());
             }
         }
 
         // The output path goes in after the inputs. With nothing ticked, it is the only entry.
-        writer.AddToFirstColumn(outputFile);
+        mergeList.AddToFirstColumn(outputFile);
 
-        // The form closes straight away; the result stays in writer.
+        // The form closes straight away; the result stays in mergeList.
         Close();
     }
 

@@ -157,7 +157,7 @@ public sealed partial class MainForm : Form
             form.LoadParameters(1, topMargin, bottomMargin, leftMargin, rightMargin, files.GetItem(0), 0, MainForm4.Sessions.FineStepKind, 0, 0);
             for (int index = 0; index < files.GetCount(); index++)
             {
-                form.AppendMessage(files.GetItem(index));
+                form.AppendFile(files.GetItem(index));
             }
             form.WriteReport();
             form.ShowDialog(this);

@@ -51,7 +51,7 @@ public sealed partial class MainForm4 : Form
         {
             FileSelectionForm form = new FileSelectionForm();
             form.ShowDialog(this);
-            MergeFiles(form.writer);
+            MergeFiles(form.mergeList);
         });
         Text = Translate(5001);
         ClientSize = new Size(296, 160);

@@ -14,8 +14,8 @@ public sealed class ProcessingSession
     /// <summary>
     /// 2048-byte sectors of the running write: the video's (min) and the tracks' (max).
     /// </summary>
-    public long minValue;
-    public long maxValue;
+    public long VideoSectors;
+    public long TrackSectors;
 
     private string titleFile = string.Empty;
     private Process writer;
@@ -24,8 +24,8 @@ public sealed class ProcessingSession
 
     public void ReportAndSend()
     {
-        minValue = 0;
-        maxValue = 0;
+        VideoSectors = 0;
+        TrackSectors = 0;
         written = 0;
     }
 
@@ -145,8 +145,8 @@ public sealed class ProcessingSession
     public void ReadProgress()
     {
         long sectors = Interlocked.Read(ref written) / 2048;
-        minValue = (long)(sectors * videoShare);
-        maxValue = sectors - minValue;
+        VideoSectors = (long)(sectors * videoShare);
+        TrackSectors = sectors - VideoSectors;
     }
 
     /// <summary>
