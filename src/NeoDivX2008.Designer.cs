@@ -19,12 +19,12 @@ public sealed class TransferForm : System.Windows.Forms.Form
 	///Required designer variable.
 	///</summary>
 	private System.ComponentModel.IContainer components = null;
-	private System.Windows.Forms.Button drivesListBox;
-	private System.Windows.Forms.Button convertButton;
+	private System.Windows.Forms.Button directoriesButton;
+	private System.Windows.Forms.Button browseImageButton;
 	private System.Windows.Forms.TextBox imageTextBox;
 	private System.Windows.Forms.RadioButton imageRadioButton;
 	private System.Windows.Forms.RadioButton driveRadioButton;
-	private System.Windows.Forms.Button browseButton;
+	private System.Windows.Forms.Button optionsButton;
 	private System.Windows.Forms.ComboBox titlesComboBox;
 	private System.Windows.Forms.Button browseDestinationButton;
 	private System.Windows.Forms.TextBox destinationTextBox;
@@ -49,10 +49,10 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		glassPanelSource.Text = MainForm4.Translate( 1001 );
 		driveRadioButton.Text = MainForm4.Translate( 1002 );
 		imageRadioButton.Text = MainForm4.Translate( 1003 );
-		convertButton.Text = MainForm4.Translate( 10003 );
-		drivesListBox.Text = MainForm4.Translate( 10032 );
+		browseImageButton.Text = MainForm4.Translate( 10003 );
+		directoriesButton.Text = MainForm4.Translate( 10032 );
 		glassPanelOptions.Text = MainForm4.Translate( 1004 );
-		browseButton.Text = MainForm4.Translate( 10033 );
+		optionsButton.Text = MainForm4.Translate( 10033 );
 		glassPanelPourcent.Text = MainForm4.Translate( 1005 );
 		browseDestinationButton.Text = MainForm4.Translate( 10003 );
 		startButton.Text = MainForm4.Translate( 10005 );
@@ -80,19 +80,19 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		if( driveRadioButton.Checked ) {
 			ReloadSources();
 			imageTextBox.Enabled = false;
-			convertButton.Enabled = false;
+			browseImageButton.Enabled = false;
 			drivesComboBox.Enabled = true;
 			startToolButton.Visible = false;
 			return;
 		}
 		ProcessSourceFile();
 		imageTextBox.Enabled = true;
-		convertButton.Enabled = true;
+		browseImageButton.Enabled = true;
 		drivesComboBox.Enabled = false;
 		startToolButton.Visible = true;
 	} //end optionRadioButton_CheckedChanged
 
-	private void convertButton_Click( object sender, EventArgs e ) {
+	private void browseImageButton_Click( object sender, EventArgs e ) {
 		MainForm4.Log.LogSection( StringResolver.Resolve( 963744349 ) );
 		openFileDialog.Filter = MainForm4.Translate( 1012 );
 		if( openFileDialog.ShowDialog() != DialogResult.OK )
@@ -103,10 +103,10 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		if( extension != StringResolver.Resolve( 963745798 ) && extension != StringResolver.Resolve( 963745891 ) )
 			return;
 		imageTextBox.Text = openFileDialog.FileName;
-		convertButton.Enabled = false;
+		browseImageButton.Enabled = false;
 		ProcessSourceFile();
-		convertButton.Enabled = true;
-	} //end convertButton_Click
+		browseImageButton.Enabled = true;
+	} //end browseImageButton_Click
 
 	public void LoadDrives() {
 		MainForm4.Log.LogSection( StringResolver.Resolve( 963744426 ) );
@@ -184,14 +184,14 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		return true;
 	} //end IsInputValid
 
-	private void drivesListBox_Click( object sender, EventArgs e ) {
+	private void directoriesButton_Click( object sender, EventArgs e ) {
 		MainForm4.Log.LogSection( StringResolver.Resolve( 963743008 ) );
 		this.Visible = false;
-		drivesListBox.Enabled = false;
+		directoriesButton.Enabled = false;
 		if( driveRadioButton.Checked ) {
 			if( drivesComboBox.SelectedIndex < 0 || !Selector.OpenDrive( drivesComboBox.Items[drivesComboBox.SelectedIndex].ToString() ) ) {
 				MainForm4.Log.Log( StringResolver.Resolve( 963742984 ) );
-				drivesListBox.Enabled = true;
+				directoriesButton.Enabled = true;
 				this.Visible = true;
 				return;
 			}
@@ -205,16 +205,16 @@ public sealed class TransferForm : System.Windows.Forms.Form
 			if( exists && lowered == StringResolver.Resolve( 963745798 ) ) {
 				if( !Selector.OpenImage( imageTextBox.Text ) ) {
 					MainForm4.Log.Log( StringResolver.Resolve( 963743099 ) );
-					drivesListBox.Enabled = true;
+					directoriesButton.Enabled = true;
 					this.Visible = true;
 					return;
 				}
 				Selector.ShowDialog();
 			}
 		}
-		drivesListBox.Enabled = true;
+		directoriesButton.Enabled = true;
 		this.Visible = true;
-	} //end drivesListBox_Click
+	} //end directoriesButton_Click
 
 	private void startButton_Click( object sender, EventArgs e ) {
 		MainForm4.Log.LogSection( StringResolver.Resolve( 963743043 ) );
@@ -305,7 +305,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		this.Enabled = true;
 	} //end drivesComboBox_SelectedIndexChanged
 
-	private void browseButton_Click( object sender, EventArgs e ) {
+	private void optionsButton_Click( object sender, EventArgs e ) {
 		MainForm4.Log.LogSection( StringResolver.Resolve( 963742762 ) );
 		if( driveRadioButton.Checked && drivesComboBox.SelectedIndex < 0 )
 			return;
@@ -337,7 +337,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		}
 		this.Enabled = true;
 		this.Visible = true;
-	} //end browseButton_Click
+	} //end optionsButton_Click
 
 	private void optionsComboBox_SelectedIndexChanged( object sender, EventArgs e ) {
 		MainForm4.Log.LogSection( StringResolver.Resolve( 963742805 ) );
@@ -492,12 +492,12 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		this.startButton = new System.Windows.Forms.Button();
 		this.startToolButton = new System.Windows.Forms.Button();
 		this.glassPanelOptions = new RoundedGroupBox();
-		this.browseButton = new System.Windows.Forms.Button();
+		this.optionsButton = new System.Windows.Forms.Button();
 		this.titlesComboBox = new System.Windows.Forms.ComboBox();
 		this.glassPanelSource = new RoundedGroupBox();
-		this.drivesListBox = new System.Windows.Forms.Button();
+		this.directoriesButton = new System.Windows.Forms.Button();
 		this.drivesComboBox = new System.Windows.Forms.ComboBox();
-		this.convertButton = new System.Windows.Forms.Button();
+		this.browseImageButton = new System.Windows.Forms.Button();
 		this.imageTextBox = new System.Windows.Forms.TextBox();
 		this.imageRadioButton = new System.Windows.Forms.RadioButton();
 		this.driveRadioButton = new System.Windows.Forms.RadioButton();
@@ -579,7 +579,7 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		// glassPanelOptions
 		// 
 		this.glassPanelOptions.BackColor = System.Drawing.Color.Transparent;
-		this.glassPanelOptions.Controls.Add( this.browseButton );
+		this.glassPanelOptions.Controls.Add( this.optionsButton );
 		this.glassPanelOptions.Controls.Add( this.titlesComboBox );
 		this.glassPanelOptions.CornerRadius( 10F );
 		this.glassPanelOptions.DashPattern( new float[] {
@@ -602,16 +602,16 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		this.glassPanelOptions.TabStop = false;
 		this.glassPanelOptions.Text = "   Options";
 		// 
-		// browseButton
+		// optionsButton
 		// 
-		this.browseButton.Cursor = System.Windows.Forms.Cursors.Hand;
-		this.browseButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
-		this.browseButton.Location = new System.Drawing.Point( 241, 75 );
-		this.browseButton.Name = "browseButton";
-		this.browseButton.Size = new System.Drawing.Size( 128, 23 );
-		this.browseButton.TabIndex = 1;
-		this.browseButton.Text = "Browse";
-		this.browseButton.Click += new System.EventHandler( this.browseButton_Click );
+		this.optionsButton.Cursor = System.Windows.Forms.Cursors.Hand;
+		this.optionsButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+		this.optionsButton.Location = new System.Drawing.Point( 241, 75 );
+		this.optionsButton.Name = "optionsButton";
+		this.optionsButton.Size = new System.Drawing.Size( 128, 23 );
+		this.optionsButton.TabIndex = 1;
+		this.optionsButton.Text = "Browse";
+		this.optionsButton.Click += new System.EventHandler( this.optionsButton_Click );
 		// 
 		// titlesComboBox
 		// 
@@ -626,9 +626,9 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		// glassPanelSource
 		// 
 		this.glassPanelSource.BackColor = System.Drawing.Color.Transparent;
-		this.glassPanelSource.Controls.Add( this.drivesListBox );
+		this.glassPanelSource.Controls.Add( this.directoriesButton );
 		this.glassPanelSource.Controls.Add( this.drivesComboBox );
-		this.glassPanelSource.Controls.Add( this.convertButton );
+		this.glassPanelSource.Controls.Add( this.browseImageButton );
 		this.glassPanelSource.Controls.Add( this.driveRadioButton );
 		this.glassPanelSource.Controls.Add( this.imageTextBox );
 		this.glassPanelSource.Controls.Add( this.imageRadioButton );
@@ -653,16 +653,16 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		this.glassPanelSource.TabStop = false;
 		this.glassPanelSource.Text = "  Source";
 		// 
-		// drivesListBox
+		// directoriesButton
 		// 
-		this.drivesListBox.Cursor = System.Windows.Forms.Cursors.Hand;
-		this.drivesListBox.FlatStyle = System.Windows.Forms.FlatStyle.System;
-		this.drivesListBox.Location = new System.Drawing.Point( 241, 175 );
-		this.drivesListBox.Name = "drivesListBox";
-		this.drivesListBox.Size = new System.Drawing.Size( 128, 23 );
-		this.drivesListBox.TabIndex = 4;
-		this.drivesListBox.Text = "Directorie(s) List...";
-		this.drivesListBox.Click += new System.EventHandler( this.drivesListBox_Click );
+		this.directoriesButton.Cursor = System.Windows.Forms.Cursors.Hand;
+		this.directoriesButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+		this.directoriesButton.Location = new System.Drawing.Point( 241, 175 );
+		this.directoriesButton.Name = "directoriesButton";
+		this.directoriesButton.Size = new System.Drawing.Size( 128, 23 );
+		this.directoriesButton.TabIndex = 4;
+		this.directoriesButton.Text = "Directorie(s) List...";
+		this.directoriesButton.Click += new System.EventHandler( this.directoriesButton_Click );
 		// 
 		// drivesComboBox
 		// 
@@ -674,16 +674,16 @@ public sealed class TransferForm : System.Windows.Forms.Form
 		this.drivesComboBox.TabIndex = 5;
 		this.drivesComboBox.SelectedIndexChanged += new System.EventHandler( this.drivesComboBox_SelectedIndexChanged );
 		// 
-		// convertButton
+		// browseImageButton
 		// 
-		this.convertButton.Cursor = System.Windows.Forms.Cursors.Hand;
-		this.convertButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
-		this.convertButton.Location = new System.Drawing.Point( 483, 134 );
-		this.convertButton.Name = "convertButton";
-		this.convertButton.Size = new System.Drawing.Size( 75, 23 );
-		this.convertButton.TabIndex = 3;
-		this.convertButton.Text = "Convert...";
-		this.convertButton.Click += new System.EventHandler( this.convertButton_Click );
+		this.browseImageButton.Cursor = System.Windows.Forms.Cursors.Hand;
+		this.browseImageButton.FlatStyle = System.Windows.Forms.FlatStyle.System;
+		this.browseImageButton.Location = new System.Drawing.Point( 483, 134 );
+		this.browseImageButton.Name = "browseImageButton";
+		this.browseImageButton.Size = new System.Drawing.Size( 75, 23 );
+		this.browseImageButton.TabIndex = 3;
+		this.browseImageButton.Text = "Convert...";
+		this.browseImageButton.Click += new System.EventHandler( this.browseImageButton_Click );
 		// 
 		// imageTextBox
 		// 

@@ -52,7 +52,7 @@ public class StoreTests : TestSupport
             dialog.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
             Click(dialog, "Open");
         });
-        Field<Button>(form, "convertButton").PerformClick();
+        Field<Button>(form, "browseImageButton").PerformClick();
         return form;
     }
 
@@ -149,7 +149,7 @@ public class StoreTests : TestSupport
                 Field<CheckedListBox>(selector, "checkedListTracks").SetItemChecked(0, false);
                 Field<Button>(selector, "btnCancel").PerformClick();
             });
-            Field<Button>(form, "drivesListBox").PerformClick();
+            Field<Button>(form, "directoriesButton").PerformClick();
             Assert.True(new[] { image, Folder, TextUtil.GetFileName(image) }.SequenceEqual(shown));
             bool[] ticks = null;
             WhenOpen("SettingsForm", selector =>
@@ -157,7 +157,7 @@ public class StoreTests : TestSupport
                 ticks = new[] { Field<CheckedListBox>(selector, "checkedListTitles").GetItemChecked(0), Field<CheckedListBox>(selector, "checkedListTracks").GetItemChecked(0) };
                 Field<Button>(selector, "btnCancel").PerformClick();
             });
-            Field<Button>(form, "drivesListBox").PerformClick();
+            Field<Button>(form, "directoriesButton").PerformClick();
             Assert.Equal(new[] { true, false }, ticks);
         }
     }
@@ -193,8 +193,8 @@ public class StoreTests : TestSupport
         using (TransferForm form = new TransferForm())
         {
             form.Show();
-            Field<Button>(form, "drivesListBox").PerformClick();
-            Assert.True(form.Visible && Field<Button>(form, "drivesListBox").Enabled);
+            Field<Button>(form, "directoriesButton").PerformClick();
+            Assert.True(form.Visible && Field<Button>(form, "directoriesButton").Enabled);
         }
     }
 
