@@ -8,7 +8,7 @@ public sealed partial class SettingsForm
     /// The source's folders and files: the tree, the folders (titles) and the files of the chosen
     /// folder (tracks). A tick is written back to the database at once.
     /// </summary>
-    private void InitilizeComponents()
+    private void InitializeComponent()
     {
         this.components = new System.ComponentModel.Container();
         this.groupSource = new System.Windows.Forms.GroupBox();

@@ -141,7 +141,7 @@ public sealed partial class SettingsForm : System.Windows.Forms.Form
 	public SettingsForm() : base()
 	{
 		// Controls must exist before the theme walks them, so this call stays first.
-		InitilizeComponents();
+		InitializeComponent();
 		FormPainter.ApplyTheme(this);
 	}
 
