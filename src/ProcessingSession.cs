@@ -12,7 +12,7 @@ using System.Windows.Forms;
 public sealed class ProcessingSession
 {
     /// <summary>
-    /// 2048-byte sectors of the running write: the video's (min) and the tracks' (max).
+    /// 2048-byte sectors of the running write: VideoSectors the video's, TrackSectors the tracks'.
     /// </summary>
     public long VideoSectors;
     public long TrackSectors;
